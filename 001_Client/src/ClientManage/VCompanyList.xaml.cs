@@ -1,0 +1,61 @@
+namespace Client.ClientManage
+{
+    using Client.ClientManage.Views;
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Documents;
+
+    public partial class VCompanyList : Window
+    {
+        private VMCompanyList _View;
+
+        public VCompanyList()
+        {
+            this.InitializeComponent();
+            this._View = new VMCompanyList();
+            base.DataContext = this._View;
+            // A window listing client companies with add, edit and delete.
+            base.Activate();
+        }
+
+        private void btnAddCompany_Click(object sender, RoutedEventArgs e)
+        {
+            VAddCompany dialog = new VAddCompany();
+            bool? nullable = dialog.ShowDialog();
+            // Reloads only when the add dialog returns true; Cancel keeps the list unchanged.
+            if ((nullable.GetValueOrDefault() && nullable.HasValue)) {
+                this._View.Refresh();
+            }
+        }
+
+        private void btnCancel_Click(object sender, RoutedEventArgs e)
+        {
+            base.Close();
+        }
+
+        private void linkDelete_Click(object sender, RoutedEventArgs e)
+        {
+            // Anything but OK leaves the company in place.
+            if (MessageBox.Show("确实要删除吗?", "", MessageBoxButton.OKCancel, MessageBoxImage.Question) != MessageBoxResult.OK) {
+            } else {
+                Hyperlink link = sender as Hyperlink;
+                // Tag is bound to intClientCompanyID in the row template; int.Parse throws if it
+                // is missing.
+                int intClientCompanyID = int.Parse(link.Tag.ToString());
+                this._View.DeleteCompany(intClientCompanyID);
+            }
+        }
+
+        private void linkEdit_Click(object sender, RoutedEventArgs e)
+        {
+            Hyperlink link = sender as Hyperlink;
+            int intClientCompanyID = int.Parse(link.Tag.ToString());
+            VEditCompany dialog = new VEditCompany(intClientCompanyID);
+            bool? nullable = dialog.ShowDialog();
+            // Reloads only when the edit dialog returns true.
+            if ((nullable.GetValueOrDefault() && nullable.HasValue)) {
+                this._View.Refresh();
+            }
+        }
+    }
+}

@@ -1,0 +1,47 @@
+using System;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using Client.ClientManage.Views;
+using Model;
+using Client.Properties;
+
+
+namespace Client.ClientManage
+{
+    /// <summary>
+    /// VSelectBuildingStatus.xaml 的交互逻辑
+    /// </summary>
+    public partial class VSelectBuildingStatus : Window
+    {
+        public VMSelectBuildingStatus _View;
+
+        public VSelectBuildingStatus()
+        {
+            InitializeComponent();
+
+            _View = new VMSelectBuildingStatus();
+            this.DataContext = _View;
+
+            this.Activate();
+        }
+
+        private void btnOK_Click(object sender, RoutedEventArgs e)
+        {
+            // Confirmation needs at least one checked status; the caller reads the choice from the
+            // blnIsChecked flags in _View.listBuildingStatus.
+            if (_View.listBuildingStatus.Count(c => c.blnIsChecked) == 0)
+            {
+                MessageBox.Show("请选择入住状态","",MessageBoxButton.OK,MessageBoxImage.Error);
+            }
+            else
+                this.DialogResult = true;
+        }
+
+        private void btnCancel_Click(object sender, RoutedEventArgs e)
+        {
+            // Closing without setting DialogResult makes ShowDialog return false.
+            this.Close();
+        }
+    }
+}

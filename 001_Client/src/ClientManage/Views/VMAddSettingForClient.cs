@@ -1,0 +1,86 @@
+using Model;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Windows;
+
+namespace Client.ClientManage.Views
+{
+    /// <summary>
+    /// Picks a fee plan and one of its pricing details, copying their values into a single relation
+    /// object.
+    /// </summary>
+    public class VMAddSettingForClient : ViewModelBase
+    {
+        public VMAddSettingForClient()
+        {
+            // Only plans of type EnumChargetype.物业收费 for the current apartment are offered.
+            listChargeSetting = Gloabal.ApartmentServer.ChargeSetting_GetByChargeType(EntityChargeSetting.EnumChargetype.物业收费, Gloabal.intApartmentInfoID);
+            // Created once; every later selection overwrites fields on this same instance.
+            AddedClientChargeSettingRelation = new EntityClientChargeSettingRelationExt();
+        }
+        List<EntityChargeSetting> _listChargeSetting;
+        public List<EntityChargeSetting> listChargeSetting
+        {
+            get { return _listChargeSetting; }
+            set { _listChargeSetting = value; }
+        }
+        EntityChargeSetting _SelectedChargeSetting;
+         public EntityChargeSetting SelectedChargeSetting
+        {
+            get { return _SelectedChargeSetting; }
+            set
+            {
+                _SelectedChargeSetting = value;
+                // Clearing the plan keeps the previous detail list and relation name.
+                if (value != null)
+                {
+                    AddedClientChargeSettingRelation.strChargeName = _SelectedChargeSetting.strChargeName;
+                    listSettingDetail = Gloabal.ApartmentServer.ChargeSettingDetail_GetByChargeSettingID(value.intChargeSettingID).ToObservableCollection();
+                }
+                // Raised by hand because the listSettingDetail setter raises nothing, and it is
+                // raised even when the plan is cleared.
+                OnPropertyChanged("listSettingDetail");
+            }
+        }
+         public Visibility InputMoneyVisible
+         {
+             get
+             {
+                 if (SelectedChargeSettingDetail == null)
+                     return Visibility.Collapsed;
+                 // The input box is shown only when decMoney is exactly -3.
+                 if ( SelectedChargeSettingDetail.decMoney == -3)
+                     return Visibility.Visible;
+                 else return Visibility.Collapsed;
+             }
+         }
+        EntityChargeSettingDetail _SelectedChargeSettingDetail;
+         public EntityChargeSettingDetail SelectedChargeSettingDetail
+         {
+             get { return _SelectedChargeSettingDetail; }
+             set { 
+                 // The value must not be null, because it is read right away.
+                 _SelectedChargeSettingDetail = value;
+                 AddedClientChargeSettingRelation.decUnitPrice = _SelectedChargeSettingDetail.decUnitPrice;
+                 AddedClientChargeSettingRelation.intCountType = _SelectedChargeSettingDetail.intCountType;
+                 AddedClientChargeSettingRelation.decMoney = _SelectedChargeSettingDetail.decMoney;
+                 // InputMoneyVisible is computed from the selected detail, so its change is raised
+                 // here.
+                 OnPropertyChanged("InputMoneyVisible");
+             }
+         }
+         
+         EntityClientChargeSettingRelationExt _AddedClientChargeSettingRelation;
+         public EntityClientChargeSettingRelationExt AddedClientChargeSettingRelation
+         {
+             get { return _AddedClientChargeSettingRelation; }
+             set { _AddedClientChargeSettingRelation = value; }
+         }
+         ObservableCollection<EntityChargeSettingDetail> _listSettingDetail;
+         public ObservableCollection<EntityChargeSettingDetail> listSettingDetail
+         {
+             get { return _listSettingDetail; }
+             set { _listSettingDetail = value; }
+         }
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using System.Windows.Data;
+using System.Globalization;
+using System.Windows;
+
+namespace Client.UnCharge.Views
+{
+    public class ConverterDeleteButtonVisible : IValueConverter
+    {
+        /// <summary>
+        /// The bound value is ignored; the result depends only on the current user's permissions.
+        /// </summary>
+        public object Convert(Object value, Type targetType, Object parameter, CultureInfo culture)
+        {
+            if (!Gloabal.HaveAuth((int)ProjectCode.Auth.Uncharge_DeleteSingle))
+            {
+                return Visibility.Hidden;
+            }
+            else
+            {
+                return Visibility.Hidden;
+            }
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            // One-way converter for display only; writing back is not supported.
+            throw new System.NotSupportedException();
+        }
+    }
+}
