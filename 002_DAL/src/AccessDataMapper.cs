@@ -514,6 +514,113 @@ namespace DAL
         }
 
         /// <summary>
+        /// 添加：every writable column but the key bound by position; the new key is read back with
+        /// SELECT @@IDENTITY on this connection and set on t.
+        /// </summary>
+        public int Insert<T>(T t) where T : ModelBase
+        {
+            List<string> columns = new List<string>();
+            OleDbCommand cmd = new OleDbCommand();
+            foreach (PropertyInfo p in t.GetType().GetProperties())
+            {
+                if (p.Name.StartsWith("Entity") || p.Name.StartsWith("List") || p.Name == t.PkName || !p.CanWrite)
+                {
+                    continue;
+                }
+                object valueObj = p.GetValue(t, null);
+                columns.Add(p.Name);
+                if (valueObj is DateTime)
+                {
+                    AddDateParameter(cmd, p.Name, (DateTime)valueObj);
+                    continue;
+                }
+                if (valueObj is bool)
+                {
+                    valueObj = (bool)valueObj ? -1 : 0;
+                }
+                cmd.Parameters.AddWithValue("@" + p.Name, valueObj ?? DBNull.Value);
+            }
+            cmd.CommandText = string.Format("INSERT INTO {0} ({1}) VALUES ({2})", t.TableName,
+                string.Join(",", columns), string.Join(",", columns.Select(c => "?")));
+            cmd.Connection = CurrentConnection;
+            if (CurrentTransaction != null)
+            {
+                cmd.Transaction = CurrentTransaction;
+            }
+            int intResult = cmd.ExecuteNonQuery();
+            t.GetType().GetProperty(t.PkName).SetValue(t, Convert.ToInt32(ExecuteScalar("SELECT @@IDENTITY")), null);
+            return intResult;
+        }
+
+        /// <summary>
+        /// A command on this mapper's connection and transaction; OleDb binds @p0, @p1, ... by position.
+        /// </summary>
+        private OleDbCommand NewCommand(string strSql, object[] values)
+        {
+            OleDbCommand cmd = new OleDbCommand(strSql, CurrentConnection);
+            if (CurrentTransaction != null)
+            {
+                cmd.Transaction = CurrentTransaction;
+            }
+            for (int i = 0; i < values.Length; i++)
+            {
+                if (values[i] is DateTime)
+                {
+                    AddDateParameter(cmd, "p" + i, (DateTime)values[i]);
+                    continue;
+                }
+                object valueObj = values[i] is bool ? ((bool)values[i] ? -1 : 0) : values[i];
+                cmd.Parameters.AddWithValue("@p" + i, valueObj ?? DBNull.Value);
+            }
+            return cmd;
+        }
+
+        public DataTable QueryForDataTable(string strSQL, params object[] values)
+        {
+            DataTable dataTable = new DataTable();
+            new OleDbDataAdapter(NewCommand(strSQL, values)).Fill(dataTable);
+            return dataTable;
+        }
+
+        public List<T> QueryForList<T>(string strSQL, params object[] values) where T : ModelBase, new()
+        {
+            return QueryForDataTable(strSQL, values).ConvertToList<T>();
+        }
+
+        public T QueryForObject<T>(string strSQL, params object[] values) where T : ModelBase, new()
+        {
+            List<T> list = QueryForList<T>(strSQL, values);
+            if (list.Count > 1)
+            {
+                throw new Exception("查询结果多于一条数据");
+            }
+            return list.Count == 0 ? null : list[0];
+        }
+
+        public List<int> QueryForIntList(string strSql, params object[] values)
+        {
+            List<int> result = new List<int>();
+            foreach (DataRow row in QueryForDataTable(strSql, values).Rows)
+            {
+                if (row[0] != DBNull.Value)
+                {
+                    result.Add(Convert.ToInt32(row[0]));
+                }
+            }
+            return result;
+        }
+
+        public int ExeNoQuery(string strSQL, params object[] values)
+        {
+            return NewCommand(strSQL, values).ExecuteNonQuery();
+        }
+
+        public object ExecuteScalar(string strSQL, params object[] values)
+        {
+            return NewCommand(strSQL, values).ExecuteScalar();
+        }
+
+        /// <summary>
         /// 执行无返回值的查询
         /// </summary>
         /// <param name="strSQL">SQL语句</param>

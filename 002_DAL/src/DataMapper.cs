@@ -458,6 +458,39 @@ namespace DAL
         }
       
         /// <summary>
+        /// Every writable column but the key goes in as a parameter; the new key is read back with
+        /// SELECT @@IDENTITY on this connection and set on t.
+        /// </summary>
+        public int Insert<T>(T t) where T : ModelBase
+        {
+            List<string> columns = new List<string>();
+            SqlCommand cmd = new SqlCommand(null, CurrentConnection);
+            if (CurrentTransaction != null)
+            {
+                cmd.Transaction = CurrentTransaction;
+            }
+            foreach (System.Reflection.PropertyInfo pro in t.GetType().GetProperties())
+            {
+                if (pro.Name.StartsWith("Entity") || pro.Name.StartsWith("List") || pro.Name == t.PkName || !pro.CanWrite)
+                {
+                    continue;
+                }
+                object obj = pro.GetValue(t, null);
+                if (obj is bool)
+                {
+                    obj = (bool)obj ? 1 : 0;
+                }
+                columns.Add(pro.Name);
+                cmd.Parameters.Add(new SqlParameter("@" + pro.Name, obj ?? DBNull.Value));
+            }
+            cmd.CommandText = string.Format("INSERT INTO {0} ({1}) VALUES (@{2})", t.TableName,
+                string.Join(",", columns), string.Join(",@", columns));
+            int row = cmd.ExecuteNonQuery();
+            t.GetType().GetProperty(t.PkName).SetValue(t, Convert.ToInt32(ExecuteScalar("SELECT @@IDENTITY")), null);
+            return row;
+        }
+
+        /// <summary>
         /// Returns the first column of the first row, or null when the query returns no rows.
         /// </summary>
         public object ExecuteScalar(string strSQL)
@@ -469,6 +502,72 @@ namespace DAL
                 cmd.Transaction = CurrentTransaction;
             }
             return cmd.ExecuteScalar();
+        }
+        #endregion
+
+        #region 参数化查询
+        /// <summary>
+        /// A command on this mapper's connection and transaction whose SQL names the values @p0, @p1, ... in order.
+        /// </summary>
+        private SqlCommand NewCommand(string strSql, object[] values)
+        {
+            SqlCommand cmd = new SqlCommand(strSql, CurrentConnection);
+            cmd.CommandTimeout = 600;
+            if (CurrentTransaction != null)
+            {
+                cmd.Transaction = CurrentTransaction;
+            }
+            for (int i = 0; i < values.Length; i++)
+            {
+                object obj = values[i] is bool ? ((bool)values[i] ? 1 : 0) : values[i];
+                cmd.Parameters.Add(new SqlParameter("@p" + i, obj ?? DBNull.Value));
+            }
+            return cmd;
+        }
+
+        public DataTable QueryForDataTable(string strSQL, params object[] values)
+        {
+            DataTable dataTable = new DataTable();
+            new SqlDataAdapter(NewCommand(strSQL, values)).Fill(dataTable);
+            return dataTable;
+        }
+
+        public List<T> QueryForList<T>(string strSQL, params object[] values) where T : ModelBase, new()
+        {
+            return QueryForDataTable(strSQL, values).ConvertToList<T>();
+        }
+
+        public T QueryForObject<T>(string strSQL, params object[] values) where T : ModelBase, new()
+        {
+            List<T> list = QueryForList<T>(strSQL, values);
+            if (list.Count > 1)
+            {
+                throw new Exception("查询结果多于一条数据");
+            }
+            return list.Count == 0 ? null : list[0];
+        }
+
+        public List<int> QueryForIntList(string strSql, params object[] values)
+        {
+            List<int> result = new List<int>();
+            foreach (DataRow row in QueryForDataTable(strSql, values).Rows)
+            {
+                if (row[0] != DBNull.Value)
+                {
+                    result.Add(Convert.ToInt32(row[0]));
+                }
+            }
+            return result;
+        }
+
+        public int ExeNoQuery(string strSQL, params object[] values)
+        {
+            return NewCommand(strSQL, values).ExecuteNonQuery();
+        }
+
+        public object ExecuteScalar(string strSQL, params object[] values)
+        {
+            return NewCommand(strSQL, values).ExecuteScalar();
         }
         #endregion
     }

@@ -130,6 +130,16 @@ namespace DAL
         object ExecuteScalar(string strSQL);
 
         /// <summary>
+        /// 参数化查询：the SQL names the values @p0, @p1, ... in order
+        /// </summary>
+        DataTable QueryForDataTable(string strSQL, params object[] values);
+        List<T> QueryForList<T>(string strSQL, params object[] values) where T : ModelBase, new();
+        T QueryForObject<T>(string strSQL, params object[] values) where T : ModelBase, new();
+        List<int> QueryForIntList(string strSql, params object[] values);
+        int ExeNoQuery(string strSQL, params object[] values);
+        object ExecuteScalar(string strSQL, params object[] values);
+
+        /// <summary>
         /// 开始事务
         /// </summary>
         void BeginTransaction();
