@@ -18,4 +18,4 @@ if ! mariadb-admin --protocol=tcp -h 127.0.0.1 -P "$DB_PORT" -u root ping >/dev/
   done
 fi
 dotnet build Enterprise.sln -v q -nologo
-dotnet test tests/Tests.csproj --no-build -v q -nologo
+dotnet test tests/Tests.csproj --no-build -v q -nologo --logger "console;verbosity=normal"

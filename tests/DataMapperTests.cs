@@ -7,7 +7,7 @@ public class DataMapperTests
 {
     private static EntityOperateLog NewLog(string strContent)
     {
-        return new EntityOperateLog { intApartmentInfoID = 7, strOperateType = "测试", strOperateMan = "admin", strContent = strContent, dtmOperateDate = new DateTime(2026, 1, 2, 3, 4, 5) };
+        return new EntityOperateLog { intApartmentInfoID = -7, strOperateType = "测试", strOperateMan = "admin", strContent = strContent, dtmOperateDate = new DateTime(2026, 1, 2, 3, 4, 5) };
     }
 
     [Fact]
@@ -22,7 +22,7 @@ public class DataMapperTests
             Assert.True(second.intOperateLogID > first.intOperateLogID);
             EntityOperateLog read = mapper.QueryByPK<EntityOperateLog>(first.intOperateLogID);
             Assert.Equal("第一条 'quoted'", read.strContent);
-            Assert.Equal(7, read.intApartmentInfoID);
+            Assert.Equal(-7, read.intApartmentInfoID);
             Assert.Equal(new DateTime(2026, 1, 2, 3, 4, 5), read.dtmOperateDate);
             List<EntityOperateLog> both = mapper.QueryByPKs<EntityOperateLog>(new List<int> { first.intOperateLogID, second.intOperateLogID });
             Assert.Equal(2, both.Count);
@@ -57,7 +57,7 @@ public class DataMapperTests
             Dictionary<int, string> dic = mapper.QueryForSringDictionary("SELECT intOperateLogID, strContent FROM TblOperateLog WHERE strContent = '字典'");
             Assert.Equal("字典", dic[log.intOperateLogID]);
             Assert.Equal(1, Convert.ToInt32(mapper.ExecuteScalar("SELECT COUNT(*) FROM TblOperateLog WHERE intOperateLogID = " + log.intOperateLogID)));
-            List<EntityOperateLog> found = mapper.QueryForList<EntityOperateLog>("SELECT * FROM TblOperateLog WHERE strContent = @p0 AND intApartmentInfoID = @p1", "字典", 7);
+            List<EntityOperateLog> found = mapper.QueryForList<EntityOperateLog>("SELECT * FROM TblOperateLog WHERE strContent = @p0 AND intApartmentInfoID = @p1", "字典", -7);
             Assert.Equal(log.intOperateLogID, Assert.Single(found).intOperateLogID);
         }
     }

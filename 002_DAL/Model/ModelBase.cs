@@ -30,12 +30,33 @@ namespace Model
 
         public event PropertyChangedEventHandler PropertyChanged;
 
+        /// <summary>
+        /// A copy of this object's values, without the listeners of the original.
+        /// </summary>
+        internal ModelBase CopyValues()
+        {
+            ModelBase copy = (ModelBase)MemberwiseClone();
+            copy.PropertyChanged = null;
+            return copy;
+        }
+
         public void OnPropertyChanged(string strPropertyName)
         {
             if (PropertyChanged != null)
             {
                 PropertyChanged(this, new PropertyChangedEventArgs(strPropertyName));
             }
+        }
+    }
+
+    public static class ModelBaseExtensions
+    {
+        /// <summary>
+        /// 复制：a copy of the entity of the same type, e.g. for an edit dialog that may be cancelled.
+        /// </summary>
+        public static T Clone<T>(this T t) where T : ModelBase
+        {
+            return (T)t.CopyValues();
         }
     }
 }
