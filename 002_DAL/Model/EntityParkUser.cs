@@ -21,6 +21,7 @@ namespace Model
         private string _strCarLicence;
         private string _strCarInfo;
         private string _strCarMemo;
+        private int? _intClientID;
 
         /// <summary>
         /// 使用者ID
@@ -210,6 +211,22 @@ namespace Model
                 {
                     _strCarMemo = value;
                     base.OnPropertyChanged("strCarMemo");
+                }
+            }
+        }
+
+        /// <summary>
+        /// 关联客户ID (the living client of the house code given on add/edit/import), null = 无关联客户
+        /// </summary>
+        public int? intClientID
+        {
+            get { return _intClientID; }
+            set
+            {
+                if (_intClientID != value)
+                {
+                    _intClientID = value;
+                    base.OnPropertyChanged("intClientID");
                 }
             }
         }

@@ -13,6 +13,8 @@ namespace Model
         private int _intCustomerServiceID;
         private int _intReviewGrade;
         private DateTime _dtmReviewTime;
+        private string _strReviewPerson;
+        private string _strReviewContent;
 
         /// <summary>
         /// 回访记录ID
@@ -74,6 +76,38 @@ namespace Model
                 {
                     _dtmReviewTime = value;
                     base.OnPropertyChanged("dtmReviewTime");
+                }
+            }
+        }
+
+        /// <summary>
+        /// 回访人
+        /// </summary>
+        public string strReviewPerson
+        {
+            get { return _strReviewPerson; }
+            set
+            {
+                if (_strReviewPerson != value)
+                {
+                    _strReviewPerson = value;
+                    base.OnPropertyChanged("strReviewPerson");
+                }
+            }
+        }
+
+        /// <summary>
+        /// 回访内容（跟进情况）
+        /// </summary>
+        public string strReviewContent
+        {
+            get { return _strReviewContent; }
+            set
+            {
+                if (_strReviewContent != value)
+                {
+                    _strReviewContent = value;
+                    base.OnPropertyChanged("strReviewContent");
                 }
             }
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace Model
 {
@@ -9,5 +10,24 @@ namespace Model
     public class ViewChargeSettingByMonthDetail : ModelBase
     {
         public ViewChargeSettingByMonthDetail() : base() { }
+
+        private List<ViewChargedHistory> _listViewChargedHistory;
+
+        /// <summary>
+        /// 收费记录 of the cell: the client's charged lines of the fee whose period starts in the month (each row's link
+        /// opens its batch, intChargeBatchID)
+        /// </summary>
+        public List<ViewChargedHistory> listViewChargedHistory
+        {
+            get { return _listViewChargedHistory; }
+            set
+            {
+                if (_listViewChargedHistory != value)
+                {
+                    _listViewChargedHistory = value;
+                    base.OnPropertyChanged("listViewChargedHistory");
+                }
+            }
+        }
     }
 }

@@ -16,6 +16,13 @@ namespace Model
         private decimal? _decWaste;
         private int _intChargeStatus;
         private bool _blnIsSelected;
+        private int _intClientID;
+        private int _intChargeSettingDetailID;
+        private int _intYearMonth;
+        private string _strHouseCode;
+        private string _strClientName;
+        private string _strChargeName;
+        private decimal? _decCount;
 
         /// <summary>
         /// 抄表记录ID (Meter_MoveDataToMonth / Meter_EmptyData take these)
@@ -125,6 +132,118 @@ namespace Model
                 {
                     _blnIsSelected = value;
                     base.OnPropertyChanged("blnIsSelected");
+                }
+            }
+        }
+
+        /// <summary>
+        /// 客户ID
+        /// </summary>
+        public int intClientID
+        {
+            get { return _intClientID; }
+            set
+            {
+                if (_intClientID != value)
+                {
+                    _intClientID = value;
+                    base.OnPropertyChanged("intClientID");
+                }
+            }
+        }
+
+        /// <summary>
+        /// 收费标准ID (a standard counted by water, electricity or gas)
+        /// </summary>
+        public int intChargeSettingDetailID
+        {
+            get { return _intChargeSettingDetailID; }
+            set
+            {
+                if (_intChargeSettingDetailID != value)
+                {
+                    _intChargeSettingDetailID = value;
+                    base.OnPropertyChanged("intChargeSettingDetailID");
+                }
+            }
+        }
+
+        /// <summary>
+        /// 抄表年月 yyyyMM
+        /// </summary>
+        public int intYearMonth
+        {
+            get { return _intYearMonth; }
+            set
+            {
+                if (_intYearMonth != value)
+                {
+                    _intYearMonth = value;
+                    base.OnPropertyChanged("intYearMonth");
+                }
+            }
+        }
+
+        /// <summary>
+        /// 客户编号
+        /// </summary>
+        public string strHouseCode
+        {
+            get { return _strHouseCode; }
+            set
+            {
+                if (_strHouseCode != value)
+                {
+                    _strHouseCode = value;
+                    base.OnPropertyChanged("strHouseCode");
+                }
+            }
+        }
+
+        /// <summary>
+        /// 客户名称
+        /// </summary>
+        public string strClientName
+        {
+            get { return _strClientName; }
+            set
+            {
+                if (_strClientName != value)
+                {
+                    _strClientName = value;
+                    base.OnPropertyChanged("strClientName");
+                }
+            }
+        }
+
+        /// <summary>
+        /// 收费项目名称
+        /// </summary>
+        public string strChargeName
+        {
+            get { return _strChargeName; }
+            set
+            {
+                if (_strChargeName != value)
+                {
+                    _strChargeName = value;
+                    base.OnPropertyChanged("strChargeName");
+                }
+            }
+        }
+
+        /// <summary>
+        /// 用量 = (止数 - 起数) x 倍率 + 损耗, null while a reading is missing
+        /// </summary>
+        public decimal? decCount
+        {
+            get { return _decCount; }
+            set
+            {
+                if (_decCount != value)
+                {
+                    _decCount = value;
+                    base.OnPropertyChanged("decCount");
                 }
             }
         }

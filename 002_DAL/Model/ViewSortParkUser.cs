@@ -12,6 +12,9 @@ namespace Model
         private int _intParkInfoID;
         private int _intSortNo;
         private bool _blnSelected;
+        private string _strAreaName;
+        private string _strParkCode;
+        private string _strCarOwnerName;
 
         /// <summary>
         /// 车位ID (ParkUser_SortParkInfo key)
@@ -57,6 +60,54 @@ namespace Model
                 {
                     _blnSelected = value;
                     base.OnPropertyChanged("blnSelected");
+                }
+            }
+        }
+
+        /// <summary>
+        /// 区域
+        /// </summary>
+        public string strAreaName
+        {
+            get { return _strAreaName; }
+            set
+            {
+                if (_strAreaName != value)
+                {
+                    _strAreaName = value;
+                    base.OnPropertyChanged("strAreaName");
+                }
+            }
+        }
+
+        /// <summary>
+        /// 车位号
+        /// </summary>
+        public string strParkCode
+        {
+            get { return _strParkCode; }
+            set
+            {
+                if (_strParkCode != value)
+                {
+                    _strParkCode = value;
+                    base.OnPropertyChanged("strParkCode");
+                }
+            }
+        }
+
+        /// <summary>
+        /// 当前车主
+        /// </summary>
+        public string strCarOwnerName
+        {
+            get { return _strCarOwnerName; }
+            set
+            {
+                if (_strCarOwnerName != value)
+                {
+                    _strCarOwnerName = value;
+                    base.OnPropertyChanged("strCarOwnerName");
                 }
             }
         }

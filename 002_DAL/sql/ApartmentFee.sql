@@ -291,7 +291,8 @@ CREATE TABLE TblParkUser (
     strIdentity NVARCHAR(255) NULL,
     strCarLicence NVARCHAR(255) NULL,
     strCarInfo NVARCHAR(255) NULL,
-    strCarMemo TEXT NULL
+    strCarMemo TEXT NULL,
+    intClientID INT NULL
 )
 GO
 
@@ -312,7 +313,9 @@ CREATE TABLE TblReviewCustomerService (
     intReviewCustomerServiceID INT IDENTITY(1,1) PRIMARY KEY,
     intCustomerServiceID INT NOT NULL DEFAULT 0,
     intReviewGrade INT NOT NULL DEFAULT 0,
-    dtmReviewTime DATETIME NULL
+    dtmReviewTime DATETIME NULL,
+    strReviewPerson NVARCHAR(255) NULL,
+    strReviewContent TEXT NULL
 )
 GO
 

@@ -22,12 +22,12 @@ namespace Service
         /// 绑定终端机到金诺
         /// </summary>
         [OperationContract]
-        string ClientEllavioRelated_BindResidentToJinnuo(int intApartmentInfoID, string strResidentId, string strHouseCode, string strAddressIds);
+        string ClientEllavioRelated_BindResidentToGalderix(int intApartmentInfoID, string strResidentId, string strHouseCode, string strAddressIds);
         /// <summary>
         /// 解绑终端机到金诺
         /// </summary>
         [OperationContract]
-        string ClientEllavioRelated_UnbindResidentFromJinnuo(string strResidentId, string strAddressIds);
+        string ClientEllavioRelated_UnbindResidentFromGalderix(string strResidentId, string strAddressIds);
         /// <summary>
         /// 根据earlyid获取所有绑定了终端机的房号
         /// </summary>
