@@ -497,9 +497,11 @@ INSERT INTO TblSystemVariable (intSystemVariableID, chvVarValue) VALUES
 GO
 
 -- 文本-值配置 (TblTextValueConfig): the charge window picks the pay way whose intValue is 1 with Single
--- (VMChargeCurrent), so that entry must exist. intConfigType 3 = EnumConfigType.CashWay; shared by all estates.
+-- (VMChargeCurrent), so that entry must exist; 自动扣款 is the pay way of autopay batches (both are kept from
+-- deletion by VPayWayList). intConfigType 3 = EnumConfigType.CashWay; shared by all estates.
 INSERT INTO TblTextValueConfig (intConfigType, intValue, strText, intApartmentInfoID) VALUES
-(3, 1, N'现金', NULL)
+(3, 1, N'现金', NULL),
+(3, 2, N'自动扣款', NULL)
 GO
 
 -- 登录用户 (TblUserInfo): the administrator. Id -1 is the 系统管理员 that Gloabal.HaveAuth lets through every
