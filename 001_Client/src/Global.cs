@@ -513,14 +513,22 @@ namespace Client
         }
 
         /// <summary>
-        /// The binding is looked up by the name "NetTcpBinding_" plus T's full type name, so a
-        /// matching configuration entry must exist. The IFileManage comparison uses that same full
-        /// name, so it matches only a type with no namespace.
+        /// .NET 10 reads no endpoint configuration, so the net.tcp binding that the endpoint names
+        /// ("NetTcpBinding_" + contract) stood for is built here, for large lists. IFileManage, found by
+        /// its short name, streams its files from its own address.
         /// </summary>
         public static T CreateClient<T>()
         {
-            string interfacename = typeof(T).ToString();
-            ChannelFactory<T> factory = new ChannelFactory<T>("NetTcpBinding_" + interfacename);
+            string interfacename = typeof(T).Name;
+            NetTcpBinding binding = new NetTcpBinding();
+            binding.MaxReceivedMessageSize = int.MaxValue;
+            binding.MaxBufferSize = int.MaxValue;
+            binding.ReaderQuotas = System.Xml.XmlDictionaryReaderQuotas.Max;
+            if (interfacename == "IFileManage")
+            {
+                binding.TransferMode = TransferMode.Streamed;
+            }
+            ChannelFactory<T> factory = new ChannelFactory<T>(binding);
             if (interfacename == "IFileManage")
             {
                 ClientProfile profile = ClientProfile.Read();
@@ -553,6 +561,7 @@ namespace Client
                     }
                     else if (profile.enumServerType == ClientProfile.EnumServerType.LocalNetwork)
                     {
+                        Model.Utility.DataBaseType = Model.EDatabaseType.SqlServer;
                         DAL.DataMapper.ConnectiongString =
                             string.Format("Server={0};DataBase={1};uid={2};pwd={3};",
                                            profile.strDbServer,

@@ -1058,7 +1058,7 @@ namespace Client
         /// <summary>
         /// 返回某种类型文字列表，eg 　催缴单
         /// </summary>
-        List<EntityTextValueConfig> TextValueConfig_GetByConfigType(EntityTextValueConfig.EnumConfigType enumConfigType, int? intApartmentInfoID);
+        List<EntityTextValueConfig> TextValueConfig_GetByConfigType(EntityTextValueConfig.EnumConfigType enumConfigType, int? intApartmentInfoID = null);
 
         /// <summary>
         /// 取得缴费的序列号，以字母a开始

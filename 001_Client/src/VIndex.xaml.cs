@@ -436,17 +436,18 @@ namespace Client
 
         private void linkWebsite_Click(object sender, RoutedEventArgs e)
         {
-            Process.Start("http://www.jaltero.example");
+            // On .NET a web address opens only through the shell (UseShellExecute), as in the two help items below.
+            Process.Start(new ProcessStartInfo("http://www.jaltero.example") { UseShellExecute = true });
         }
 
         private void menuQuickStart_Click(object sender, RoutedEventArgs e)
         {
-            Process.Start("http://www.jaltero.example/demo/快速入门.htm");
+            Process.Start(new ProcessStartInfo("http://www.jaltero.example/demo/快速入门.htm") { UseShellExecute = true });
         }
 
         private void menuOnlineDemo_Click(object sender, RoutedEventArgs e)
         {
-            Process.Start("http://www.jaltero.example/sub-demo.html");
+            Process.Start(new ProcessStartInfo("http://www.jaltero.example/sub-demo.html") { UseShellExecute = true });
         }
 
         private void menuShouldChargeList_Setting_Click(object sender, RoutedEventArgs e)

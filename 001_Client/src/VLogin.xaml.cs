@@ -3,8 +3,6 @@ using Client.Views;
 using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Media;
-using Client.Setting;
-using Utility;
 using Client.Utility;
 using Model;
 

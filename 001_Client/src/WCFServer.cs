@@ -5,6 +5,8 @@ using System.Linq;
 using System.Windows;
 using System.Data;
 using Model;
+using Client.ClientService;
+using Client.新服务;
 
 namespace Client
 {
@@ -23,7 +25,7 @@ namespace Client
 
         public void ApartmentInfo_DeleteByID(int intApartmentInfoID)
         {
-            Gloabal.CreateClient<IApartmentInfo>().ApartmentInfo_GetByID(intApartmentInfoID);
+            Gloabal.CreateClient<IApartmentInfo>().ApartmentInfo_DeleteByID(intApartmentInfoID);
         }
 
         public string ApartmentInfo_Insert(EntityApartmentInfo objEntityApartmentInfo)

@@ -56,11 +56,14 @@ namespace Client.AdminTools
         private void linkEditAccount_Click(object sender, RoutedEventArgs e)
         {
             if (MessageBox.Show("确定要修改吗", "", MessageBoxButton.OKCancel, MessageBoxImage.Question) != MessageBoxResult.OK) { return; }
-            var btnDelete = sender as Button;
-            // The edit button's Tag is the account ID, while the delete button's Tag is the charge
-            // setting ID.
-            var intClientAccountID = int.Parse(btnDelete.Tag.ToString());
-            MessageBox.Show("影响条数:" + _View.EditClientAccount(intClientAccountID));
+            var btnEdit = sender as Button;
+            // Both buttons' Tag is the charge setting ID; a null Tag is the account with no charge setting.
+            int? intChargeSettingID = null;
+            if (btnEdit.Tag != null)
+            {
+                intChargeSettingID = int.Parse(btnEdit.Tag.ToString());
+            }
+            MessageBox.Show("影响条数:" + _View.EditClientAccount(intChargeSettingID));
         }
 
         /// <summary>

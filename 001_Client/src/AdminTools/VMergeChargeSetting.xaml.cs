@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using Model;
-using Client.ChargeSettingManage.Views;
+using Client.Autopay.Views;
 using Client.AdminTools.Views;
 using System.Windows.Media.Animation;
 
@@ -85,9 +85,14 @@ namespace Client.AdminTools
         private void btnMergeChargeSettingDetail_Click(object sender, RoutedEventArgs e)
         {
             // int.Parse throws FormatException on empty or non-numeric text. This path asks for no
-            // confirmation and does not check that the two IDs differ.
+            // confirmation; the two IDs must differ, or the merge would delete the detail it re-points to.
             int intSrcDetailID = int.Parse(txtSrcChargeSettingDetailID.Text);
             int intDstDetailID = int.Parse(txtDstChargeSettingDetailID.Text);
+            if (intSrcDetailID == intDstDetailID)
+            {
+                MessageBox.Show("源和目标收费明细是同一个，不能进行合并", "", MessageBoxButton.OK, MessageBoxImage.Error);
+                return;
+            }
             _View.MergeChargeSettingDetail(intSrcDetailID, intDstDetailID);
             MessageBox.Show("合并成功");
             // The boxes are cleared only after the merge call returns.

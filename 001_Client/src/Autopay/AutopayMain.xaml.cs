@@ -1,6 +1,7 @@
 namespace Client.Autopay
 {
     using Client.Autopay.Views;
+    using Client.ChargeClient.Views;
     using Model;
     using System;
     using System.Collections.Generic;
@@ -23,7 +24,7 @@ namespace Client.Autopay
         private void btnStart_Click(object sender, RoutedEventArgs e)
         {
             // Nothing is written unless at least one row is checked.
-            if (this._View.listViewChargeItem.Where<ViewChargeItemExt>(c=>c.blnIsChecked).Count() == 0) {
+            if (this._View.listViewChargeItem.Where<ViewChargeItemExt>(c=>c.blnChecked).Count() == 0) {
                 MessageBox.Show("请选择要冲销的项", "", MessageBoxButton.OK, MessageBoxImage.Exclamation);
             } else {
                 if (MessageBox.Show("确认要冲销吗?", "确认", MessageBoxButton.OKCancel, MessageBoxImage.Question) != MessageBoxResult.OK) {

@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using Client.AppCode.Controls;
 
 using Model;
 
 using Client.Autopay;
 using Client.Autopay.Views;
 
-using Client.Gloabal;
 namespace Client.Autopay
 {
     /// <summary>

@@ -240,7 +240,6 @@ namespace Client.ChargeClient
                     objViewChargeItem.intChargeItemID = _View.listViewChargeItem.Max(c => c.intChargeItemID)
                                                         + 1;
                 }
-                objViewChargeItem.intChargeItemID = obj._View.SelectedSetting.intChargeSettingID;
                 objViewChargeItem.ViewChargeItem.decExemptMoney = obj._View.decExemptMoney;
                 objViewChargeItem.ViewChargeItem = new ViewChargeItem();
                 objViewChargeItem.ViewChargeItem.intChargeType = (int)ViewChargeItem.EnumChargetype.预存;

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using Client.ChargeClient.Views;
-using Model.ResultModel;
 using Client.CommonForm;
 using Client.ClientManage;
 

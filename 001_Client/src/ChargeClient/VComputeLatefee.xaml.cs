@@ -26,13 +26,22 @@ namespace Client.ChargeClient
         private void btnClearLateFee_Click(object sender, RoutedEventArgs e)
         {
             // Clears the late fees held in _View. Nothing is kept unless the user then presses OK.
+            if (_View.listLateFee == null)
+            {
+                return;
+            }
             _View.ClearLateeFee();
         }
 
         private void btnOK_Click(object sender, RoutedEventArgs e)
         {
             // Closes the dialog with a true result, and the caller takes the recomputed fees from
-            // _View.
+            // _View, so a setting must have been chosen.
+            if (_View.SelectedSetting == null)
+            {
+                MessageBox.Show("请选择收费项目", "", MessageBoxButton.OK, MessageBoxImage.Error);
+                return;
+            }
             this.DialogResult = true;
         }
 

@@ -75,7 +75,15 @@ namespace Client.ChargeSettingManage
                     txtSpecifyMoney.Focus();
                     return;
                 }
+                // A specified amount must be positive: 0 and the negative values are mode markers.
+                if (decValue <= 0)
+                {
+                    MessageBox.Show("指定金额必须为正数", "警告", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                    txtSpecifyMoney.Focus();
+                    return;
+                }
 
+                _View.AddedSettingDetail.decMoney = decValue;
                 _View.AddedSettingDetail.decUnitPrice = null;
                 _View.AddedSettingDetail.intCountType = null;
             }

@@ -35,12 +35,12 @@ namespace Client.ChargeSettingManage
         {
             if (_View.EditedChargeSetting.intWasteWay == 2)
             {
-                // This bound applies only when intWasteWay is 2. decLateFeeRate must then lie
+                // This bound applies only when intWasteWay is 2. decWaste must then lie
                 // between 0 and 1 inclusive, so 0.05 passes and 5 fails.
-                if (_View.EditedChargeSetting.decLateFeeRate < 0 || _View.EditedChargeSetting.decLateFeeRate > 1)
+                if (_View.EditedChargeSetting.decWaste < 0 || _View.EditedChargeSetting.decWaste > 1)
                 {
                     MessageBox.Show("损耗比例必须在0-1之间", "警告", MessageBoxButton.OK, MessageBoxImage.Warning);
-                    txtLateFeeRate.Focus();
+                    txtWastePercent.Focus();
                     return;
                 }
             }

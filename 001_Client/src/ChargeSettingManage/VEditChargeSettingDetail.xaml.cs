@@ -77,6 +77,7 @@ namespace Client.ChargeSettingManage
                     txtSpecifyMoney.Focus();
                     return;
                 }
+                _View.EditedSettingDetail.decMoney = decCount;
                 _View.EditedSettingDetail.decUnitPrice = null;
                 _View.EditedSettingDetail.intCountType = null;
             }

@@ -42,8 +42,12 @@ namespace Client.ClientManage
             }
             if (rbAddToSpecify.IsChecked == true)
             {
-                // With the specific-parent option, a building must be selected in the combo box,
-                // or SelectedBuilding is null here.
+                // With the specific-parent option, a building must be selected in the combo box.
+                if (this._View.SelectedBuilding == null)
+                {
+                    MessageBox.Show("请选择指定父结点", "", MessageBoxButton.OK, MessageBoxImage.Error);
+                    return;
+                }
                 this._View.AddedBuilding.intParentBuildingID = this._View.SelectedBuilding.intBuildingID;
             }
             _View.Insert();

@@ -18,7 +18,7 @@ namespace Client.ClientManage
         {
             EntityTextValueConfig entityConfig = new EntityTextValueConfig();
             entityConfig.strText = txtCompanyName.Text;
-            entityConfig.intConfigType = 2;
+            entityConfig.intConfigType = (int)EntityTextValueConfig.EnumConfigType.CompanyOrgnization;
             entityConfig.intApartmentInfoID = Gloabal.intApartmentInfoID;
 
             // If this service call throws, DialogResult is never set and the dialog stays open.

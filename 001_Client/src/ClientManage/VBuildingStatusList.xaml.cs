@@ -81,7 +81,11 @@ namespace Client.ClientManage
             int intText = int.Parse(HlinkDelete.Tag.ToString());
             // No refresh call follows here, so any list update depends on DeleteBuildingStatus
             // itself.
-            _View.DeleteBuildingStatus(intText);
+            string strError = _View.DeleteBuildingStatus(intText);
+            if (!string.IsNullOrEmpty(strError))
+            {
+                MessageBox.Show("不能删除此状态，因为有" + strError + "户房屋是此状态", "", MessageBoxButton.OK, MessageBoxImage.Warning);
+            }
 
         }
         #endregion

@@ -1,4 +1,5 @@
 using Client.ClientManage.Views;
+using Client.CommonForm.Views;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -76,7 +77,7 @@ namespace Client.ClientManage
             {
                 EntityBuildingExt objEditBuilding = (EntityBuildingExt)trvBuilding.SelectedItem;
                 //可能切换楼层
-                if (objEditBuilding.EntityBuilding.intBuildingID != _View.SelectedBuildingExt.EntityBuilding.intBuildingID)
+                if (_View.SelectedBuildingExt == null || objEditBuilding.EntityBuilding.intBuildingID != _View.SelectedBuildingExt.EntityBuilding.intBuildingID)
                 {
                     // The building is only reassigned when the ID differs, so selecting the same
                     // building again does not set it a second time.
@@ -108,6 +109,11 @@ namespace Client.ClientManage
 
         private void linkDeleteBuilding_Click(object sender, RoutedEventArgs e)
         {
+            if (_View.SelectedBuildingExt == null)
+            {
+                MessageBox.Show("请选择要删除的楼宇", "", MessageBoxButton.OK, MessageBoxImage.Hand);
+                return;
+            }
             if (MessageBox.Show(  "删除楼宇将删除所有楼宇的相关数据，如收费数据，客户资料等 \r\n确认要删除楼宇：\""
                 + _View.SelectedBuildingExt.EntityBuilding.strBuildingName 
                 + "\"吗?", "确认"
@@ -122,6 +128,11 @@ namespace Client.ClientManage
 
         private void linkEditBuilding_Click(object sender, RoutedEventArgs e)
         {
+            if (_View.SelectedBuildingExt == null)
+            {
+                MessageBox.Show("请选择要修改的楼宇", "", MessageBoxButton.OK, MessageBoxImage.Hand);
+                return;
+            }
             VEditBuilding objEdit = new VEditBuilding(_View.SelectedBuildingExt.EntityBuilding.intBuildingID);
             if (objEdit.ShowDialog() == true)
             {
@@ -150,9 +161,10 @@ namespace Client.ClientManage
         private void linkEditClient_Click(object sender, RoutedEventArgs e)
         {
             Button btn = sender as Button;
-            // The edit button's Tag is bound to ViewClient.intClientID.
-            int intClientID = int.Parse(btn.Tag.ToString());
-            VEditClient objEditClient = new VEditClient( intClientID);
+            // The edit button's Tag is bound to ViewClient.intHouseID: VEditClient edits a house and its
+            // residents.
+            int intHouseID = int.Parse(btn.Tag.ToString());
+            VEditClient objEditClient = new VEditClient( intHouseID);
             if (objEditClient.ShowDialog() == true)
             {
                 _View.RefreshClientList();
@@ -259,8 +271,8 @@ namespace Client.ClientManage
             VSelectBuildingStatus v = new VSelectBuildingStatus();
             if (v.ShowDialog() == true)
             {
-                // Single throws unless exactly one status is checked in the dialog.
-                int intBuildingStatus = v._View.listBuildingStatus.Single(c => c.blnIsChecked == true).EntityTextValueConfig.intValue;
+                // The dialog lets exactly one status be chosen.
+                int intBuildingStatus = v._View.listBuildingStatus.Single(c => c.IsSelected == true).EntityTextValueConfig.intValue;
                 // Status, like the three area setters, is applied by house ID.
                 var select = _View.ListClient.Where(c => c.IsSelected == true).Select(c => c.ViewClient.intHouseID).ToList();
                 Gloabal.ApartmentServer.House_SetBatchBuildingStatus(select, intBuildingStatus);

@@ -39,10 +39,12 @@ namespace Client.ClientManage
             if (MessageBox.Show("确实要删除吗?", "", MessageBoxButton.OKCancel, MessageBoxImage.Question) != MessageBoxResult.OK) {
             } else {
                 Hyperlink link = sender as Hyperlink;
-                // Tag is bound to intClientCompanyID in the row template; int.Parse throws if it
-                // is missing.
+                // Tag is bound to the company's intTextValueID in the row template.
                 int intClientCompanyID = int.Parse(link.Tag.ToString());
-                this._View.DeleteCompany(intClientCompanyID);
+                string strError = this._View.DeleteCompany(intClientCompanyID);
+                if (!string.IsNullOrEmpty(strError)) {
+                    MessageBox.Show("不能删除此单位，因为有" + strError + "个客户属于此单位", "", MessageBoxButton.OK, MessageBoxImage.Warning);
+                }
             }
         }
 

@@ -1,7 +1,9 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Linq;
 using Client.ClientManage.Views;
+using Model;
 
 namespace Client.ClientManage
 {
@@ -50,10 +52,17 @@ namespace Client.ClientManage
                     return;
                 }
 
-                // Only the building itself is rejected as parent here.
-                if(_View.EditedBuilding.intBuildingID == _View.SelectedBuilding .intBuildingID )
+                // The building itself and its sub-buildings are refused as parent: either would make a
+                // cycle, and the buildings in it would drop out of the building trees.
+                int? intAncestorID = _View.SelectedBuilding.intBuildingID;
+                while (intAncestorID != null && intAncestorID != _View.EditedBuilding.intBuildingID)
                 {
-                    MessageBox.Show("不能选择自己做为父结点", "", MessageBoxButton.OK, MessageBoxImage.Error);
+                    EntityBuilding objAncestor = _View.listBuilding.FirstOrDefault(c => c.intBuildingID == intAncestorID);
+                    intAncestorID = objAncestor == null ? null : objAncestor.intParentBuildingID;
+                }
+                if (intAncestorID != null)
+                {
+                    MessageBox.Show("不能选择自己或下级楼宇做为父结点", "", MessageBoxButton.OK, MessageBoxImage.Error);
                     return;
                 }
 

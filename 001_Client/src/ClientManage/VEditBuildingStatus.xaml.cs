@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Client.ClientManage.Views;
 using Model;
-using Client.Properties;
 
 
 namespace Client.ClientManage

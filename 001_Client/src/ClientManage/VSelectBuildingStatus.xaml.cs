@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Client.ClientManage.Views;
 using Model;
-using Client.Properties;
 
 
 namespace Client.ClientManage
@@ -28,9 +27,9 @@ namespace Client.ClientManage
 
         private void btnOK_Click(object sender, RoutedEventArgs e)
         {
-            // Confirmation needs at least one checked status; the caller reads the choice from the
-            // blnIsChecked flags in _View.listBuildingStatus.
-            if (_View.listBuildingStatus.Count(c => c.blnIsChecked) == 0)
+            // Confirmation needs a chosen status; the caller reads the choice from the IsSelected
+            // flags in _View.listBuildingStatus.
+            if (_View.listBuildingStatus.Count(c => c.IsSelected) == 0)
             {
                 MessageBox.Show("请选择入住状态","",MessageBoxButton.OK,MessageBoxImage.Error);
             }

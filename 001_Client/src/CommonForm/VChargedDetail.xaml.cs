@@ -21,6 +21,9 @@ namespace Client.CommonForm
 
         public VChargedDetail(int intChargeBatchID)
         {
+            // The charge-type converter is nested in the view model, which XAML cannot name as an
+            // element, so it is put into the window's resources before the XAML is loaded.
+            this.Resources.Add("ConvertChargeTypeToString", new VMChargedDetail.ConvertChargeTypeToString());
             InitializeComponent();
             
             m_intChargeBatchID=intChargeBatchID;

@@ -18,7 +18,7 @@ namespace Client.CommonForm
         private VMSelectAuditStatus _View;
 
         public static readonly DependencyProperty SelectedAuditStatusProperty =
-            DependencyProperty.Register("SelectedAuditStatusIDs", typeof(List<int>), typeof(VSelectAuditStatus), new PropertyMetadata());
+            DependencyProperty.Register("SelectedAuditStatusIDs", typeof(List<int>), typeof(VSelectAuditStatus), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
         public List<int> SelectedAuditStatusIDs
         {

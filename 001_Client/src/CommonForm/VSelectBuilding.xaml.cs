@@ -24,7 +24,7 @@ namespace Client.CommonForm
         public static readonly DependencyProperty SelectedBuildingIDsProperty =
       DependencyProperty.Register("SelectedBuildingIDs",
       typeof(List<int>),
-      typeof(VSelectBuilding), new PropertyMetadata(null));
+      typeof(VSelectBuilding), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
         public List<int> SelectedBuildingIDs
         {

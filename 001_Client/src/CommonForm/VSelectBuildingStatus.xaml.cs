@@ -35,7 +35,7 @@ namespace Client.CommonForm
         /// bindings will not resolve it.
         /// </summary>
         public static readonly DependencyProperty SelectedBuildingStatusProperty =
-             DependencyProperty.Register("SelectedBuldingStatusIDs", typeof(List<int>), typeof(VSelectBuildingStatus), new PropertyMetadata(null));         
+             DependencyProperty.Register("SelectedBuldingStatusIDs", typeof(List<int>), typeof(VSelectBuildingStatus), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));         
 	 
 
         #region 构造函数

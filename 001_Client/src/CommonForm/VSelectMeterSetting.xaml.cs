@@ -16,7 +16,7 @@ namespace Client.CommonForm
         VMSelectMeterSetting _View;
 
         public static readonly DependencyProperty SelectedSettingIDsProperty = DependencyProperty.Register(
-        "SelectedSettingIDs", typeof(List<int>), typeof(VSelectMeterSetting));
+        "SelectedSettingIDs", typeof(List<int>), typeof(VSelectMeterSetting), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
         public List<int> SelectedSettingIDs
         {

@@ -21,7 +21,7 @@ namespace Client.CommonForm
         /// than the field name.
         /// </summary>
         public static readonly DependencyProperty SelectedPayWaysProperty = DependencyProperty.Register(
-            "SelectedPayWayIDs", typeof(List<int>), typeof(VSelectPayway)); 
+            "SelectedPayWayIDs", typeof(List<int>), typeof(VSelectPayway), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
         public List<int> SelectedPayWayIDs
         {
             get { return (List<int>)GetValue(SelectedPayWaysProperty); }

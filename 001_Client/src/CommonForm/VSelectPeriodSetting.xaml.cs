@@ -34,7 +34,7 @@ namespace Client.CommonForm
         /// Registered as a dependency property so a parent view can bind to the chosen IDs.
         /// </summary>
         public static readonly DependencyProperty SelectedSettingIDsProperty =
-            DependencyProperty.Register("SelectedSettingIDs", typeof(List<int>), typeof(VSelectPeriodSetting));
+            DependencyProperty.Register("SelectedSettingIDs", typeof(List<int>), typeof(VSelectPeriodSetting), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
         private bool blnPopupCloseByHand = false;
         private void btnSelBuilding_Click(object sender, RoutedEventArgs e)
@@ -47,7 +47,7 @@ namespace Client.CommonForm
             // Saves the checks first, because listSelectedID is read right after.
             _View.SaveChecked();
             SelectedSettingIDs = _View.listSelectedID;
-            this.OnPropertyChanged("SelectgedBuildingIDs");
+            this.OnPropertyChanged("SelectedSettingIDs");
             // Marks this close as OK or Cancel so the Closed handler does not restore a second
             // time.
             blnPopupCloseByHand = true;

@@ -16,7 +16,7 @@ namespace Client.CommonForm
     {
         private VMSelectSetting _View;
         public static readonly DependencyProperty SelectedSettingIDsProperty = DependencyProperty.Register(
-           "SelectedSettingIDs", typeof(List<int>), typeof(VSelectSetting));
+           "SelectedSettingIDs", typeof(List<int>), typeof(VSelectSetting), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
         public List<int> SelectedSettingIDs
         {
             get { return (List<int>)GetValue(SelectedSettingIDsProperty); }
@@ -44,7 +44,7 @@ namespace Client.CommonForm
             // it is published.
             _View.SaveChecked();
             this.SelectedSettingIDs = _View.listSelectedID;
-            this.OnPropertyChanged("SelectgedBuildingIDs");
+            this.OnPropertyChanged("SelectedSettingIDs");
             // Set the flag before IsOpen goes false, because the Closed handler reads it to tell
             // OK or Cancel apart from a light dismiss.
             blnPopupCloseByHand = true;

@@ -1,7 +1,6 @@
 using Client.CommonForm;
 using Client.CustomerService.Views;
 using Client.PrintTemplateManage;
-using Model.EntityTextValueConfig;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -32,10 +31,10 @@ namespace Client.CustomerService
         private void linkViewClientDetail(object sender, RoutedEventArgs e)
         {
             Hyperlink link = sender as Hyperlink;
-            // A row with no ClientId gives a null Tag, and the click then does nothing.
+            // A row with no intClientID (a public area) gives a null Tag, and the click then does nothing.
             if (link.Tag == null) return;
 
-            // The Tag holds the row's ClientId and is parsed back to an int for the detail dialog.
+            // The Tag holds the row's intClientID and is parsed back to an int for the detail dialog.
             int clientId = int.Parse(link.Tag.ToString());
             CommonForm.VClientDetail view = new CommonForm.VClientDetail(clientId);
             view.ShowDialog();
@@ -60,7 +59,7 @@ namespace Client.CustomerService
         private void btnViewDetail(object sender, RoutedEventArgs e)
         {
             Button btn = sender as Button;
-            // The button's Tag is bound to the row's Id, so each action button carries the request
+            // The button's Tag is bound to the row's intCustomerServiceID, so each action button carries the request
             // it acts on.
             int csId = int.Parse(btn.Tag.ToString());
 
@@ -128,21 +127,21 @@ namespace Client.CustomerService
 
             // Each radio button opens the same phrase editor, keyed by the config type of its
             // stage.
-            VServiceSentence view = new VServiceSentence(EnumConfigType.提醒用语_客服登记);
+            VServiceSentence view = new VServiceSentence(Model.EntityTextValueConfig.EnumConfigType.提醒用语_客服登记);
             view.ShowDialog();
         }
         private void rbDealContent(object sender, RoutedEventArgs e)
         {
             this.popSentence.IsOpen = false;
 
-            VServiceSentence view = new VServiceSentence(EnumConfigType.提醒用语_客服经理处理);
+            VServiceSentence view = new VServiceSentence(Model.EntityTextValueConfig.EnumConfigType.提醒用语_客服经理处理);
             view.ShowDialog();
         }
         private void rbReviewContent(object sender, RoutedEventArgs e)
         {
             this.popSentence.IsOpen = false;
 
-            VServiceSentence view = new VServiceSentence(EnumConfigType.提醒用语_经理复核);
+            VServiceSentence view = new VServiceSentence(Model.EntityTextValueConfig.EnumConfigType.提醒用语_经理复核);
             view.ShowDialog();
         }
 

@@ -6,7 +6,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Forms;
 using System.IO;
-using Client.MyForms;
 using DAL;
 using Client.Utility;
 using Model;

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using Model;
 using System.IO;
 using Client.Utility;
-using Client.NetServiceAgent;
 namespace Client.InitData
 {
     /// <summary>

@@ -29,8 +29,15 @@ namespace Client.ParkManage
             // resolve.
             this.DataContext = _View;
 
-            // The "move to area" submenu is filled once, from the areas loaded when the control is
-            // constructed, with one item per area.
+            BuildMoveToAreaMenu();
+        }
+
+        /// <summary>
+        /// Fills the "move to area" submenu with one item per area as the tree now holds them.
+        /// </summary>
+        private void BuildMoveToAreaMenu()
+        {
+            this.menuMoveToArea.Items.Clear();
             foreach (EntityParkAreaExt objParkAreaExt in _View.ListParkAreaExt)
             {
                 System.Windows.Controls.MenuItem objSubMenu = new MenuItem();
@@ -38,6 +45,20 @@ namespace Client.ParkManage
                 objSubMenu.Tag = objParkAreaExt.EntityParkArea.intParkAreaID;
                 objSubMenu.Click += new RoutedEventHandler(objSubMenu_Click);
                 this.menuMoveToArea.Items.Add(objSubMenu);
+            }
+        }
+
+        /// <summary>
+        /// The submenu is rebuilt each time the batch menu opens, so areas added, renamed or deleted
+        /// since are shown as they are.
+        /// </summary>
+        private void menuBatch_SubmenuOpened(object sender, RoutedEventArgs e)
+        {
+            // SubmenuOpened bubbles up from the nested submenus too; only the batch menu's own
+            // opening counts.
+            if (e.OriginalSource == sender)
+            {
+                BuildMoveToAreaMenu();
             }
         }
 
@@ -58,8 +79,7 @@ namespace Client.ParkManage
                                                         .Select(c => c.ViewParkUser.intParkInfoID)
                                                         .ToList();
             MenuItem objSubMenu = sender as MenuItem;
-            // The Tag holds the area ID that was stored when this menu item was built in the
-            // constructor.
+            // The Tag holds the area ID that was stored when this menu item was built.
             int intAreaID = int.Parse(objSubMenu.Tag.ToString());
 
             Client.Gloabal.ApartmentServer.ParkInfo_SetBatchAreaID(listID, intAreaID);
@@ -210,6 +230,7 @@ namespace Client.ParkManage
                                                             .Select(c => c.ViewParkUser.intParkInfoID)
                                                             .ToList();
                 Client.Gloabal.ApartmentServer.ParkInfo_SetBatchFloorArea(listID, v.m_decArea);
+                _View.RefreshParkInfo();
             }
         }
 
@@ -296,10 +317,10 @@ namespace Client.ParkManage
         private void linkEditPark_Click(object sender, RoutedEventArgs e)
         {
             Button actionButton = sender as Button;
-            // This Tag is bound to the row's park user ID, so the edit dialog opens the user
-            // record, not the space record.
-            int intParkUserID = int.Parse(actionButton.Tag.ToString());
-            VEditParkUser v = new VEditParkUser(intParkUserID);
+            // This Tag is bound to the row's park info ID, the space the edit dialog opens (a space
+            // without a user has one too).
+            int intParkInfoID = int.Parse(actionButton.Tag.ToString());
+            VEditParkUser v = new VEditParkUser(intParkInfoID);
             bool? blnResult = v.ShowDialog();
             if (blnResult == true)
             {

@@ -780,21 +780,20 @@ namespace Client.PrintTemplateManage
             Pen ColorPen = new Pen(brush, fltLineWith);
             //X1
             float fltX1 = float.Parse(nodePrint.Attributes["x1"].Value);
+            // Scaled first, then the last recorded position, which is already scaled, is added (as for Text).
+            fltX1 *= (float)dblQuot;
             if (nodePrint.Attributes["relative_x"] != null)
             {
-                // For lines the last position is added before scaling, so it is scaled along with
-                // x1.
                 fltX1 += m_fltCurrentX;               
 
             }
-            fltX1 *= (float)dblQuot;
             //Y1
             float fltY1 = float.Parse(nodePrint.Attributes["y1"].Value);
+            fltY1 *= (float)dblQuot;
             if (nodePrint.Attributes["relative_y"] != null)
             {
                 fltY1 += m_fltCurrentY;
             }
-            fltY1 *= (float)dblQuot;
             // relative_y1 adds the last position after scaling; with relative_y as well, the
             // position is added twice.
             if (nodePrint.Attributes["relative_y1"] != null)
@@ -803,19 +802,19 @@ namespace Client.PrintTemplateManage
             }
             //X2
             float fltX2 = float.Parse(nodePrint.Attributes["x2"].Value);
+            fltX2 *= (float)dblQuot;
             if (nodePrint.Attributes["relative_x"] != null)
             {
                 fltX2 += m_fltCurrentX;               
 
             }
-            fltX2 *= (float)dblQuot;
             //Y2
             float fltY2 = float.Parse(nodePrint.Attributes["y2"].Value);
+             fltY2 *= (float)dblQuot;
             if (nodePrint.Attributes["relative_y"] != null)
             {
                 fltY2 += m_fltCurrentY;
             }
-             fltY2 *= (float)dblQuot;
             if (nodePrint.Attributes["relative_y2"] != null)
             {
                 fltY2 += m_fltCurrentY;
@@ -846,17 +845,17 @@ namespace Client.PrintTemplateManage
             string strFileName = nodePrint.Attributes["src"].Value;
 
             float fltX = float.Parse(nodePrint.Attributes["x"].Value);
+            fltX *= (float)dblQuot;
             if (nodePrint.Attributes["relative_x"] != null)
             {
                 fltX += m_fltCurrentX;
             }
-            fltX *= (float)dblQuot;
             float fltY = float.Parse(nodePrint.Attributes["y"].Value);
+            fltY *= (float)dblQuot;
             if (nodePrint.Attributes["relative_y"] != null)
             {
                 fltY += m_fltCurrentY;
             }
-            fltY *= (float)dblQuot;
             float fltWidth = float.Parse(nodePrint.Attributes["width"].Value);
             fltWidth *= (float)dblQuot;
             float fltHeight = float.Parse(nodePrint.Attributes["height"].Value);

@@ -203,8 +203,8 @@ namespace Client.PrintTemplateManage
         private void rbPrinter_Click(object sender, RoutedEventArgs e)
         {
             RadioButton rbCur = sender as RadioButton;
-            // Each radio button's content is an entry from InstalledPrinters, so this is the
-            // printer name as the system reports it.
+            // Each radio button's content is an entry of listPrinter: "默认打印机" or a printer name as
+            // the system reports it.
             _View.strPrinter= rbCur.Content.ToString();
             // The popup is open while one of its buttons is clicked, so toggling it here closes
             // it.

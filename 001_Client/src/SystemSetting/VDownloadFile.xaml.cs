@@ -26,10 +26,10 @@ namespace Client.SystemSetting
 			_strSaveFileName = strSaveFileName;
 			_objViewFileInfo = objViewFileInfo;
 			tbPath.Text = strSaveFileName;
-			tbTotalFileSize.Text = objViewFileInfo.intFileSize.ToString("N");
-			// The bar's scale comes from intFileSize, and progress values are bytes / 1024, so the
-			// bar and the labels count in KB.
-			objProgressBar.Maximum = objViewFileInfo.intFileSize;
+			// intFileSize is in bytes, and progress values are bytes / 1024, so the bar and the labels
+			// count in KB.
+			tbTotalFileSize.Text = (objViewFileInfo.intFileSize / 1024.0).ToString("N");
+			objProgressBar.Maximum = objViewFileInfo.intFileSize / 1024.0;
 			objBackgroundWorker = new BackgroundWorker();
 
 		}
@@ -40,8 +40,7 @@ namespace Client.SystemSetting
 		long lngTotalDownloadedByte = 0;
 		void objBackgroundWorker_DoWork(object sender, DoWorkEventArgs e)
 		{
-			FileManageClient fileService = new FileManageClient();
-			Stream s = Gloabal.ApartmentServer.FileManage_GetStream(_objViewFileInfo.strFileName);
+			using Stream s = Gloabal.ApartmentServer.FileManage_GetStream(_objViewFileInfo.strFileName);
 			using (FileStream fileWriter = File.Create(_strSaveFileName))
 			{
 				// Reads in 32 KB chunks.
@@ -82,7 +81,7 @@ namespace Client.SystemSetting
 
 		/// <summary>
 		/// Runs on completion and on cancel alike. Both fill the bar and switch the button to
-		/// closing the window.
+		/// closing the window; a failed download says so on the button instead.
 		/// </summary>
 		void objBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
@@ -90,7 +89,7 @@ namespace Client.SystemSetting
 			blnFinished = true;
 			double value = lngTotalDownloadedByte / 1024.0;
 			tbDownloaded.Text = value.ToString("N");
-			btnCancel.Content = "下载完成，关闭对话框";
+			btnCancel.Content = e.Error == null ? "下载完成，关闭对话框" : "下载失败：" + e.Error.Message;
 		}
 
 		private void btnCancel_Click(object sender, RoutedEventArgs e)
@@ -122,7 +121,8 @@ namespace Client.SystemSetting
 
 		private void linkOpenPath_Click(object sender, RoutedEventArgs e)
 		{
-			Process.Start(System.IO.Path.GetDirectoryName(tbPath.Text));
+			// On .NET a folder opens only through the shell (UseShellExecute).
+			Process.Start(new ProcessStartInfo(System.IO.Path.GetDirectoryName(tbPath.Text)) { UseShellExecute = true });
 		}
 
 	}

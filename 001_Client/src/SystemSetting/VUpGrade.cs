@@ -42,17 +42,26 @@ namespace Client.SystemSetting
                 MessageBox.Show("error");
                 this.Close();
             }
-            else if (_View.objEntityDogInfo.strComanyName.Length > 29)
+            else if (_View.objEntityDogInfo.strComanyName?.Length > 29)
             {
                 MessageBox.Show("单位名称不能超过29个字");
             }
-            else if (_View.objEntityDogInfo.strMemo.Length > 29)
+            else if (_View.objEntityDogInfo.strMemo?.Length > 29)
             {
                 MessageBox.Show("备注不能超过29个字");
             }
             else
             {
-                _View.Save();
+                // The write is refused (an exception with the reason) when no dongle takes it.
+                try
+                {
+                    _View.Save();
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                    return;
+                }
 
                 MessageBox.Show("success");
                 this.Close();

@@ -2,13 +2,11 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Model;
-using Client.Gloabal;
 
 using Model;
 using Client.Autopay;
 using Client.Autopay.Views;
 
-using Client.Gloabal;
 
 using Client.UnCharge.Views;
 namespace Client.UnCharge

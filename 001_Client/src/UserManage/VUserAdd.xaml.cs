@@ -4,8 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.ServiceModel;
 using Client.UserManage.Views;
-using Client.NetServiceAgent;
-using Client.DeviceControl.Views;
 namespace Client.UserManage
 {
     /// <summary>

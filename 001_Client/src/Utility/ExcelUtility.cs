@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using Excel = Microsoft.Office.Interop.Excel;
 using System.IO;
 
@@ -9,6 +10,13 @@ namespace Client.Utility
         public Excel.Application m_ExcelApp = null;
         private Excel.Workbook m_Workbook = null;
         public Excel.Worksheet m_Worksheet = null;
+
+        /// <summary>
+        /// 新工作簿，显示：a new workbook in a visible Excel, for an export.
+        /// </summary>
+        public ExcelUtility() : this(null, null, true)
+        {
+        }
 
         /// <summary>        
         /// 构造函数        
@@ -63,9 +71,6 @@ namespace Client.Utility
                 m_ExcelApp.Workbooks.Close();
                 m_ExcelApp.Application.Quit();
                 m_ExcelApp.Quit();
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_Worksheet);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_Workbook);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ExcelApp);
                 m_Worksheet = null;
                 m_Workbook = null;
                 m_ExcelApp = null;
@@ -98,6 +103,46 @@ namespace Client.Utility
             return Convert.ToString(range.Text).ToString();
         }
 
+
+        /// <summary>
+        /// 导出表格：the column names in row 1 and the rows below them. With strSplit (e.g. "@" or "&amp;") a cell
+        /// "12.5@3" shows 12.5 in the font colour of Excel's palette number 3 (red).
+        /// </summary>
+        public void SetDataTable(DataTable dt, string strSplit = null)
+        {
+            // The window is hidden while the cells are written and shown again at the end.
+            bool blnVisible = m_ExcelApp.Visible;
+            m_ExcelApp.Visible = false;
+            for (int j = 0; j < dt.Columns.Count; j++)
+            {
+                InsertValue(IntToColumnName(j + 1) + "1", dt.Columns[j].ColumnName);
+            }
+            for (int i = 0; i < dt.Rows.Count; i++)
+            {
+                for (int j = 0; j < dt.Columns.Count; j++)
+                {
+                    string strCell = IntToColumnName(j + 1) + (i + 2);
+                    object objValue = dt.Rows[i][j];
+                    string strValue = Convert.ToString(objValue);
+                    int intSplit = string.IsNullOrEmpty(strSplit) ? -1 : strValue.LastIndexOf(strSplit);
+                    int intColorIndex;
+                    if (intSplit >= 0 && int.TryParse(strValue.Substring(intSplit + strSplit.Length), out intColorIndex))
+                    {
+                        InsertValue(strCell, strValue.Substring(0, intSplit));
+                        m_Worksheet.Range[strCell, strCell].Font.ColorIndex = intColorIndex;
+                    }
+                    else
+                    {
+                        InsertValue(strCell, objValue);
+                    }
+                }
+            }
+            if (dt.Columns.Count > 0)
+            {
+                m_Worksheet.Range["A1", IntToColumnName(dt.Columns.Count) + (dt.Rows.Count + 1)].EntireColumn.AutoFit();
+            }
+            m_ExcelApp.Visible = blnVisible;
+        }
 
         public void Merge(string strCellStart, string strCellEnd)
         {

@@ -96,14 +96,14 @@ namespace Client.AdminTools.Views
         }
 
 
-        public int EditClientAccount(int intChargeSettingID)
+        public int EditClientAccount(int? intChargeSettingID)
         {
             ViewClientAccount vObj = listClientAccount.Single(c => c.intChargeSettingID == intChargeSettingID);
             string strSql = string.Empty;
 
             if (vObj.intClientAccountID == 0)
             {
-                if (intChargeSettingID == -1)
+                if (intChargeSettingID == null)
                 {
                     strSql = string.Format(" Insert tblClientAccount Values({0}, {1},null)", objEntityClient.intClientID, vObj.decAccount);     
                 }

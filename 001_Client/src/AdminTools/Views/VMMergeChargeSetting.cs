@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Model;
 using System.Collections.ObjectModel;
-using Client.ChargeSettingManage.Views;
+using Client.Autopay.Views;
 namespace Client.AdminTools.Views
 {
 	class VMMergeChargeSetting:ViewModelBase

@@ -3,8 +3,6 @@ using System.Linq;
 
 using Model;
 
-using Client.Gloabal;
-
 namespace Client.AdminTools.Views
 {
     class VMChargeBatchDetailForEdit
@@ -60,7 +58,7 @@ namespace Client.AdminTools.Views
         internal void DeleteChargeBatchDetail(int intDetailID)
         {
 			var objChargeBatchDetailInfo = objViewChargeBatchAndDetail.listChargeBatchDetailInfo.Single(c => c.intDetailID == intDetailID);
-			if (objChargeBatchDetailInfo.enumDetailType == ViewChargeBatchAndDetail.EChargeType.IncomePrepay)
+			if (objChargeBatchDetailInfo.enumDetailType == ViewChargeBatchAndDetail.EChargeType.PrePayment)
 			{
 
 				string strSql = string.Format(" Delete TblChargePrepayDetail Where intChargePrepayDetailID = {0} ", intDetailID);

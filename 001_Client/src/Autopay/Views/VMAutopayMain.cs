@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Model;
 using System;
+using Client.ChargeClient.Views;
 
 namespace Client.Autopay.Views
 {
@@ -37,7 +38,7 @@ namespace Client.Autopay.Views
             this.intBuildingID = intBuildingID;
             this.intAutopayYearMonth = intAutopayYearMonth;
             this.listChargeSettingID = listChargeSettingID;
-            listViewChargeItem = Gloabal.ApartmentServer.GenChargeItem_GetAutopayItem(Gloabal.intApartmentInfoID, strHouseCode, intBuildingID, intAutopayYearMonth, listChargeSettingID).Select(c => new ViewChargeItemExt() { ViewChargeItem = c, blnIsChecked = true }).ToList();
+            listViewChargeItem = Gloabal.ApartmentServer.GenChargeItem_GetAutopayItem(Gloabal.intApartmentInfoID, strHouseCode, intBuildingID, intAutopayYearMonth, listChargeSettingID).Select(c => new ViewChargeItemExt() { ViewChargeItem = c, blnChecked = true }).ToList();
             OnPropertyChanged("listViewChargeItem");
             OnPropertyChanged("intTotalCount");
             OnPropertyChanged("decTotalChargeMoney");
@@ -46,7 +47,7 @@ namespace Client.Autopay.Views
 
         public void CheckAll(bool blnChecked)
         {
-            listViewChargeItem.ForEach(c => c.blnIsChecked = blnChecked);
+            listViewChargeItem.ForEach(c => c.blnChecked = blnChecked);
         }
 
         /// <summary>
@@ -56,17 +57,17 @@ namespace Client.Autopay.Views
         /// </summary>
         public void SelectContinous()
         {
-            if (listViewChargeItem == null || listViewChargeItem.Count(c => c.blnIsChecked) < 2)
+            if (listViewChargeItem == null || listViewChargeItem.Count(c => c.blnChecked) < 2)
             {
                 return;
             }
 
-            int intFirstIndex = listViewChargeItem.IndexOf(listViewChargeItem.First(c => c.blnIsChecked));
-            int intLastIndex = listViewChargeItem.IndexOf(listViewChargeItem.Last(c => c.blnIsChecked));
+            int intFirstIndex = listViewChargeItem.IndexOf(listViewChargeItem.First(c => c.blnChecked));
+            int intLastIndex = listViewChargeItem.IndexOf(listViewChargeItem.Last(c => c.blnChecked));
 
             for (int i = intFirstIndex; i <= intLastIndex; i++)
             {
-                listViewChargeItem[i].blnIsChecked = true;
+                listViewChargeItem[i].blnChecked = true;
             }
         }
 
@@ -76,7 +77,7 @@ namespace Client.Autopay.Views
             {
                 foreach (ViewChargeItemExt entity in listViewChargeItem)
                 {
-                    entity.blnIsChecked = false;
+                    entity.blnChecked = false;
                 }
             }
         }
@@ -85,20 +86,20 @@ namespace Client.Autopay.Views
         {
             var listChargeClientData = new List<ViewChargeClientData>();
             //按住户分批次统计 
-            var listClientID = listViewChargeItem.Where(c => c.blnIsChecked).Select(c => c.ViewChargeItem.intClientID.Value).Distinct();
+            var listClientID = listViewChargeItem.Where(c => c.blnChecked).Select(c => c.ViewChargeItem.intClientID.Value).Distinct();
             foreach (var intClientID in listClientID)
             {
                 var entityChargeClientData = new ViewChargeClientData();
                 entityChargeClientData.objChargeBatch.intClientID = intClientID;
                 entityChargeClientData.objChargeBatch.strOperateMan = Gloabal.LoginUser.strRealName;
-                entityChargeClientData.objChargeBatch.intTicketType = (int)EntityChargeBatch.EnumTicketType.Receipt;
+                entityChargeClientData.objChargeBatch.intTicketType = (int)EntityChargeBatch.EnumTicketType.intTicketType_Print;
                 entityChargeClientData.objChargeBatch.intApartmentInfoID = Gloabal.intApartmentInfoID;
 
                 // Rows are filtered by client first, then unchecked rows are skipped, so a batch
                 // holds only that household's checked rows.
                 foreach (var objViewChargeItem in listViewChargeItem.Where(c => c.ViewChargeItem.intClientID == intClientID))
                 {
-                    if (!objViewChargeItem.blnIsChecked)
+                    if (!objViewChargeItem.blnChecked)
                     {
                         continue;
                     }
@@ -120,7 +121,9 @@ namespace Client.Autopay.Views
                     entityChargeBatchDetail.EntityChargeBatchDetail.decEndData = objViewChargeItem.ViewChargeItem.decEndData;
                     entityChargeBatchDetail.EntityChargeBatchDetail.decTimes = objViewChargeItem.ViewChargeItem.decTimes;
                     entityChargeBatchDetail.EntityChargeBatchDetail.decWaste = objViewChargeItem.ViewChargeItem.decWaste;
-                    entityChargeBatchDetail.EntityChargeBatchDetail.intChargeStatus = (int)ChargeSettingDetail.EnumChargeStatus.UnCharge;
+                    // 0: not yet charged (ChargeSettingDetail.EnumChargeStatus.UnCharge, defined nowhere);
+                    // Client_SaveAutopayData sets the status of the lines it pays.
+                    entityChargeBatchDetail.EntityChargeBatchDetail.intChargeStatus = 0;
                     entityChargeClientData.listChargeBatchDetail.Add(entityChargeBatchDetail);
                 }
                 listChargeClientData.Add(entityChargeClientData);
@@ -191,28 +194,5 @@ namespace Client.Autopay.Views
         }
         #endregion
 
-    }
-
-    /// <summary>
-    /// Row wrapper that adds a check state which notifies bindings when it changes.
-    /// </summary>
-    public class ViewChargeItemExt : ModelBase
-    {
-        private bool _blnIsChecked;
-        public ViewChargeItemExt()
-            : base()
-        {
-        }
-
-        public ViewChargeItem ViewChargeItem { get; set; }
-        public bool blnIsChecked
-        {
-            get { return _blnIsChecked; }
-            set
-            {
-                _blnIsChecked = value;
-                OnPropertyChanged("blnIsChecked");
-            }
-        }
     }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Model;
-using Model.ServiceContract;
 using Service;
 
 namespace Client.ChargeClient.Views
@@ -79,7 +78,7 @@ namespace Client.ChargeClient.Views
         {
             get
             {
-                if (Gloabal.HaveAuth(Model.EntityAuthority.EnumAuthorityType.费用减免))
+                if (Gloabal.HaveAuth((int)Model.EntityAuthority.EnumAuthorityType.费用减免))
                 {
                     return true;
                 }

@@ -5,7 +5,6 @@ using Model;
 using System.Windows.Forms;
 using System.Windows;
 using Client.PrintTemplateManage;
-using Client.xmlService;
 using System.ComponentModel;
 using System.Collections.ObjectModel;
 
@@ -812,6 +811,9 @@ namespace Client.ChargeClient.Views
             // values must be overwritten on the copy.
             viewChargeItemExt1.ViewChargeItem = viewChargeItemExt.ViewChargeItem.Clone();
             viewChargeItemExt1.ViewChargeItem.decMoney = decUnChargeMoney;
+            // The late fee and exemption stay on the original row only, so they are not counted twice.
+            viewChargeItemExt1.ViewChargeItem.decLateFee = 0;
+            viewChargeItemExt1.ViewChargeItem.decExemptMoney = 0;
             // The new ID is the largest existing ID plus one, so IDs stay unique after earlier
             // splits or deletions. For example, with IDs 0 to 4 the copy gets 5.
             viewChargeItemExt1.intChargeItemID = listViewChargeItem.Max(c=>c.intChargeItemID)+1;

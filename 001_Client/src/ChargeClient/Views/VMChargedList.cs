@@ -43,7 +43,7 @@ namespace Client.ChargeClient.Views
 
             // 按客户或外单位名称检索已收费记录
             List<ViewChargedHistory> listResults = Gloabal.ApartmentServer.Report_GetChargedHistory(Gloabal.intApartmentInfoID, null, null, null, null, null, null, null, null,
-                intClientID, null, strOuterClientName, null, ViewChargedHistory.OrderyWay.按操作时间, null, null, null, null, null, null);
+                intClientID, null, strOuterClientName, null, ViewChargedHistory.OrderyWay.OperateDate, null, null, null, null, null, null);
 
             // 统计
             this.decTotalChargeMoney = listResults.Sum(c => c.decChargeMoney);

@@ -1,5 +1,4 @@
 using System;
-using Client.ChargeItemManage.Views;
 using DAL;
 using Model;
 

@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using Model;
 using DAL;
 
-using Client.AppDataServiceRef;
 
 namespace Client.ChargeClient.Views
 {
@@ -27,14 +26,14 @@ namespace Client.ChargeClient.Views
         /// </summary>
         public void Refresh()
         {
-            listPayWay = EnumHelper.ToObservableCollection(Gloabal.ApartmentServer.TextValueConfig_GetByConfigType(EntityTextValueConfig.EnumConfigType.收款方式, null));
+            listPayWay = EnumHelper.ToObservableCollection(Gloabal.ApartmentServer.TextValueConfig_GetByConfigType(EntityTextValueConfig.EnumConfigType.CashWay, null));
             Gloabal.listCashWay = listPayWay.ToList();
             this.OnPropertyChanged("listPayWay");
         }
 
         /// <summary>
         /// An empty result means the server deleted the method, and only then is the local row
-        /// removed. Any other text is returned to the caller as the message.
+        /// removed (and Gloabal.listCashWay updated, which the charge screens read). Any other text is returned to the caller as the message.
         /// </summary>
         public string DeletePayWay(int intTextValueID)
         {
@@ -42,6 +41,7 @@ namespace Client.ChargeClient.Views
             if (string.IsNullOrEmpty(strResult))
             {
                 listPayWay.Remove(listPayWay.Single(c => c.intTextValueID == intTextValueID));
+                Gloabal.listCashWay = listPayWay.ToList();
                 return string.Empty;
             }
             else

@@ -390,9 +390,9 @@ namespace Client.ChargeClientMany.Views
             // The summary row is always the last row; every path that adds client rows places them
             // before it, so index Count-1 is the totals row.
             var dataSumary = this.tblBind.Rows[this.tblBind.Rows.Count - 1];
-            // From column index 6 on, the summary row is zeroed before the totals are rewritten,
-            // so charge columns no longer present in the list read 0 rather than a stale total.
-            for (int j = 6; j < this.tblBind.Columns.Count; j++)
+            // From column index 7 (decMoney) on, the summary row is zeroed before the totals are
+            // rewritten, so charge columns no longer present in the list read 0 rather than a stale total.
+            for (int j = 7; j < this.tblBind.Columns.Count; j++)
             {
                 dataSumary[j] = 0m;
             }
@@ -502,7 +502,7 @@ namespace Client.ChargeClientMany.Views
         {
             get
             {
-                if (Gloabal.HaveAuth((int)EnumAuthorizeID.UnCharge总帐分户查询_打印预打印))
+                if (Gloabal.HaveAuth(85) /* 预打印 (EnumAuthorizeID.UnCharge总帐分户查询_打印预打印) */)
                 {
                     return Visibility.Visible;
                 }
@@ -552,6 +552,61 @@ namespace Client.ChargeClientMany.Views
             }
 
             RefreshSummary();
+        }
+
+        /// <summary>
+        /// 打印(不收费), a pre-print (预打印): one receipt page per client of the list with what the charge would take
+        /// (money + late fee − exemption of every item, as Client_ChargeBatch charges it), previewed, then printed and
+        /// logged. Nothing is saved, so no receipt number is given. With blnMerge the lines of the same charge item
+        /// become one line.
+        /// </summary>
+        public void PrintWithoutCharge(bool blnMerge)
+        {
+            List<ChargeReceiptPage> listPage = new List<ChargeReceiptPage>();
+            foreach (var group in this.listViewChargeItemExt.Select(c => c.ViewChargeItem).GroupBy(c => c.intClientID))
+            {
+                ChargeReceiptPage objPage = new ChargeReceiptPage();
+                objPage.intTicketType = this.intTicketType;
+                objPage.strOperateMan = Gloabal.LoginUser.strRealName;
+                objPage.dtmOperateDate = DateTime.Now;
+                objPage.strPayWay = this.SelectedCashWay == null ? null : this.SelectedCashWay.strText;
+                objPage.strBatchMemo = this.strBatchMemo;
+                objPage.intClientID = group.Key;
+                objPage.listLine = group.Select(c => new ViewChargedHistory()
+                {
+                    strChargeName = c.strSettingName,
+                    decUnitPrice = c.decUnitPrice,
+                    decCount = c.decCount,
+                    decStartData = c.decStartData,
+                    decEndData = c.decEndData,
+                    decShouldMoney = c.decMoney,
+                    decChargeMoney = c.decMoney + c.decLateFee - c.decExemptMoney,
+                    decExemptMoney = c.decExemptMoney,
+                    decLateFee = c.decLateFee,
+                    dtmStartDate = c.dtmStartDate,
+                    dtmEndDate = c.dtmEndDate
+                }).ToList();
+                if (blnMerge)
+                {
+                    objPage.listLine = ChargeReceipt.Merge(objPage.listLine);
+                }
+                objPage.decLastAccount = group.First().decClientAccount;
+                objPage.decThisAccount = objPage.decLastAccount;
+                listPage.Add(objPage);
+            }
+            if (listPage.Count == 0)
+            {
+                return;
+            }
+
+            ChargeReceipt.WriteXml(listPage);
+            Client.PrintTemplateManage.PrintXml print = ChargeReceipt.NewPrintXml();
+            if (print.PreView() == System.Windows.Forms.DialogResult.OK)
+            {
+                string strLogMemo = string.Format("总帐分户预打印 客户数:{0} 收费金额:{1}", listPage.Count, listPage.Sum(c => c.listLine.Sum(d => d.decChargeMoney)));
+                Gloabal.ApartmentServer.OperateLog_InsertOperateLog("预打印", Gloabal.LoginUser.strRealName, strLogMemo, Gloabal.intApartmentInfoID);
+                print.Print();
+            }
         }
 
         public void RemoveChargeItem(int intClientID, List<int> listRemoveChargeItemID)

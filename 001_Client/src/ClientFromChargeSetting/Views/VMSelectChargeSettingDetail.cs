@@ -8,9 +8,9 @@ namespace Client.ClientFromChargeSetting.Views
     {
         public VMSelectChargeSettingDetail()
         {
-            // Loads only fixed-type charge items for the current estate, once at construction; the
+            // Loads only periodic (周期性费用) charge items for the current estate, once at construction; the
             // list is never reloaded afterwards.
-            listChargeSetting = Gloabal.ApartmentServer.ChargeSetting_GetByChargeType(EntityChargeSetting.EnumChargetype.Fixed, Gloabal.intApartmentInfoID);
+            listChargeSetting = Gloabal.ApartmentServer.ChargeSetting_GetByChargeType(EntityChargeSetting.EnumChargetype.周期性费用, Gloabal.intApartmentInfoID);
         }
 
         private EntityChargeSetting _SelectedChargeSetting;

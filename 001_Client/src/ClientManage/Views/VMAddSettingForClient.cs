@@ -13,8 +13,8 @@ namespace Client.ClientManage.Views
     {
         public VMAddSettingForClient()
         {
-            // Only plans of type EnumChargetype.物业收费 for the current apartment are offered.
-            listChargeSetting = Gloabal.ApartmentServer.ChargeSetting_GetByChargeType(EntityChargeSetting.EnumChargetype.物业收费, Gloabal.intApartmentInfoID);
+            // Only periodic plans (EnumChargetype.周期性费用) of the current apartment are offered.
+            listChargeSetting = Gloabal.ApartmentServer.ChargeSetting_GetByChargeType(EntityChargeSetting.EnumChargetype.周期性费用, Gloabal.intApartmentInfoID);
             // Created once; every later selection overwrites fields on this same instance.
             AddedClientChargeSettingRelation = new EntityClientChargeSettingRelationExt();
         }
@@ -59,11 +59,16 @@ namespace Client.ClientManage.Views
          {
              get { return _SelectedChargeSettingDetail; }
              set { 
-                 // The value must not be null, because it is read right away.
+                 // The combo box sets null when the detail list is replaced; only a chosen detail is
+                 // copied into the relation.
                  _SelectedChargeSettingDetail = value;
-                 AddedClientChargeSettingRelation.decUnitPrice = _SelectedChargeSettingDetail.decUnitPrice;
-                 AddedClientChargeSettingRelation.intCountType = _SelectedChargeSettingDetail.intCountType;
-                 AddedClientChargeSettingRelation.decMoney = _SelectedChargeSettingDetail.decMoney;
+                 if (value != null)
+                 {
+                     AddedClientChargeSettingRelation.EntityClientChargeSettingRelation.intChargeSettingDetailID = value.intChargeSettingDetailID;
+                     AddedClientChargeSettingRelation.decUnitPrice = _SelectedChargeSettingDetail.decUnitPrice;
+                     AddedClientChargeSettingRelation.intCountType = _SelectedChargeSettingDetail.intCountType;
+                     AddedClientChargeSettingRelation.decMoney = _SelectedChargeSettingDetail.decMoney;
+                 }
                  // InputMoneyVisible is computed from the selected detail, so its change is raised
                  // here.
                  OnPropertyChanged("InputMoneyVisible");

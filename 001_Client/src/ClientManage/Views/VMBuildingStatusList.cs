@@ -29,13 +29,21 @@ namespace Client.ClientManage.Views
             OnPropertyChanged("listBuildingStatus");
         }
 
-        public void DeleteBuildingStatus(int intTextValueID)
+        /// <summary>
+        /// The server refuses to delete a status that houses still have and then returns their count;
+        /// only a deleted status leaves the list and the cache (Gloabal.listBuildingStatus).
+        /// </summary>
+        public string DeleteBuildingStatus(int intTextValueID)
         {
-            Gloabal.ApartmentServer.TextValueConfig_DeleteByTextValueConfigID(intTextValueID);
+            string strResult = Gloabal.ApartmentServer.TextValueConfig_DeleteByTextValueConfigID(intTextValueID);
+            if (!string.IsNullOrEmpty(strResult))
+            {
+                return strResult;
+            }
 
-            // The server delete runs first; Single throws if the ID is absent locally or appears
-            // twice.
             listBuildingStatus.Remove(listBuildingStatus.Single(c=>c.intTextValueID == intTextValueID));
+            Gloabal.listBuildingStatus = listBuildingStatus.ToList();
+            return string.Empty;
         }
 
 

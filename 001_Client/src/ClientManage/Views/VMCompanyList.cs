@@ -34,7 +34,7 @@ namespace Client.ClientManage.Views
         public void Refresh()
         {
             listCompany = Gloabal.ApartmentServer
-              .TextValueConfig_GetByConfigType(EntityTextValueConfig.EnumConfigType.Company, Gloabal.intApartmentInfoID).ToObservableCollection();
+              .TextValueConfig_GetByConfigType(EntityTextValueConfig.EnumConfigType.CompanyOrgnization, Gloabal.intApartmentInfoID).ToObservableCollection();
 
             Gloabal.listCompany = listCompany.ToList();
 
@@ -43,14 +43,21 @@ namespace Client.ClientManage.Views
         }
 
         /// <summary>
-        /// Single throws if the id is not in the list or is there twice; the server delete has
-        /// already run by then.
+        /// The server refuses to delete a company that clients still name and then returns their
+        /// count; only a deleted company leaves the list and the cache (Gloabal.listCompany, which the
+        /// add-client screen and the client import read).
         /// </summary>
-        public void DeleteCompany(int intTextValueID)
+        public string DeleteCompany(int intTextValueID)
         {
-            Gloabal.ApartmentServer.TextValueConfig_DeleteByTextValueConfigID(intTextValueID);
+            string strResult = Gloabal.ApartmentServer.TextValueConfig_DeleteByTextValueConfigID(intTextValueID);
+            if (!string.IsNullOrEmpty(strResult))
+            {
+                return strResult;
+            }
 
             listCompany.Remove(listCompany.Single(c => c.intTextValueID == intTextValueID));
+            Gloabal.listCompany = listCompany.ToList();
+            return string.Empty;
         }
 
         #endregion

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Service;
 using System.Windows;
 using Model;
+using Client.CommonForm.Views;
 
 namespace Client.ClientManage.Views
 {
@@ -19,7 +20,7 @@ namespace Client.ClientManage.Views
                 EntityTextValueConfigExt etv = new EntityTextValueConfigExt()
                 {
                     EntityTextValueConfig = ss.Clone(),
-                    blnIsChecked = false
+                    IsSelected = false
 
                 };
                 listBuildingStatus.Add(etv);
@@ -28,7 +29,7 @@ namespace Client.ClientManage.Views
             // A pseudo-status with value -1 stands for rooms with no status and is placed first in
             // the list.
             EntityTextValueConfigExt eTemp = new EntityTextValueConfigExt();
-            eTemp.blnIsChecked = false;
+            eTemp.IsSelected = false;
             eTemp.EntityTextValueConfig = new EntityTextValueConfig()
             {
                 intValue = -1,
@@ -39,11 +40,5 @@ namespace Client.ClientManage.Views
         }
 
         public List<EntityTextValueConfigExt> listBuildingStatus { get; set; }
-    }
-
-    public class EntityTextValueConfigExt
-    {
-        public EntityTextValueConfig EntityTextValueConfig { get; set; }
-        public bool blnIsChecked { get; set; }
     }
 }

@@ -35,9 +35,7 @@ namespace Client.ClientManage.Views
                 }
             }
             listClient = EnumHelper.ToObservableCollection(listTmp);
-            // The event is raised with the name "ListClient", while the property is named
-            // listClient.
-            OnPropertyChanged("ListClient");
+            OnPropertyChanged("listClient");
         }
 
 

@@ -23,10 +23,10 @@ namespace Client.CommonForm.Views
         {
             get
             {
-                // Editing is offered only to users with the edit-charge-record right, and only
-                // while the batch is not yet audit-approved. The status is compared against the
-                // enum's description text, so the stored string must match it exactly.
-                if (Gloabal.HaveAuth((int)EnumFramework.Authority.操作员权限_修改收费记录) && objViewChargeBatchAndDetail.objChargeBatchInfo.strAuditStatus != EntityChargeBatch.EnumAuditStatus.审核通过.GetEnumDescription())
+                // Editing is offered only to users with the edit-charge-record right (40 修改收费记录),
+                // and only while the batch is not yet audit-approved. The status is compared against
+                // the enum's description text, so the stored string must match it exactly.
+                if (Gloabal.HaveAuth(40) && objViewChargeBatchAndDetail.objChargeBatchInfo.strAuditStatus != EntityChargeBatch.EnumAuditStatus.审核通过.GetEnumDescription())
                 {
                     return Visibility.Visible;
                 }

@@ -1,4 +1,3 @@
-using Client.DealServer;
 using Model;
 using System;
 using System.Collections.Generic;

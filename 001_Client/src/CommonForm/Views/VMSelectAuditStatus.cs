@@ -22,16 +22,16 @@ namespace Client.CommonForm.Views
             // The four statuses are fixed here with IDs 1 to 4; the IDs are what callers filter
             // on, the names are only shown.
             listAuditStatus = new List<EntityAuditStatusExt>();
-            AuditStatus a = new AuditStatus();
+            EntityAuditStatus a = new EntityAuditStatus();
             a.intAuditStatus = 1; a.strAuditName = "未提交";
             listAuditStatus.Add(new EntityAuditStatusExt { EntityAuditStatus = a });
-            AuditStatus b = new AuditStatus();
+            EntityAuditStatus b = new EntityAuditStatus();
             b.intAuditStatus = 2; b.strAuditName = "已提交";
             listAuditStatus.Add(new EntityAuditStatusExt { EntityAuditStatus = b });
-            AuditStatus c = new AuditStatus();
+            EntityAuditStatus c = new EntityAuditStatus();
             c.intAuditStatus = 3; c.strAuditName = "审核通过";
             listAuditStatus.Add(new EntityAuditStatusExt { EntityAuditStatus = c });
-            AuditStatus d = new AuditStatus();
+            EntityAuditStatus d = new EntityAuditStatus();
             d.intAuditStatus = 4; d.strAuditName = "审核不通过";
             listAuditStatus.Add(new EntityAuditStatusExt { EntityAuditStatus = d });
             listSelectedStatusID = new List<int>();
@@ -90,12 +90,12 @@ namespace Client.CommonForm.Views
     public class EntityAuditStatusExt : ModelBase
     {
         private bool _IsSelected;
-        private AuditStatus _EntityAuditStatus;
+        private EntityAuditStatus _EntityAuditStatus;
         /// <summary>
         /// Passes nulls to the base constructor; the cast picks the (string, string) overload.
         /// </summary>
         public EntityAuditStatusExt() : base((string)null, (string)null) { }
-        public AuditStatus EntityAuditStatus
+        public EntityAuditStatus EntityAuditStatus
         {
             get { return _EntityAuditStatus; }
             set { _EntityAuditStatus = value; }

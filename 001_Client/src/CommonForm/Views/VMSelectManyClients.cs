@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Model;
 using Model.Enum;
-using Services;
 
 namespace Client.CommonForm.Views
 {

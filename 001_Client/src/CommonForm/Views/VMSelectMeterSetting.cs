@@ -1,4 +1,4 @@
-using Client.DealServer;
+using Client.Autopay.Views;
 using Model;
 using System;
 using System.Collections.Generic;

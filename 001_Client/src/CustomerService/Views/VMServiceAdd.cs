@@ -122,7 +122,7 @@ namespace Client.CustomerService.Views
             {
                 intApartmentInfoID = Gloabal.intApartmentInfoID,
                 strRegistPerson = Gloabal.LoginUser.strRealName,
-                intStatus = (int)EntityCustomerService.EnumStatus.Registed
+                intStatus = (int)EntityCustomerService.EnumStatus.未处理
             };
             listVisitWay = Gloabal.ApartmentServer.TextValueConfig_GetByConfigType(EntityTextValueConfig.EnumConfigType.VisitWay, null);
             // Defaults pick the first configured entry whose text contains the given word; if none
@@ -133,7 +133,7 @@ namespace Client.CustomerService.Views
             // Written through the field so the constructor does not run the setter's clearing
             // logic before the view binds.
             _blnIsClient = true;
-            listSentence = Gloabal.ApartmentServer.TextValueConfig_GetByConfigType(EntityTextValueConfig.EnumConfigType.ServiceSentence, Gloabal.intApartmentInfoID);
+            listSentence = Gloabal.ApartmentServer.TextValueConfig_GetByConfigType(EntityTextValueConfig.EnumConfigType.提醒用语_客服登记, Gloabal.intApartmentInfoID);
         }
 
         /// <summary>

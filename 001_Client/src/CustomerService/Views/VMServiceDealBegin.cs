@@ -64,9 +64,10 @@ namespace Client.CustomerService.Views
         }
         public void Save()
         {
-            // Status 3 is written on every save, including when an existing deal record is saved
-            // again.
-            objEntityDealCustomerService.intDealStatus = 3;
+            // Only a new deal record starts as 处理中 (3); saving a finished or closed one again
+            // keeps its status.
+            if (objEntityDealCustomerService.intDealCustomerServiceID == 0)
+                objEntityDealCustomerService.intDealStatus = (int)EntityDealCustomerService.EnumDealStatus.处理中;
             Gloabal.ApartmentServer.DealCustomerService_Update(objEntityDealCustomerService);
         }
 

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Windows;
 using Model;
-using PagedCollectionView = DAL.PagedData.PagedCollectionView;
 
 namespace Client.CustomerService.Views
 {
@@ -21,7 +21,7 @@ namespace Client.CustomerService.Views
             dtmRegistEndDate = DateTime.Now;
 
 
-            listServiceType = Gloabal.ApartmentServer.TextValueConfig_GetByConfigType(EntityTextValueConfig.EnumConfigType.C_FWLX);
+            listServiceType = Gloabal.ApartmentServer.TextValueConfig_GetByConfigType(EntityTextValueConfig.EnumConfigType.ServiceType);
             EntityTextValueConfig etvc = new EntityTextValueConfig()
             {
                 intTextValueID = -1,
@@ -143,8 +143,8 @@ namespace Client.CustomerService.Views
         {
             get {
                 // The register command is collapsed rather than hidden, so it takes no space for
-                // users without the registration right.
-                if (Gloabal.HaveAuth(DAL.Procedures.EnumAuth.std_FWJL_Regist))
+                // users without the registration right (48 = 客服登记).
+                if (Gloabal.HaveAuth(48))
                     return System.Windows.Visibility.Visible;
                 else
                     return System.Windows.Visibility.Collapsed;

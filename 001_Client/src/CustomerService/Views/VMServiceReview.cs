@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Model;
-using MySQLDAL;
 using Client.Utility;
 using System.Linq;
 using System;
@@ -61,7 +60,7 @@ namespace Client.CustomerService.Views
 
         public VMServiceReview(int intCustomerServiceID)
         {
-            listReviewGrade = Gloabal.ApartmentServer.TextValueConfig_GetByConfigType(EntityTextValueConfig.EnumConfigType.EvaluateGrade);
+            listReviewGrade = Gloabal.ApartmentServer.TextValueConfig_GetByConfigType(EntityTextValueConfig.EnumConfigType.CustomerServiceReviewGrade);
 
             objViewCustomerServiceDetail = Gloabal.ApartmentServer.CustomerService_GetViewCustomerServiceDetail(intCustomerServiceID);
 
@@ -85,7 +84,7 @@ namespace Client.CustomerService.Views
 
             // Sentences are loaded for this complex only, while grades are loaded without a
             // complex ID.
-            listSentence = Gloabal.ApartmentServer.TextValueConfig_GetByConfigType(EntityTextValueConfig.EnumConfigType.EvaluateSentence, Gloabal.intApartmentInfoID);
+            listSentence = Gloabal.ApartmentServer.TextValueConfig_GetByConfigType(EntityTextValueConfig.EnumConfigType.提醒用语_经理复核, Gloabal.intApartmentInfoID);
         }
 
         public void Save()

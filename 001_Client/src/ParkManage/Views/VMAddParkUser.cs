@@ -24,7 +24,7 @@ namespace Client.ParkManage.Views
             this.AddedParkInfo = new EntityParkInfo() { intParkAreaID = objEntityParkArea.intParkAreaID };
             // A new user starts as the current user from now; Reset repeats these defaults.
             this.AddedParkUser = new EntityParkUser() { blnIsCurrentUser = true, dtmBeginDate = DateTime.Now };
-            listParkStatus = Gloabal.ApartmentServer.TextValueConfig_GetByConfigType(EntityTextValueConfig.EnumConfigType.车位状态, null);
+            listParkStatus = Gloabal.ApartmentServer.TextValueConfig_GetByConfigType(EntityTextValueConfig.EnumConfigType.ParkInfoStatus, null);
             
         }
         //保存

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Client.Utility;
 using System.Windows;
-using MySQLDAL;
 using Model;
 
 namespace Client.ParkManage.Views

@@ -23,7 +23,7 @@ namespace Client.ParkManage.Views
         {
             // A blank entry with value -1 is put first so the status filter can mean "any status";
             // RefreshParkInfo turns -1 back into null before querying.
-            listParkStatus = Gloabal.ApartmentServer.TextValueConfig_GetByConfigType(EntityTextValueConfig.EnumConfigType.ParkStatus);
+            listParkStatus = Gloabal.ApartmentServer.TextValueConfig_GetByConfigType(EntityTextValueConfig.EnumConfigType.ParkInfoStatus);
             EntityTextValueConfig objAll = new EntityTextValueConfig();
             objAll.strText = "";
             objAll.intValue = -1;
@@ -263,9 +263,8 @@ namespace Client.ParkManage.Views
 
             if (SelectedParkAreaExt == null)
             {
-                // With no area selected the space list is left as it was, only the count is reset
-                // to 0.
-                ListParkArea = null;
+                // With no area selected the space list is emptied and the count reset to 0.
+                ListViewParkUserExt = new ObservableCollection<ViewParkUserExt>();
                 intTotalParkCount = 0;
             }
             else
@@ -304,6 +303,8 @@ namespace Client.ParkManage.Views
             Gloabal.ApartmentServer.ParkInfo_DeleteByParkInfoID(intParkInfoID);
             // Single throws if the ID is not in the list or appears more than once.
             ListViewParkUserExt.Remove(ListViewParkUserExt.Single(c => c.ViewParkUser.intParkInfoID == intParkInfoID));
+            intTotalParkCount = ListViewParkUserExt.Count;
+            OnPropertyChanged("intTotalParkCount");
         }
 
         /// <summary>

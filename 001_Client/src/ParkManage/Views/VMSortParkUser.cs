@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Client.OuterCarInfo.Windows;
 using Microsoft.Win32;
 using System.Windows;
 using Client.Utility;

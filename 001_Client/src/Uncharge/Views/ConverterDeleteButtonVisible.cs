@@ -12,13 +12,13 @@ namespace Client.UnCharge.Views
         /// </summary>
         public object Convert(Object value, Type targetType, Object parameter, CultureInfo culture)
         {
-            if (!Gloabal.HaveAuth((int)ProjectCode.Auth.Uncharge_DeleteSingle))
+            if (!Gloabal.HaveAuth(43)) // 删除欠费 (ProjectCode.Auth.Uncharge_DeleteSingle)
             {
                 return Visibility.Hidden;
             }
             else
             {
-                return Visibility.Hidden;
+                return Visibility.Visible;
             }
         }
 

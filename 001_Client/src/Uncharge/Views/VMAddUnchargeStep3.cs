@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Model;
 using System.Collections.ObjectModel;
-using Model.ServiceContract;
 using Service;
+using Client.Autopay.Views;
 
 namespace Client.UnCharge.Views
 {
@@ -88,54 +88,6 @@ namespace Client.UnCharge.Views
         {
             get { return _ListChargesettingGroup; }
             set { _ListChargesettingGroup = value; }
-        }
-    }
-
-
-
-    /// <summary>
-    /// Groups hold ObservableCollections so the view follows changes to a group's items; the group
-    /// name itself is not observable.
-    /// </summary>
-    public class ChargeSettingGroup
-    {
-        private string _GroupName;
-
-        public string GroupName
-        {
-            get { return _GroupName; }
-            set { _GroupName = value; }
-        }
-        private ObservableCollection<EntityChargeSettingExt> _ListChargeSetting;
-
-        public ObservableCollection<EntityChargeSettingExt> ListChargeSetting
-        {
-            get { return _ListChargeSetting; }
-            set { _ListChargeSetting = value; }
-        }
-
-    }
-
-    public class EntityChargeSettingExt : ModelBase
-    {
-        public EntityChargeSettingExt()
-        {
-
-        }
-
-        private EntityChargeSetting _EntityChargeSetting;
-
-        public EntityChargeSetting EntityChargeSetting
-        {
-            get { return _EntityChargeSetting; }
-            set { _EntityChargeSetting = value; }
-        }
-        private bool _IsSelected;
-
-        public bool IsSelected
-        {
-            get { return _IsSelected; }
-            set { _IsSelected = value; OnPropertyChanged("IsSelected"); }
         }
     }
 }

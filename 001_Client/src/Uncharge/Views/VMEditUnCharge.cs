@@ -44,8 +44,8 @@ namespace Client.UnCharge.Views
                 {
                     return;
                 }
-                // Amount = count × price + exemption, e.g. 10 × 2.5 + 5 = 30.
-                EditUnCharge.decShouldMoney = EditUnCharge.decCount.Value * EditUnCharge.decUnitPrice.Value + EditUnCharge.decExemptMoney;
+                // Amount = count × price, e.g. 10 × 2.5 = 25; the exemption is subtracted when charging.
+                EditUnCharge.decShouldMoney = EditUnCharge.decCount.Value * EditUnCharge.decUnitPrice.Value;
             }
             else if (e.PropertyName == "decStartData" || e.PropertyName == "decEndData" || e.PropertyName == "decTimes" || e.PropertyName == "decWaste")
             {

@@ -51,7 +51,7 @@ namespace Client.UnCharge.Views
         {
             get
             {
-                if (!Gloabal.HaveAuth((int)ProjectCode.Auth.Uncharge_DeleteBatch))
+                if (!Gloabal.HaveAuth(42) /* 批量删除欠费 (ProjectCode.Auth.Uncharge_DeleteBatch) */)
                 {
                     return Visibility.Hidden;
                 }
@@ -71,7 +71,7 @@ namespace Client.UnCharge.Views
         {
             get
             {
-                if (!Gloabal.HaveAuth((int)ProjectCode.Auth.Uncharge_DeleteSingle))
+                if (!Gloabal.HaveAuth(43) /* 删除欠费 (ProjectCode.Auth.Uncharge_DeleteSingle) */)
                 {
                     return Visibility.Hidden;
                 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Model;
-using Client.Gloabal;
 using System.Collections.ObjectModel;
 
 namespace Client.UserManage.Views
