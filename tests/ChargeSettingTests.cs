@@ -1,15 +1,16 @@
 using DAL;
 using Model;
+using Service;
 using Xunit;
 
 /// <summary>
-/// BLL 3: charge settings, their standards and the clients' charge relations, called the way ApartmentFeeService
-/// calls them.
+/// Charge settings, their standards and the clients' charge relations, through the ApartmentFeeService operations.
 /// </summary>
 [Collection("db")]
 public class ChargeSettingTests
 {
     private const string Op = "测试员";
+    private static readonly ApartmentFeeService m_Service = new ApartmentFeeService();
 
     private static string Unique(string strPrefix)
     {
@@ -52,38 +53,26 @@ public class ChargeSettingTests
 
     private static int NewSetting(int intApartmentInfoID, string strName, int intChargeType = 1)
     {
-        using (BLL.BChargeSetting b = new BLL.BChargeSetting())
-        {
-            return b.InsertChargeSetting(Op, new EntityChargeSetting { intApartmentInfoID = intApartmentInfoID, strChargeName = strName, intChargeType = intChargeType, blnChargeFromEndDate = true, blnAlwaysOnePeriod = true });
-        }
+        return m_Service.ChargeSetting_Insert(Op, new EntityChargeSetting { intApartmentInfoID = intApartmentInfoID, strChargeName = strName, intChargeType = intChargeType, blnChargeFromEndDate = true, blnAlwaysOnePeriod = true });
     }
 
     private static int NewDetail(int intChargeSettingID, decimal decMoney = -1, int? intCountType = 3)
     {
         EntityChargeSettingDetail objDetail = new EntityChargeSettingDetail { intChargeSettingID = intChargeSettingID, decMoney = decMoney, decUnitPrice = 1.5m, intCountType = intCountType, intIntervalMonth = 1 };
-        using (BLL.BChargeSettingDetail b = new BLL.BChargeSettingDetail())
-        {
-            b.InsertChargeSettingDetail(Op, objDetail);
-        }
+        m_Service.ChargeSettingDetail_Insert(Op, objDetail);
         return objDetail.intChargeSettingDetailID;
     }
 
     private static int NewRelation(int intClientID, int intDetailID, DateTime dtmStart, DateTime? dtmEnd = null, decimal? decMoney = null)
     {
         EntityClientChargeSettingRelation objRelation = new EntityClientChargeSettingRelation { intClientID = intClientID, intChargeSettingDetailID = intDetailID, dtmChargeStartDay = dtmStart, dtmChargeEndDay = dtmEnd, decMoney = decMoney, intIntervalMonth = 2 };
-        using (BLL.BClientChargeSettingRelation b = new BLL.BClientChargeSettingRelation())
-        {
-            b.InsertClientChargeSettingRelation(objRelation);
-        }
+        m_Service.ClientChargeSettingRelation_Insert(objRelation);
         return objRelation.intClientChargeSettingRelationID;
     }
 
     private static EntityClientChargeSettingRelation Relation(int intID)
     {
-        using (BLL.BClientChargeSettingRelation b = new BLL.BClientChargeSettingRelation())
-        {
-            return b.GetByClientChargeSettingRelationID(intID);
-        }
+        return m_Service.ClientChargeSettingRelation_GetByID(intID);
     }
 
     /// <summary>a charged line, a prepayment, an arrears row and an account bucket of the setting for the client</summary>
@@ -105,26 +94,17 @@ public class ChargeSettingTests
         int intB = NewSetting(intApt, "装修押金", 3);
         int intC = NewSetting(intApt, "停车费", 2);
         Assert.True(intA > 0);
-        using (BLL.BChargeSetting b = new BLL.BChargeSetting())
-        {
-            Assert.Equal(new[] { intA, intB, intC }, b.GetAll(intApt).Select(c => c.intChargeSettingID));
-            EntityChargeSetting objEdit = b.GetByChargeSettingID(intA);
-            objEdit.strChargeName = "物业管理费";
-            objEdit.blnEnableLateFee = true;
-            objEdit.decLateFeeRate = 0.003m;
-            b.UpdateChargeSetting(Op, objEdit);
-        }
-        using (BLL.BChargeSetting b = new BLL.BChargeSetting())
-        {
-            b.SortChargeSettingInfo(new Dictionary<int, int> { { intC, 0 }, { intA, 1 }, { intB, 2 } });
-        }
-        using (BLL.BChargeSetting b = new BLL.BChargeSetting())
-        {
-            List<EntityChargeSetting> list = b.GetAll(intApt);
-            Assert.Equal(new[] { intC, intA, intB }, list.Select(c => c.intChargeSettingID));
-            Assert.Equal("物业管理费", list[1].strChargeName);
-            Assert.Equal(0.003m, list[1].decLateFeeRate);
-        }
+        Assert.Equal(new[] { intA, intB, intC }, m_Service.ChargeSetting_GetList(intApt).Select(c => c.intChargeSettingID));
+        EntityChargeSetting objEdit = m_Service.ChargeSetting_GetByID(intA);
+        objEdit.strChargeName = "物业管理费";
+        objEdit.blnEnableLateFee = true;
+        objEdit.decLateFeeRate = 0.003m;
+        m_Service.ChargeSetting_Update(Op, objEdit);
+        m_Service.ChargeSetting_Sort(new Dictionary<int, int> { { intC, 0 }, { intA, 1 }, { intB, 2 } });
+        List<EntityChargeSetting> list = m_Service.ChargeSetting_GetList(intApt);
+        Assert.Equal(new[] { intC, intA, intB }, list.Select(c => c.intChargeSettingID));
+        Assert.Equal("物业管理费", list[1].strChargeName);
+        Assert.Equal(0.003m, list[1].decLateFeeRate);
         Assert.Equal(1, Count("SELECT COUNT(*) FROM TblOperateLog WHERE intApartmentInfoID = @p0 AND strOperateMan = @p1 AND strContent = @p2", intApt, Op, "修改收费项目：物业管理费"));
     }
 
@@ -139,13 +119,10 @@ public class ChargeSettingTests
         NewDetail(intPeriod);
         NewDetail(intWater, -1, (int)EntityUnCharge.EnumCountType.用水量);
         NewSetting(NewCompound(), "水费");
-        using (BLL.BChargeSetting b = new BLL.BChargeSetting())
-        {
-            Assert.Equal(new[] { intPeriod, intWater }, b.GetByChargeType(EntityChargeSetting.EnumChargetype.周期性费用, intApt).Select(c => c.intChargeSettingID));
-            Assert.Equal(new[] { intWater, intDeposit }, b.GetBySettingNames(intApt, new List<string> { "水费", "押金", "没有" }).Select(c => c.intChargeSettingID));
-            Assert.Equal(new[] { intTemp, intDeposit }, b.GetTempAndForgift(intApt).Select(c => c.intChargeSettingID));
-            Assert.Equal(new[] { intWater }, b.GetPeriodMeter(intApt).Select(c => c.intChargeSettingID));
-        }
+        Assert.Equal(new[] { intPeriod, intWater }, m_Service.ChargeSetting_GetByChargeType(EntityChargeSetting.EnumChargetype.周期性费用, intApt).Select(c => c.intChargeSettingID));
+        Assert.Equal(new[] { intWater, intDeposit }, m_Service.ChargeSetting_GetBySettingNames(intApt, new List<string> { "水费", "押金", "没有" }).Select(c => c.intChargeSettingID));
+        Assert.Equal(new[] { intTemp, intDeposit }, m_Service.ChargeSetting_GetTempAndForgift(intApt).Select(c => c.intChargeSettingID));
+        Assert.Equal(new[] { intWater }, m_Service.ChargeSetting_GetMeter(intApt).Select(c => c.intChargeSettingID));
     }
 
     [Fact]
@@ -153,13 +130,10 @@ public class ChargeSettingTests
     {
         int intApt = NewCompound();
         int intID = NewSetting(intApt, "电梯费");
-        using (BLL.BChargeSetting b = new BLL.BChargeSetting())
-        {
-            Assert.True(b.IsChargeSettingNameExist(intApt, "电梯费", null));
-            Assert.False(b.IsChargeSettingNameExist(intApt, "电梯费", intID));
-            Assert.False(b.IsChargeSettingNameExist(NewCompound(), "电梯费", null));
-            Assert.False(b.IsChargeSettingNameExist(intApt, "电梯维修费", null));
-        }
+        Assert.True(m_Service.ChargeSetting_IsNameExist(intApt, "电梯费", null));
+        Assert.False(m_Service.ChargeSetting_IsNameExist(intApt, "电梯费", intID));
+        Assert.False(m_Service.ChargeSetting_IsNameExist(NewCompound(), "电梯费", null));
+        Assert.False(m_Service.ChargeSetting_IsNameExist(intApt, "电梯维修费", null));
     }
 
     [Fact]
@@ -173,10 +147,7 @@ public class ChargeSettingTests
         int intKeptRelation = NewRelation(intClient, NewDetail(intKept), new DateTime(2024, 1, 1));
         int intGoneBatch = AddChargeData(intApt, intClient, intGone, 5);
         AddChargeData(intApt, intClient, intKept, 5);
-        using (BLL.BChargeSetting b = new BLL.BChargeSetting())
-        {
-            b.DeleteByChargeSettingID(Op, intGone);
-        }
+        m_Service.ChargeSetting_DeleteByID(Op, intGone);
         Assert.Null(Relation(intGoneRelation));
         Assert.NotNull(Relation(intKeptRelation));
         foreach (string strTable in new[] { "TblChargeSettingDetail", "TblChargeBatchDetail", "TblChargePrepayDetail", "TblUnCharge", "TblClientAccount", "TblChargeSetting" })
@@ -196,10 +167,7 @@ public class ChargeSettingTests
         NewDetail(NewSetting(intApt, "物业费"));
         NewSetting(intApt, "押金", 3);
         NewSetting(intOther, "物业费");
-        using (BLL.BChargeSetting b = new BLL.BChargeSetting())
-        {
-            b.ClearChargeSetting(Op, intApt);
-        }
+        m_Service.ChargeSetting_ClearChargeSetting(Op, intApt);
         Assert.Equal(0, Count("SELECT COUNT(*) FROM TblChargeSetting WHERE intApartmentInfoID = @p0", intApt));
         Assert.Equal(1, Count("SELECT COUNT(*) FROM TblChargeSetting WHERE intApartmentInfoID = @p0", intOther));
     }
@@ -218,14 +186,8 @@ public class ChargeSettingTests
         AddChargeData(intApt, intClient, intSrc, 30);
         AddChargeData(intApt, intClient, intDst, 12);
         Add(new EntityClientAccount { intClientID = intOnlySrc, intChargeSettingID = intSrc, decAccount = 7 });
-        using (BLL.BChargeSetting b = new BLL.BChargeSetting())
-        {
-            b.MergeChargeSetting(intSrc, intDst);
-        }
-        using (BLL.BChargeSettingDetail b = new BLL.BChargeSettingDetail())
-        {
-            Assert.Equal(intDst, b.GetByChargeSettingDetailID(intSrcDetail).intChargeSettingID);
-        }
+        m_Service.ChargeSetting_MergeChargeSetting(intSrc, intDst);
+        Assert.Equal(intDst, m_Service.ChargeSettingDetail_GetByID(intSrcDetail).intChargeSettingID);
         Assert.Equal(intSrcDetail, Relation(intRelation).intChargeSettingDetailID);
         Assert.Equal(0, Count("SELECT COUNT(*) FROM TblChargeSetting WHERE intChargeSettingID = @p0", intSrc));
         foreach (string strTable in new[] { "TblChargeBatchDetail", "TblChargePrepayDetail", "TblUnCharge" })
@@ -248,27 +210,18 @@ public class ChargeSettingTests
         int intByClient = NewDetail(intSetting, -3, null);
         int intRelation = NewRelation(intClient, intByClient, new DateTime(2024, 1, 1));
         int intMeter = Add(new EntityMeter { intClientID = intClient, intChargeSettingDetailID = intByClient, intYearMonth = 202401 }).intMeterID;
-        using (BLL.BChargeSettingDetail b = new BLL.BChargeSettingDetail())
-        {
-            Assert.Equal(new[] { intFixed, intByClient }, b.GetByChargeSettingID(intSetting).Select(c => c.intChargeSettingDetailID));
-            EntityChargeSettingDetail objEdit = b.GetByChargeSettingDetailID(intFixed);
-            objEdit.decMoney = -2;
-            objEdit.strFormulaSrc = "return 数量 * 单价;";
-            b.UpdateChargeSettingDetail(Op, objEdit);
-            b.SetChargeSettingID(intFixed, intOtherSetting);
-        }
-        using (BLL.BChargeSettingDetail b = new BLL.BChargeSettingDetail())
-        {
-            Assert.Equal("return 数量 * 单价;", b.GetByChargeSettingDetailID(intFixed).strFormulaSrc);
-            Assert.Equal(new[] { intByClient }, b.GetByChargeSettingID(intSetting).Select(c => c.intChargeSettingDetailID));
-            Assert.Equal(new[] { intFixed, intByClient }, b.GetByChargeSettingIDs(new List<int> { intSetting, intOtherSetting }).Select(c => c.intChargeSettingDetailID));
-            Assert.Equal(new[] { intByClient, intFixed }, b.GetAll(intApt).Select(c => c.intChargeSettingDetailID));
-            b.DeleteByChargeSettingDetailID(Op, intByClient);
-        }
-        using (BLL.BChargeSettingDetail b = new BLL.BChargeSettingDetail())
-        {
-            Assert.Null(b.GetByChargeSettingDetailID(intByClient));
-        }
+        Assert.Equal(new[] { intFixed, intByClient }, m_Service.ChargeSettingDetail_GetByChargeSettingID(intSetting).Select(c => c.intChargeSettingDetailID));
+        EntityChargeSettingDetail objEdit = m_Service.ChargeSettingDetail_GetByID(intFixed);
+        objEdit.decMoney = -2;
+        objEdit.strFormulaSrc = "return 数量 * 单价;";
+        m_Service.ChargeSettingDetail_Update(Op, objEdit);
+        m_Service.ChargeSettingDetail_SetChargeSettingID(intFixed, intOtherSetting);
+        Assert.Equal("return 数量 * 单价;", m_Service.ChargeSettingDetail_GetByID(intFixed).strFormulaSrc);
+        Assert.Equal(new[] { intByClient }, m_Service.ChargeSettingDetail_GetByChargeSettingID(intSetting).Select(c => c.intChargeSettingDetailID));
+        Assert.Equal(new[] { intFixed, intByClient }, m_Service.ChargeSettingDetail_GetByChargeSettingIDs(new List<int> { intSetting, intOtherSetting }).Select(c => c.intChargeSettingDetailID));
+        Assert.Equal(new[] { intByClient, intFixed }, m_Service.ChargeSettingDetail_GetList(intApt).Select(c => c.intChargeSettingDetailID));
+        m_Service.ChargeSettingDetail_DeleteByID(Op, intByClient);
+        Assert.Null(m_Service.ChargeSettingDetail_GetByID(intByClient));
         Assert.Null(Relation(intRelation));
         Assert.Equal(0, Count("SELECT COUNT(*) FROM TblMeter WHERE intMeterID = @p0", intMeter));
         Assert.Equal(4, Count("SELECT COUNT(*) FROM TblOperateLog WHERE intApartmentInfoID = @p0 AND strContent LIKE @p1", intApt, "%收费标准%"));
@@ -281,34 +234,22 @@ public class ChargeSettingTests
         int intClient = NewClient(NewBuilding(intApt), Unique("H"));
         int intSecond = NewSetting(intApt, "车位费");
         int intFirst = NewSetting(intApt, "物业费");
-        using (BLL.BChargeSetting b = new BLL.BChargeSetting())
-        {
-            b.SortChargeSettingInfo(new Dictionary<int, int> { { intFirst, 0 }, { intSecond, 1 } });
-        }
+        m_Service.ChargeSetting_Sort(new Dictionary<int, int> { { intFirst, 0 }, { intSecond, 1 } });
         int intByClient = NewRelation(intClient, NewDetail(intSecond, -3, null), new DateTime(2024, 1, 1), null, 88);
         int intStandard = NewRelation(intClient, NewDetail(intFirst), new DateTime(2024, 1, 1));
         EntityClientChargeSettingRelation objEdit = Relation(intStandard);
         objEdit.dtmChargeEndDay = new DateTime(2024, 12, 31);
-        using (BLL.BClientChargeSettingRelation b = new BLL.BClientChargeSettingRelation())
-        {
-            b.UpdateClientChargeSettingRelation(objEdit);
-        }
-        using (BLL.BClientChargeSettingRelation b = new BLL.BClientChargeSettingRelation())
-        {
-            List<EntityClientChargeSettingRelationExt> list = b.GetRelationExtByClientID(intClient);
-            Assert.Equal(new[] { "物业费", "车位费" }, list.Select(c => c.strChargeName));
-            Assert.Equal(new DateTime(2024, 12, 31), list[0].EntityClientChargeSettingRelation.dtmChargeEndDay);
-            Assert.Equal(new decimal?[] { -1, 88 }, list.Select(c => c.decMoney));
-            Assert.Equal(3, list[0].intCountType);
-            Assert.Contains(b.GetAll(), c => c.intClientChargeSettingRelationID == intByClient);
-            b.DeleteByClientChargeSettingRelationID(Op, intByClient, true);
-        }
+        m_Service.ClientChargeSettingRelation_Update(objEdit);
+        List<EntityClientChargeSettingRelationExt> list = m_Service.ClientChargeSettingRelation_GetByClientID(intClient);
+        Assert.Equal(new[] { "物业费", "车位费" }, list.Select(c => c.strChargeName));
+        Assert.Equal(new DateTime(2024, 12, 31), list[0].EntityClientChargeSettingRelation.dtmChargeEndDay);
+        Assert.Equal(new decimal?[] { -1, 88 }, list.Select(c => c.decMoney));
+        Assert.Equal(3, list[0].intCountType);
+        Assert.Contains(m_Service.ClientChargeSettingRelation_GetList(), c => c.intClientChargeSettingRelationID == intByClient);
+        m_Service.ClientChargeSettingRelation_DeleteByID(Op, intByClient);
         Assert.Null(Relation(intByClient));
         int intThird = NewRelation(intClient, NewDetail(intFirst), new DateTime(2025, 1, 1));
-        using (BLL.BClientChargeSettingRelation b = new BLL.BClientChargeSettingRelation())
-        {
-            b.DeleteByRelationIDs(Op, new List<int> { intStandard, intThird });
-        }
+        m_Service.ClientChargeSettingRelation_DeleteByRelationIDs(Op, new List<int> { intStandard, intThird });
         Assert.Equal(0, Count("SELECT COUNT(*) FROM TblClientChargeSettingRelation WHERE intClientID = @p0", intClient));
         Assert.Equal(2, Count("SELECT COUNT(*) FROM TblOperateLog WHERE intApartmentInfoID = @p0 AND strContent LIKE @p1", intApt, "%删除客户收费设置%"));
     }
@@ -325,18 +266,12 @@ public class ChargeSettingTests
         int intB = NewRelation(NewClient(intBuilding, Unique("H")), intOld, new DateTime(2024, 1, 1), new DateTime(2024, 6, 30));
         int intUntouched = NewRelation(NewClient(intBuilding, Unique("H")), intOld, new DateTime(2024, 1, 1), new DateTime(2024, 6, 30));
         List<int> listIDs = new List<int> { intA, intB };
-        using (BLL.BClientChargeSettingRelation b = new BLL.BClientChargeSettingRelation())
-        {
-            b.BatchEditChargeStartDay(Op, listIDs, new DateTime(2024, 3, 1));
-            b.BatchEditChargeEndDay(Op, listIDs, new DateTime(2024, 9, 30));
-        }
+        m_Service.ClientChargeSettingRelation_BatchEditChargeStartDay(Op, listIDs, new DateTime(2024, 3, 1));
+        m_Service.ClientChargeSettingRelation_BatchEditChargeEndDay(Op, listIDs, new DateTime(2024, 9, 30));
         Assert.Equal(new DateTime(2024, 3, 1), Relation(intA).dtmChargeStartDay);
         Assert.Equal(new DateTime(2024, 9, 30), Relation(intB).dtmChargeEndDay);
-        using (BLL.BClientChargeSettingRelation b = new BLL.BClientChargeSettingRelation())
-        {
-            b.BatchEditChargeEndDay(Op, listIDs, null);
-            b.BatchEditChargeSettingDetailID(Op, listIDs, intNew);
-        }
+        m_Service.ClientChargeSettingRelation_BatchEditChargeEndDay(Op, listIDs, null);
+        m_Service.ClientChargeSettingRelation_BatchEditChargeSettingDetailID(Op, listIDs, intNew);
         Assert.Null(Relation(intA).dtmChargeEndDay);
         Assert.Equal(intNew, Relation(intB).intChargeSettingDetailID);
         EntityClientChargeSettingRelation objUntouched = Relation(intUntouched);
@@ -360,10 +295,7 @@ public class ChargeSettingTests
         int intLater = NewRelation(NewClient(intBuilding, Unique("H")), intOld, new DateTime(2024, 8, 1));
         int intEnded = NewRelation(NewClient(intBuilding, Unique("H")), intOld, new DateTime(2023, 1, 1), new DateTime(2024, 6, 30));
         int intElsewhere = NewRelation(NewClient(intOtherBuilding, Unique("H")), intOld, new DateTime(2024, 1, 1));
-        using (BLL.BClientChargeSettingRelation b = new BLL.BClientChargeSettingRelation())
-        {
-            b.AdjustChargeSettingDetai(intOld, intNew, new DateTime(2024, 7, 1), new List<int> { intBuilding });
-        }
+        m_Service.ClientChargeSettingRelation_AdjustChargeSettingDetai(intOld, intNew, new DateTime(2024, 7, 1), new List<int> { intBuilding });
         EntityClientChargeSettingRelation objOld = Relation(intRunning);
         Assert.Equal(intOld, objOld.intChargeSettingDetailID);
         Assert.Equal(new DateTime(2024, 6, 30), objOld.dtmChargeEndDay);
@@ -396,24 +328,15 @@ public class ChargeSettingTests
             new ViewImportUnChargeByDate { intRowIndex = 4, strHouseCode = "不存在的编号", intChargeSettingDetailID = intDetail, dtmChargeStartDay = new DateTime(2024, 1, 1) },
             new ViewImportUnChargeByDate { intRowIndex = 5, strHouseCode = strCode, intChargeSettingDetailID = intForeignDetail, dtmChargeStartDay = new DateTime(2024, 1, 1) }
         };
-        using (BLL.BClientChargeSettingRelation b = new BLL.BClientChargeSettingRelation())
-        {
-            Dictionary<int, string> dicError = b.ImportRelationFromExcel(intApt, listBad);
-            Assert.Equal(new[] { 4, 5 }, dicError.Keys.OrderBy(c => c));
-            Assert.Contains("不存在的编号", dicError[4]);
-        }
+        Dictionary<int, string> dicError = m_Service.ClientChargeSettingRelation_ImportRelationFromExcel(intApt, listBad);
+        Assert.Equal(new[] { 4, 5 }, dicError.Keys.OrderBy(c => c));
+        Assert.Contains("不存在的编号", dicError[4]);
         Assert.Equal(0, Count("SELECT COUNT(*) FROM TblClientChargeSettingRelation WHERE intClientID = @p0", intClient));
-        using (BLL.BClientChargeSettingRelation b = new BLL.BClientChargeSettingRelation())
-        {
-            Assert.Empty(b.ImportRelationFromExcel(intApt, new List<ViewImportUnChargeByDate> { objGood }));
-        }
-        using (BLL.BClientChargeSettingRelation b = new BLL.BClientChargeSettingRelation())
-        {
-            EntityClientChargeSettingRelation objRelation = b.GetRelationExtByClientID(intClient).Single().EntityClientChargeSettingRelation;
-            Assert.Equal(intDetail, objRelation.intChargeSettingDetailID);
-            Assert.Equal(new DateTime(2024, 12, 31), objRelation.dtmChargeEndDay);
-            Assert.Equal(3, objRelation.intIntervalMonth);
-            Assert.Equal(150m, objRelation.decMoney);
-        }
+        Assert.Empty(m_Service.ClientChargeSettingRelation_ImportRelationFromExcel(intApt, new List<ViewImportUnChargeByDate> { objGood }));
+        EntityClientChargeSettingRelation objRelation = m_Service.ClientChargeSettingRelation_GetByClientID(intClient).Single().EntityClientChargeSettingRelation;
+        Assert.Equal(intDetail, objRelation.intChargeSettingDetailID);
+        Assert.Equal(new DateTime(2024, 12, 31), objRelation.dtmChargeEndDay);
+        Assert.Equal(3, objRelation.intIntervalMonth);
+        Assert.Equal(150m, objRelation.decMoney);
     }
 }

@@ -1,32 +1,18 @@
 using DAL;
 using Model;
+using Service;
 using Xunit;
 
 /// <summary>
-/// BLL 4: the charge-item engine, charging, undo, batches and audit, accounts and arrears. Each test builds its own
-/// compound; the BLL is called the way ApartmentFeeService calls it.
+/// The charge-item engine, charging, undo, batches and audit, accounts and arrears. Each test builds its own
+/// compound and calls the ApartmentFeeService operations, as LocalServer does.
 /// </summary>
 [Collection("db")]
 public class ChargeTests
 {
     private static readonly DateTime Jan1 = new DateTime(2025, 1, 1);
 
-    /// <summary>One operation on a BLL object of its own, as ApartmentFeeService makes them.</summary>
-    private static R Op<B, R>(Func<B, R> Call) where B : BLL.BBase, new()
-    {
-        using (B b = new B())
-        {
-            return Call(b);
-        }
-    }
-
-    private static void Op<B>(Action<B> Call) where B : BLL.BBase, new()
-    {
-        using (B b = new B())
-        {
-            Call(b);
-        }
-    }
+    private static readonly ApartmentFeeService m_Service = new ApartmentFeeService();
 
     /// <summary>A compound of one building, with houses, clients, fees and relations written straight to the tables.</summary>
     private sealed class Estate
@@ -78,12 +64,9 @@ public class ChargeTests
 
         public List<ViewChargeItem> Items(int intClient, DateTime? dtmEnd, List<int> listSetting = null)
         {
-            using (BLL.BGenChargeItem g = new BLL.BGenChargeItem(Apt))
-            {
-                List<ViewChargeItem> list = g.GetChargeItem(new List<int> { intClient }, new DateTime(1900, 1, 1), dtmEnd, listSetting, false, false, true);
-                Assert.Equal("", g.m_strError.ToString());
-                return list;
-            }
+            List<ViewChargeItem> list = m_Service.GenChargeItem_GetChargeItem(Apt, new List<int> { intClient }, new DateTime(1900, 1, 1), dtmEnd, listSetting, true, out string strError);
+            Assert.Equal("", strError);
+            return list;
         }
 
         /// <summary>What VMChargeCurrent.Save sends for the checked items.</summary>
@@ -106,18 +89,12 @@ public class ChargeTests
 
         public static int Save(ViewChargeClientData v)
         {
-            using (BLL.BClient b = new BLL.BClient())
-            {
-                return b.SaveChargeClientData(v);
-            }
+            return m_Service.Client_SaveChargeClientData(v);
         }
 
         public static decimal Account(int intClient)
         {
-            using (BLL.BClientAccount b = new BLL.BClientAccount())
-            {
-                return b.GetTotalAccountByClientID(intClient);
-            }
+            return m_Service.ClientAccount_GetTotalAccountByClientID(intClient);
         }
 
         public static EntityChargeBatchDetail Line(int intBatch)
@@ -226,16 +203,16 @@ public class ChargeTests
         ViewChargeClientData spend = e.Data(c, e.Items(c, new DateTime(2025, 2, 28)), 30);
         spend.dicAutoPayDetail[-1] = 30;
         Estate.Save(spend);
-        ViewChargeBatchAndDetail d = Op<BLL.BChargeBatch, ViewChargeBatchAndDetail>(b => b.GetChargeBatchAndDetail(batch));
+        ViewChargeBatchAndDetail d = m_Service.ChargeBatch_GetChargeBatchAndDetail(batch);
         int line = d.listChargeBatchDetailInfo.Single(i => i.enumDetailType == ViewChargeBatchAndDetail.EChargeType.Normal).intDetailID;
         int prepay = d.listChargeBatchDetailInfo.Single(i => i.enumDetailType == ViewChargeBatchAndDetail.EChargeType.PrePayment).intDetailID;
-        Func<List<int>, List<int>, int> Undo = (lines, prepays) => Op<BLL.BChargeBatch, int>(b => b.UndoCharge(batch, lines, prepays, "李四", null, "退款"));
+        Func<List<int>, List<int>, int> Undo = (lines, prepays) => m_Service.ChargeBatch_UndoCharge(batch, lines, prepays, "李四", null, "退款");
         Assert.Equal(-1, Undo(new List<int>(), new List<int> { prepay }));
         int back = Undo(new List<int> { line }, null);
         Assert.True(back > 0);
         Assert.Equal(0, Undo(new List<int> { line }, null));
         Assert.Equal(new[] { 3, -100 }, new[] { Estate.Line(back).intChargeStatus, (int)Estate.Line(back).decChargeMoney });
-        Assert.Equal(2, Op<BLL.BChargeBatch, ViewChargeBatchAndDetail>(b => b.GetChargeBatchAndDetail(batch)).listChargeBatchDetailInfo.Single(i => i.intDetailID == line).intChargeStatus);
+        Assert.Equal(2, m_Service.ChargeBatch_GetChargeBatchAndDetail(batch).listChargeBatchDetailInfo.Single(i => i.intDetailID == line).intChargeStatus);
         Assert.Equal(new DateTime(2025, 1, 1), e.Items(c, new DateTime(2025, 2, 28)).Single().dtmStartDate);
     }
 
@@ -247,7 +224,7 @@ public class ChargeTests
         e.Fee(c1, 100.4m);
         e.Fee(c2, 100);
         List<ViewChargeItem> items = e.Items(c1, new DateTime(2025, 1, 31)).Concat(e.Items(c2, new DateTime(2025, 1, 31))).ToList();
-        Assert.Equal(2, Op<BLL.BClient, List<int>>(b => b.ChargeBatch(items, e.Apt, 2, 1, "批量", "王五", true)).Count);
+        Assert.Equal(2, m_Service.Client_ChargeBatch(items, e.Apt, 2, 1, "批量", "王五", true).Count);
         Assert.Equal(0.6m, Estate.Account(c1));
         Assert.Empty(e.Items(c2, new DateTime(2025, 1, 31)));
     }
@@ -260,15 +237,11 @@ public class ChargeTests
         e.Fee(c, 100);
         e.Add(new EntityClientAccount { intClientID = c, decAccount = 150 });
         e.Add(new EntityTextValueConfig { intConfigType = 3, intValue = 9, strText = "自动扣款", intApartmentInfoID = e.Apt });
-        List<ViewChargeItem> items;
-        using (BLL.BGenChargeItem g = new BLL.BGenChargeItem(e.Apt))
-        {
-            items = g.GetAutopayItem(e.Apt, "Z1", null, 202502, null);
-        }
+        List<ViewChargeItem> items = m_Service.GenChargeItem_GetAutopayItem(e.Apt, "Z1", null, 202502, null);
         Assert.Equal(new[] { 150m, 150 }, items.Select(i => i.decClientAccount));
         ViewChargeClientData v = e.Data(c, items);
         v.listChargeBatchDetail.ForEach(d => { d.EntityChargeBatchDetail.decChargeMoney = 0; d.EntityChargeBatchDetail.intChargeStatus = 0; });
-        List<ViewAutopayReport> unpaid = Op<BLL.BClient, List<ViewAutopayReport>>(b => b.SaveAutopayData(new List<ViewChargeClientData> { v }));
+        List<ViewAutopayReport> unpaid = m_Service.Client_SaveAutopayData(new List<ViewChargeClientData> { v });
         Assert.Equal(100, unpaid.Single().decChargeMoney);
         Assert.Equal(50, Estate.Account(c));
         using (SqlDataMapper m = new SqlDataMapper())
@@ -286,20 +259,20 @@ public class ChargeTests
         e.Add(new EntityTextValueConfig { intConfigType = 3, intValue = 1, strText = "现金", intApartmentInfoID = e.Apt });
         int batch = Estate.Save(e.Data(c, e.Items(c, new DateTime(2025, 1, 31))));
         List<int> ids = new List<int> { batch };
-        Func<ViewChargeBatchAndDetail> Read = () => Op<BLL.BChargeBatch, ViewChargeBatchAndDetail>(b => b.GetChargeBatchAndDetail(batch));
+        Func<ViewChargeBatchAndDetail> Read = () => m_Service.ChargeBatch_GetChargeBatchAndDetail(batch);
         ViewChargeBatchAndDetail d = Read();
         Assert.Equal(new[] { "现金", "未提交" }, new[] { d.objChargeBatchInfo.strPayWay, d.objChargeBatchInfo.strAuditStatus });
-        Op<BLL.BChargeBatch>(b => b.EditChargeBatch(batch, new DateTime(2025, 2, 1), 1, 2, "X9", "改", "赵六"));
-        Op<BLL.BChargeBatch>(b => b.AuditPass(ids, "ok", "C1"));
+        m_Service.ChargeBatch_EditChargeBatch(batch, new DateTime(2025, 2, 1), 1, 2, "X9", "改", "赵六");
+        m_Service.ChargeBatch_AuditPass(ids, "ok", "C1");
         Assert.Equal("未提交", Read().objChargeBatchInfo.strAuditStatus);      // not submitted: unchanged
-        Op<BLL.BChargeBatch>(b => b.SubmitAudit(ids));
-        Op<BLL.BChargeBatch>(b => b.CancelSubmit(ids));
+        m_Service.ChargeBatch_SubmitAudit(ids);
+        m_Service.ChargeBatch_CancelSubmit(ids);
         Assert.Equal("未提交", Read().objChargeBatchInfo.strAuditStatus);
-        Op<BLL.BChargeBatch>(b => b.SubmitAudit(ids));
-        Op<BLL.BChargeBatch>(b => b.AuditPass(ids, "ok", "C1"));
+        m_Service.ChargeBatch_SubmitAudit(ids);
+        m_Service.ChargeBatch_AuditPass(ids, "ok", "C1");
         Assert.Equal("审核通过", Read().objChargeBatchInfo.strAuditStatus);
-        Assert.ThrowsAny<Exception>(() => Op<BLL.BChargeBatch>(b => b.EditChargeBatch(batch, DateTime.Now, 1, 1, "X10", "", "赵六")));
-        Op<BLL.BChargeBatch>(b => b.AuditReturned(ids, "重做"));
+        Assert.ThrowsAny<Exception>(() => m_Service.ChargeBatch_EditChargeBatch(batch, DateTime.Now, 1, 1, "X10", "", "赵六"));
+        m_Service.ChargeBatch_AuditReturned(ids, "重做");
         Assert.Equal(new[] { "审核不通过", "X9" }, new[] { Read().objChargeBatchInfo.strAuditStatus, Read().objChargeBatchInfo.strPrintSn });
     }
 
@@ -311,13 +284,13 @@ public class ChargeTests
         int fee = e.Fee(c, 100);
         string name = e.Items(c, new DateTime(2025, 1, 31)).Single().strSettingName;
         ViewImportChargedInfo row = new ViewImportChargedInfo { intRowIndex = 3, strHouseCode = "NONE", strChargeName = name, decChargeMoney = 100, dtmStartDate = Jan1, dtmEndDate = new DateTime(2025, 1, 31), dtmOperateDate = Jan1, strOperateMan = "旧", strPrintSn = "h1" };
-        Func<Dictionary<int, string>> Import = () => Op<BLL.BChargeBatch, Dictionary<int, string>>(b => b.ImportChargedInfoFromExcel(e.Apt, new List<ViewImportChargedInfo> { row }));
+        Func<Dictionary<int, string>> Import = () => m_Service.ChargeBatch_ImportChargedInfoFromExcel(e.Apt, new List<ViewImportChargedInfo> { row });
         Assert.Equal(new[] { 3 }, Import().Keys);
         row.strHouseCode = "H1";
         Assert.Empty(Import());
         Assert.Equal(new DateTime(2025, 2, 1), e.Items(c, new DateTime(2025, 2, 28)).Single().dtmStartDate);
-        Op<BLL.BChargeBatch>(b => b.DoEllavioCharge(c, new DateTime(2025, 3, 31), "T-1"));
-        Op<BLL.BChargeBatch>(b => b.DoEllavioCharge(c, new DateTime(2025, 4, 30), "T-1"));
+        m_Service.ChargeBatch_DoEllavioCharge(c, new DateTime(2025, 3, 31), "T-1");
+        m_Service.ChargeBatch_DoEllavioCharge(c, new DateTime(2025, 4, 30), "T-1");
         Assert.Equal(new DateTime(2025, 4, 1), e.Items(c, new DateTime(2025, 4, 30)).Single().dtmStartDate);
     }
 
@@ -333,17 +306,17 @@ public class ChargeTests
             new ViewImportClientAccount { intRowIndex = 1, strHouseCode = "C1", decAccount = 100 },
             new ViewImportClientAccount { intRowIndex = 2, strHouseCode = "C1", strChargeName = "无此项", decAccount = 50 }
         };
-        Func<Dictionary<int, string>> Import = () => Op<BLL.BClientAccount, Dictionary<int, string>>(b => b.ImportAccountFromExcel(e.Apt, rows));
+        Func<Dictionary<int, string>> Import = () => m_Service.ClientAccount_ImportAccountFromExcel(e.Apt, rows);
         Assert.Equal(new[] { 2 }, Import().Keys);
         rows[1].strChargeName = name;
         Assert.Empty(Import());
-        List<ViewClientAccount> view = Op<BLL.BClientAccount, List<ViewClientAccount>>(b => b.GetViewClientAccount(c));
+        List<ViewClientAccount> view = m_Service.ClientAccount_GetViewClientAccount(c);
         Assert.Equal(new[] { 100m, 50 }, view.Select(a => a.decAccount));
         Assert.Null(view[0].intChargeSettingID);
-        Assert.ThrowsAny<Exception>(() => Op<BLL.BClientAccount>(b => b.Reassign(c, new Dictionary<int, decimal> { { -1, 10 } })));
-        Op<BLL.BClientAccount>(b => b.Reassign(c, new Dictionary<int, decimal> { { -1, 0 }, { fee, 150 } }));
-        Assert.Equal(150, Op<BLL.BClientAccount, List<EntityClientAccount>>(b => b.GetByClientID(c)).Single(a => a.intChargeSettingID == fee).decAccount);
-        Op<BLL.BClientAccount>(b => b.ClearAccount("管理员", e.Apt));
+        Assert.ThrowsAny<Exception>(() => m_Service.ClientAccount_Reassign(c, new Dictionary<int, decimal> { { -1, 10 } }));
+        m_Service.ClientAccount_Reassign(c, new Dictionary<int, decimal> { { -1, 0 }, { fee, 150 } });
+        Assert.Equal(150, m_Service.ClientAccount_GetByClientID(c).Single(a => a.intChargeSettingID == fee).decAccount);
+        m_Service.ClientAccount_ClearAccount("管理员", e.Apt);
         Assert.Equal(0, Estate.Account(c));
     }
 
@@ -355,28 +328,28 @@ public class ChargeTests
         int fee = e.Fee(c, 100);
         string name = e.Items(c, new DateTime(2025, 1, 31)).Single().strSettingName;
         Func<int?, string, List<int>, DateTime?, List<ViewUnCharge>> List = (month, code, fees, input) =>
-            Op<BLL.BUnCharge, List<ViewUnCharge>>(b => b.GetViewUnchargeList(e.Apt, null, fees, month, null, code, null, input));
-        Op<BLL.BUnCharge>(b => b.AddUnCharge(new EntityUnCharge { intClientID = c, intChargeSettingID = fee, intChargeType = 2, intYearMonth = 202501, decShouldMoney = 12, dtmStartDate = Jan1, dtmEndDate = Jan1 }));
-        Op<BLL.BUnCharge>(b => b.AddBatch(false, null, e.Apt, new List<int> { e.Building }, null, fee, 2, EntityUnCharge.EnumCountType.建筑面积, 2, null, Jan1, Jan1, "批量"));
+            m_Service.Uncharge_GetViewUnchargeList(e.Apt, null, fees, month, null, code, null, input);
+        m_Service.Uncharge_AddUnCharge(new EntityUnCharge { intClientID = c, intChargeSettingID = fee, intChargeType = 2, intYearMonth = 202501, decShouldMoney = 12, dtmStartDate = Jan1, dtmEndDate = Jan1 });
+        m_Service.Uncharge_AddBatch(false, null, e.Apt, new List<int> { e.Building }, null, fee, 2, EntityUnCharge.EnumCountType.建筑面积, 2, null, Jan1, Jan1, "批量");
         List<ViewUnCharge> list = List(null, "R1", null, null);
         Assert.Equal(new[] { 12m, 360 }, list.Select(u => u.decShouldMoney).OrderBy(m => m));
-        EntityUnCharge one = Op<BLL.BUnCharge, EntityUnCharge>(b => b.GetByUnChargeID(list.First(u => u.decShouldMoney == 12).intUnChargeID));
+        EntityUnCharge one = m_Service.Uncharge_GetByUnChargeID(list.First(u => u.decShouldMoney == 12).intUnChargeID);
         one.decShouldMoney = 15;
-        Assert.Equal(15, Op<BLL.BUnCharge, ViewUnCharge>(b => b.UpdateUnCharge(one)).decShouldMoney);
+        Assert.Equal(15, m_Service.Uncharge_UpdateUnCharge(one).decShouldMoney);
         Assert.Equal(2, e.Items(c, new DateTime(2025, 1, 31)).Count(i => i.intUnChargeID != null));
-        Op<BLL.BUnCharge>(b => b.DeleteByUnChargeID(one.intUnChargeID));
-        Op<BLL.BUnCharge>(b => b.DeleteByIDs(List(202501, null, null, DateTime.Today).Select(u => u.intUnChargeID).ToList()));
+        m_Service.Uncharge_DeleteByUnChargeID(one.intUnChargeID);
+        m_Service.Uncharge_DeleteByIDs(List(202501, null, null, DateTime.Today).Select(u => u.intUnChargeID).ToList());
         Assert.Empty(List(null, null, null, null));
         ViewImportUnChargeByMoney row = new ViewImportUnChargeByMoney { intRowIndex = 7, strHouseCode = "R1", strChargeName = "无此项", decShouldMoney = 8, dtmStartDate = Jan1, dtmEndDate = Jan1, intYearMonth = 202501 };
-        Func<Dictionary<int, string>> Import = () => Op<BLL.BUnCharge, Dictionary<int, string>>(b => b.ImportUnchargeFromExcel(e.Apt, new List<ViewImportUnChargeByMoney> { row }));
+        Func<Dictionary<int, string>> Import = () => m_Service.Uncharge_ImportUnchargeFromExcel(e.Apt, new List<ViewImportUnChargeByMoney> { row });
         Assert.Equal(new[] { 7 }, Import().Keys);
         row.strChargeName = name;
         Assert.Empty(Import());
         Assert.Single(List(null, null, new List<int> { fee }, null));
-        Op<BLL.BUnCharge>(b => b.ClearUnCharge("管理员", e.Apt));
+        m_Service.Uncharge_ClearUnCharge("管理员", e.Apt);
         Assert.Empty(List(null, null, null, null));
         Estate.Save(e.Data(c, e.Items(c, new DateTime(2025, 1, 31))));
-        Op<BLL.BChargeBatch>(b => b.ClearChargeBatchData("管理员", e.Apt));
+        m_Service.ChargeBatch_ClearChargeBatchData("管理员", e.Apt);
         Assert.Single(e.Items(c, new DateTime(2025, 1, 31)));
     }
 }

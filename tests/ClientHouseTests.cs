@@ -1,12 +1,14 @@
 using DAL;
 using Model;
+using Service;
 using Xunit;
 
-/// <summary>BLL 2: buildings, houses, clients, family, related clients, messages, terminal links (called as ASF calls them).</summary>
+/// <summary>Buildings, houses, clients, family, related clients, messages, terminal links, through the ApartmentFeeService operations.</summary>
 [Collection("db")]
 public class ClientHouseTests
 {
     private const string Man = "测试员";
+    private static readonly ApartmentFeeService m_Service = new ApartmentFeeService();
 
     private static string Unique(string strPrefix)
     {
@@ -36,8 +38,8 @@ public class ClientHouseTests
 
     private static int NewBuilding(int intApt, string strName, int? intParent = null)
     {
-        using (BLL.BBuilding b = new BLL.BBuilding()) { b.InsertBuilding(Man, new EntityBuilding { intApartmentInfoID = intApt, strBuildingName = strName, intParentBuildingID = intParent }); }
-        using (BLL.BBuilding b = new BLL.BBuilding()) { return b.GetBuildingByApartmentInfoID(intApt).Single(c => c.strBuildingName == strName).intBuildingID; }
+        m_Service.Building_Insert(Man, new EntityBuilding { intApartmentInfoID = intApt, strBuildingName = strName, intParentBuildingID = intParent });
+        return m_Service.Building_GetByApartmentInfoID(intApt).Single(c => c.strBuildingName == strName).intBuildingID;
     }
 
     private static EntityChargeSettingDetail NewDetail(int intApt, string strName)
@@ -52,7 +54,7 @@ public class ClientHouseTests
         EntityHouse objHouse = new EntityHouse { intBuildingID = intBuildingID, strHouseCode = strCode };
         EntityClient objClient = new EntityClient { strClientName = strName, blnIsLiving = true };
         setUp?.Invoke(objHouse, objClient);
-        using (BLL.BClient b = new BLL.BClient()) { b.AddHouseAndClient(Man, objHouse, objClient, listFamily ?? new List<EntityFamilyMember>(), listRelation ?? new List<EntityClientChargeSettingRelation>()); }
+        m_Service.Client_AddHouseAndClient(Man, objHouse, objClient, listFamily ?? new List<EntityFamilyMember>(), listRelation ?? new List<EntityClientChargeSettingRelation>());
         return objClient;
     }
 
@@ -84,22 +86,15 @@ public class ClientHouseTests
     {
         int intApt = NewCompound();
         int intA = NewBuilding(intApt, "A栋"), intB = NewBuilding(intApt, "B栋");
-        using (BLL.BBuilding b = new BLL.BBuilding()) { Assert.ThrowsAny<Exception>(() => b.InsertBuilding(Man, new EntityBuilding { intApartmentInfoID = intApt, strBuildingName = "A栋" })); }
+        Assert.ThrowsAny<Exception>(() => m_Service.Building_Insert(Man, new EntityBuilding { intApartmentInfoID = intApt, strBuildingName = "A栋" }));
         NewBuilding(NewCompound(), "A栋");
-        EntityBuilding objB;
-        using (BLL.BBuilding b = new BLL.BBuilding())
-        {
-            Assert.Equal(new[] { intA, intB }, b.GetBuildingByApartmentInfoID(intApt).Select(c => c.intBuildingID));
-            objB = b.GetByBuildingID(intB);
-        }
+        Assert.Equal(new[] { intA, intB }, m_Service.Building_GetByApartmentInfoID(intApt).Select(c => c.intBuildingID));
+        EntityBuilding objB = m_Service.Building_GetByID(intB);
         objB.intParentBuildingID = intA;
-        using (BLL.BBuilding b = new BLL.BBuilding()) { b.UpdateBuilding(Man, objB); }
-        using (BLL.BBuilding b = new BLL.BBuilding()) { b.SortBuilding(new Dictionary<int, int> { { intA, 1 }, { intB, 0 } }); }
-        using (BLL.BBuilding b = new BLL.BBuilding())
-        {
-            Assert.Equal(intA, b.GetByBuildingID(intB).intParentBuildingID);
-            Assert.Equal(new[] { intB, intA }, b.GetBuildingByApartmentInfoID(intApt).Select(c => c.intBuildingID));
-        }
+        m_Service.Building_Update(Man, objB);
+        m_Service.Building_Sort(new Dictionary<int, int> { { intA, 1 }, { intB, 0 } });
+        Assert.Equal(intA, m_Service.Building_GetByID(intB).intParentBuildingID);
+        Assert.Equal(new[] { intB, intA }, m_Service.Building_GetByApartmentInfoID(intApt).Select(c => c.intBuildingID));
         Assert.Equal(3, Count("SELECT COUNT(*) FROM TblOperateLog WHERE intApartmentInfoID = @p0 AND strOperateType = '楼宇'", intApt));
     }
 
@@ -110,11 +105,11 @@ public class ClientHouseTests
         int intA = NewBuilding(intApt, "A"), intSub = NewBuilding(intApt, "A1", intA), intOther = NewBuilding(intApt, "B");
         EntityClient objClient = AddClient(intSub, "A1-101", "王五", null, Family("王小五"));
         AddClient(intOther, "B-101", "赵六");
-        using (BLL.BBuilding b = new BLL.BBuilding()) { b.DeleteByBuildingID(Man, intA); }
-        using (BLL.BBuilding b = new BLL.BBuilding()) { Assert.Equal(new[] { intOther }, b.GetBuildingByApartmentInfoID(intApt).Select(c => c.intBuildingID)); }
+        m_Service.Building_DeleteByID(Man, intA);
+        Assert.Equal(new[] { intOther }, m_Service.Building_GetByApartmentInfoID(intApt).Select(c => c.intBuildingID));
         Assert.Equal(0, Count("SELECT COUNT(*) FROM TblHouse WHERE intHouseID = @p0", objClient.intHouseID));
         Assert.Equal(0, Count("SELECT COUNT(*) FROM TblFamilyMember WHERE intClientID = @p0", objClient.intClientID));
-        using (BLL.BHouse b = new BLL.BHouse()) { Assert.Equal(new[] { "B-101" }, b.GetHouseCodes(intApt)); }
+        Assert.Equal(new[] { "B-101" }, m_Service.House_GetCodes(intApt));
     }
 
     [Fact]
@@ -123,14 +118,11 @@ public class ClientHouseTests
         int intApt = NewCompound(), intB = NewBuilding(intApt, "1号楼");
         EntityChargeSettingDetail objDetail1 = NewDetail(intApt, "物业费"), objDetail2 = NewDetail(intApt, "水费");
         EntityClient objClient = AddClient(intB, "101", "张三", null, Family("张妻", "张子"), Relations(Jan, objDetail1, objDetail2));
-        using (BLL.BHouse b = new BLL.BHouse())
-        {
-            Assert.Equal(objClient.intHouseID, b.GetHouseByClientID(objClient.intClientID).intHouseID);
-            Assert.True(b.IsExistHousecode("101", intApt, null));
-            Assert.False(b.IsExistHousecode("101", intApt, objClient.intHouseID));
-            Assert.False(b.IsExistHousecode("101", NewCompound(), null));
-        }
-        using (BLL.BFamilyMember b = new BLL.BFamilyMember()) { Assert.Equal(new[] { "张妻", "张子" }, b.GetByClientID(objClient.intClientID).Select(c => c.strName)); }
+        Assert.Equal(objClient.intHouseID, m_Service.House_GetHouseByClientID(objClient.intClientID).intHouseID);
+        Assert.True(m_Service.House_IsExistHousecode("101", intApt, null));
+        Assert.False(m_Service.House_IsExistHousecode("101", intApt, objClient.intHouseID));
+        Assert.False(m_Service.House_IsExistHousecode("101", NewCompound(), null));
+        Assert.Equal(new[] { "张妻", "张子" }, m_Service.FamilyMember_GetByClientID(objClient.intClientID).Select(c => c.strName));
         Assert.Equal(new[] { objDetail1.intChargeSettingDetailID, objDetail2.intChargeSettingDetailID }, DetailsOf(objClient.intClientID));
         Assert.ThrowsAny<Exception>(() => AddClient(intB, "101", "李四", null, Family("x")));
         Assert.Equal(1, Count("SELECT COUNT(*) FROM TblClient c JOIN TblHouse h ON c.intHouseID = h.intHouseID WHERE h.intBuildingID = @p0", intB));
@@ -143,10 +135,8 @@ public class ClientHouseTests
         int intApt = NewCompound(), intB = NewBuilding(intApt, "1号楼");
         EntityChargeSettingDetail objDetail1 = NewDetail(intApt, "物业费"), objDetail2 = NewDetail(intApt, "水费"), objDetail3 = NewDetail(intApt, "电费");
         EntityClient objClient = AddClient(intB, "201", "张三", null, Family("甲", "乙"), Relations(Jan, objDetail1, objDetail2));
-        List<EntityFamilyMember> listFamily;
-        EntityHouse objHouse;
-        using (BLL.BFamilyMember b = new BLL.BFamilyMember()) { listFamily = b.GetByClientID(objClient.intClientID); }
-        using (BLL.BHouse b = new BLL.BHouse()) { objHouse = b.GetByHouseID(objClient.intHouseID); }
+        List<EntityFamilyMember> listFamily = m_Service.FamilyMember_GetByClientID(objClient.intClientID);
+        EntityHouse objHouse = m_Service.House_GetByID(objClient.intHouseID);
         List<EntityClientChargeSettingRelation> listRelation = RelationsOf(objClient.intClientID);
         int intKeptID = listRelation[0].intClientChargeSettingRelationID;
         listRelation[0].dtmChargeStartDay = new DateTime(2025, 6, 1);
@@ -157,18 +147,18 @@ public class ClientHouseTests
         listFamily.Add(new EntityFamilyMember { strName = "丙" });
         objHouse.strHouseCode = "201A";
         objClient.strClientName = "张三改";
-        using (BLL.BClient b = new BLL.BClient()) { b.EditHouseAndClient(Man, objHouse, objClient, listFamily, listRelation); }
+        m_Service.Client_EditHouseAndClient(Man, objHouse, objClient, listFamily, listRelation);
         List<EntityClientChargeSettingRelation> listStored = RelationsOf(objClient.intClientID);
         Assert.Equal(new[] { objDetail1.intChargeSettingDetailID, objDetail3.intChargeSettingDetailID }, listStored.Select(c => c.intChargeSettingDetailID));
         Assert.Equal((intKeptID, new DateTime(2025, 6, 1)), (listStored[0].intClientChargeSettingRelationID, listStored[0].dtmChargeStartDay));
-        using (BLL.BFamilyMember b = new BLL.BFamilyMember()) { Assert.Equal(new[] { "甲改", "丙" }, b.GetByClientID(objClient.intClientID).Select(c => c.strName)); }
-        using (BLL.BClient b = new BLL.BClient()) { Assert.Equal("张三改", b.GetByHouseCode("201A", intApt, true).Single().strClientName); }
+        Assert.Equal(new[] { "甲改", "丙" }, m_Service.FamilyMember_GetByClientID(objClient.intClientID).Select(c => c.strName));
+        Assert.Equal("张三改", m_Service.Client_GetByHouseCode("201A", intApt, true).Single().strClientName);
     }
 
     private static List<ViewClient> ClientList(int intApt, List<int> lb = null, string name = null, string code = null, int? floor = null, decimal? area = null,
         List<int> ls = null, int? company = null, bool? living = null, int? id = null, DateTime? end = null, string memo = null, string t1 = null, string t2 = null, List<int> lcs = null)
     {
-        using (BLL.BClient b = new BLL.BClient()) { return b.GetViewClientList(intApt, lb, name, code, floor, area, ls, company, living, id, end, memo, t1, t2, lcs); }
+        return m_Service.Client_GetViewList(intApt, lb, name, code, floor, area, ls, company, living, id, end, memo, t1, t2, lcs);
     }
 
     [Fact]
@@ -211,34 +201,26 @@ public class ClientHouseTests
         int intB1 = NewBuilding(intApt, "1号楼"), intB2 = NewBuilding(intApt, "2号楼");
         EntityClient objOld = AddClient(intB1, "301", "前住户");
         EntityClient objNew = new EntityClient { strClientName = "新住户", intHouseID = objOld.intHouseID };
-        EntityHouse objHouse;
-        using (BLL.BHouse b = new BLL.BHouse()) { objHouse = b.GetByHouseID(objOld.intHouseID); }
-        using (BLL.BClient b = new BLL.BClient()) { b.EditHouseAndClient(Man, objHouse, objNew, null, null); }
-        using (BLL.BClient b = new BLL.BClient()) { b.SetCurrentLiving(objNew.intClientID); }
+        m_Service.Client_EditHouseAndClient(Man, m_Service.House_GetByID(objOld.intHouseID), objNew, null, null);
+        m_Service.Client_SetCurrentLiving(objNew.intClientID);
         Add(new EntityClientAccount { intClientID = objNew.intClientID, decAccount = 20 });
-        using (BLL.BClient b = new BLL.BClient())
-        {
-            Assert.Equal(objNew.intClientID, b.GetCurrentClientByHouseID(objOld.intHouseID).intClientID);
-            Assert.Equal(new[] { objNew.intClientID, objOld.intClientID }, b.GetListByHouseID(objOld.intHouseID).Select(c => c.intClientID));
-            Assert.Equal(objOld.intClientID, b.GetByHouseCode("301", intApt, false).Single().intClientID);
-            ViewClientDetail objDetail = b.GetViewClientDetail(objNew.intClientID);
-            Assert.Equal(("新住户", "301", 20m), (objDetail.ClientDetail.strClientName, objDetail.HouseDetail.strHouseCode, objDetail.listClientAccount.Single().decAccount));
-        }
+        Assert.Equal(objNew.intClientID, m_Service.Client_GetCurrentClientByHouseID(objOld.intHouseID).intClientID);
+        Assert.Equal(new[] { objNew.intClientID, objOld.intClientID }, m_Service.Client_GetListByHouseID(objOld.intHouseID).Select(c => c.intClientID));
+        Assert.Equal(objOld.intClientID, m_Service.Client_GetByHouseCode("301", intApt, false).Single().intClientID);
+        ViewClientDetail objDetail = m_Service.Client_GetViewClientDetail(objNew.intClientID);
+        Assert.Equal(("新住户", "301", 20m), (objDetail.ClientDetail.strClientName, objDetail.HouseDetail.strHouseCode, objDetail.listClientAccount.Single().decAccount));
         EntityClient objOther = AddClient(intB1, "302", "邻居");
         List<int> listHouse = new List<int> { objOld.intHouseID };
-        using (BLL.BHouse b = new BLL.BHouse()) { b.SetBatchBuildingID(listHouse, intB2); }
-        using (BLL.BHouse b = new BLL.BHouse()) { b.SetBatchBuildingStatus(listHouse, 7); }
-        using (BLL.BHouse b = new BLL.BHouse()) { b.SetBatchFloorArea(Man, listHouse, 100.5m); }
-        using (BLL.BHouse b = new BLL.BHouse()) { b.SetBatchInsideArea(Man, listHouse, 80m); }
-        using (BLL.BHouse b = new BLL.BHouse()) { b.SetBatchSharedArea(Man, listHouse, 20.5m); }
-        using (BLL.BClient b = new BLL.BClient()) { b.SetBatchClientMemo(new List<int> { objNew.intClientID }, "批量备注"); }
-        using (BLL.BHouse b = new BLL.BHouse())
-        {
-            EntityHouse objEdited = b.GetByHouseID(objOld.intHouseID);
-            Assert.Equal((intB2, 7, 100.5m, 80m, 20.5m), (objEdited.intBuildingID, objEdited.intBuildingStatus, objEdited.decFloorArea, objEdited.decInsideArea, objEdited.decSharedArea));
-            Assert.Null(b.GetByHouseID(objOther.intHouseID).decFloorArea);
-            Assert.Equal(new[] { ("1号楼", "无状态", 1), ("2号楼", "无状态", 1) }, b.GetBuildingStatusList(intApt).Select(c => (c.strBuildingName, c.strBuildingStatus, c.intCount)));
-        }
+        m_Service.House_SetBatchBuildingID(listHouse, intB2);
+        m_Service.House_SetBatchBuildingStatus(listHouse, 7);
+        m_Service.House_SetBatchFloorArea(Man, listHouse, 100.5m);
+        m_Service.House_SetBatchInsideArea(Man, listHouse, 80m);
+        m_Service.House_SetBatchSharedArea(Man, listHouse, 20.5m);
+        m_Service.Client_SetBatchClientMemo(new List<int> { objNew.intClientID }, "批量备注");
+        EntityHouse objEdited = m_Service.House_GetByID(objOld.intHouseID);
+        Assert.Equal((intB2, 7, 100.5m, 80m, 20.5m), (objEdited.intBuildingID, objEdited.intBuildingStatus, objEdited.decFloorArea, objEdited.decInsideArea, objEdited.decSharedArea));
+        Assert.Null(m_Service.House_GetByID(objOther.intHouseID).decFloorArea);
+        Assert.Equal(new[] { ("1号楼", "无状态", 1), ("2号楼", "无状态", 1) }, m_Service.House_GetBuildingStatusList(intApt).Select(c => (c.strBuildingName, c.strBuildingStatus, c.intCount)));
         Assert.Equal("批量备注", Rows<EntityClient>("SELECT * FROM TblClient WHERE intClientID = @p0", objNew.intClientID).Single().strClientMemo);
     }
 
@@ -249,8 +231,8 @@ public class ClientHouseTests
         EntityChargeSettingDetail objOld = NewDetail(intApt, "物业费"), objWater = NewDetail(intApt, "水费");
         EntityChargeSettingDetail objNew = Add(new EntityChargeSettingDetail { intChargeSettingID = objOld.intChargeSettingID, decMoney = 20 });
         List<int> listClient = new[] { "1", "2" }.Select(c => AddClient(intB, c, c, null, null, Relations(Jan, objOld, objWater)).intClientID).ToList();
-        using (BLL.BClient b = new BLL.BClient()) { b.AddSettingDetail(Man, listClient.Take(1).ToList(), Relations(Jan, objNew), true); }
-        using (BLL.BClient b = new BLL.BClient()) { b.AddSettingDetail(Man, listClient.Skip(1).ToList(), Relations(Jan, objNew), false); }
+        m_Service.Client_AddSettingDetail(Man, listClient.Take(1).ToList(), Relations(Jan, objNew), true);
+        m_Service.Client_AddSettingDetail(Man, listClient.Skip(1).ToList(), Relations(Jan, objNew), false);
         Assert.Equal(new[] { objOld, objWater, objNew }.Select(c => c.intChargeSettingDetailID), DetailsOf(listClient[0]));
         Assert.Equal(new[] { objWater, objNew }.Select(c => c.intChargeSettingDetailID), DetailsOf(listClient[1]));
     }
@@ -260,28 +242,21 @@ public class ClientHouseTests
     {
         int intApt = NewCompound(), intB = NewBuilding(intApt, "1号楼");
         EntityClient objA = AddClient(intB, "A1", "甲"), objB = AddClient(intB, "B1", "乙"), objC = AddClient(intB, "C1", "丙");
-        using (BLL.BClient b = new BLL.BClient()) { b.SortHouse(new Dictionary<int, int> { { objA.intHouseID, 3 }, { objB.intHouseID, 1 }, { objC.intHouseID, 2 } }); }
-        using (BLL.BClient b = new BLL.BClient())
-        {
-            Assert.Equal(new[] { "B1 乙", "C1 丙", "A1 甲" }, b.GetSortClient(intApt, null, null).Select(c => c.ClientInfo));
-            Assert.Equal(objC.intHouseID, b.GetSortClient(intApt, "丙", "C").Single().intHouseID);
-        }
+        m_Service.Client_SortHouse(new Dictionary<int, int> { { objA.intHouseID, 3 }, { objB.intHouseID, 1 }, { objC.intHouseID, 2 } });
+        Assert.Equal(new[] { "B1 乙", "C1 丙", "A1 甲" }, m_Service.Client_GetSortClient(intApt, null, null).Select(c => c.ClientInfo));
+        Assert.Equal(objC.intHouseID, m_Service.Client_GetSortClient(intApt, "丙", "C").Single().intHouseID);
         EntityClient objNewB = new EntityClient { strClientName = "乙2", blnIsLiving = true };
-        using (BLL.BHouse b = new BLL.BHouse())
-        {
-            EntityHouse objHouse = b.GetByHouseID(objB.intHouseID);
-            using (BLL.BClient c = new BLL.BClient()) { c.EditHouseAndClient(Man, objHouse, objNewB, null, null); }
-        }
+        m_Service.Client_EditHouseAndClient(Man, m_Service.House_GetByID(objB.intHouseID), objNewB, null, null);
         Add(new EntityUnCharge { intClientID = objB.intClientID, decShouldMoney = 5 });
-        using (BLL.BClient b = new BLL.BClient()) { b.DeleteByClientID(Man, objB.intClientID); }
+        m_Service.Client_DeleteByID(Man, objB.intClientID);
         Assert.Equal(0, Count("SELECT COUNT(*) FROM TblUnCharge WHERE intClientID = @p0", objB.intClientID));
         Assert.Equal(1, Count("SELECT COUNT(*) FROM TblHouse WHERE intHouseID = @p0", objB.intHouseID));
-        using (BLL.BClient b = new BLL.BClient()) { b.DeleteByClientID(Man, objNewB.intClientID); }
+        m_Service.Client_DeleteByID(Man, objNewB.intClientID);
         Assert.Equal(0, Count("SELECT COUNT(*) FROM TblHouse WHERE intHouseID = @p0", objB.intHouseID));
-        using (BLL.BHouse b = new BLL.BHouse()) { b.DeleteByHouseIDs(Man, new List<int> { objA.intHouseID }); }
-        using (BLL.BHouse b = new BLL.BHouse()) { Assert.Equal(new[] { "C1" }, b.GetHouseCodes(intApt)); }
-        using (BLL.BClient b = new BLL.BClient()) { b.ClearClientInfo(Man, intApt); }
-        using (BLL.BHouse b = new BLL.BHouse()) { Assert.Empty(b.GetHouseCodes(intApt)); }
+        m_Service.House_DeleteByHouseIDs(Man, new List<int> { objA.intHouseID });
+        Assert.Equal(new[] { "C1" }, m_Service.House_GetCodes(intApt));
+        m_Service.Client_ClearClientInfo(Man, intApt);
+        Assert.Empty(m_Service.House_GetCodes(intApt));
         Assert.Equal(0, Count("SELECT COUNT(*) FROM TblClient WHERE intClientID = @p0", objC.intClientID));
     }
 
@@ -296,7 +271,7 @@ public class ClientHouseTests
         int intSetting = NewDetail(intApt, "挂账").intChargeSettingID;
         Add(new EntityUnCharge { intClientID = objLate.intClientID, intChargeSettingID = intSetting, dtmStartDate = dtmToday.AddDays(-5), decShouldMoney = 100 });
         Add(new EntityUnCharge { intClientID = objSoon.intClientID, intChargeSettingID = intSetting, dtmStartDate = dtmToday.AddDays(10), decShouldMoney = 100 });
-        using (BLL.BClient b = new BLL.BClient()) { Assert.Equal((1, 1, 1), (b.GetContractPromptCount(intApt), b.GetHaveUnchargeClientCount(intApt), b.GetWillUnchargeClientCount(intApt))); }
+        Assert.Equal((1, 1, 1), (m_Service.Client_GetContractPromptCount(intApt), m_Service.Client_GetHaveUnchargeClientCount(intApt), m_Service.Client_GetWillUnchargeClientCount(intApt)));
     }
 
     [Fact]
@@ -304,26 +279,17 @@ public class ClientHouseTests
     {
         int intApt = NewCompound(), intB = NewBuilding(intApt, "1号楼");
         EntityClient objOld = AddClient(intB, "101", "旧名", (h, c) => c.strPhone = "111");
-        using (BLL.BHouse b = new BLL.BHouse())
+        m_Service.House_ImportClient(Man, new List<ViewClientImport>
         {
-            b.ImportClient(Man, new List<ViewClientImport>
-            {
-                new ViewClientImport { strBuildingName = "1号楼", strHouseCode = "101", strClientName = "新名", decFloorArea = 66, strMemo = "改" },
-                new ViewClientImport { strBuildingName = "9号楼", strHouseCode = "901", strClientName = "新客户", intFloor = 9, strSMPhone = "13800000000" }
-            }, intApt);
-        }
-        using (BLL.BClient b = new BLL.BClient())
-        {
-            EntityClient objUpdated = b.GetByHouseCode("101", intApt, true).Single();
-            Assert.Equal((objOld.intClientID, "新名", "改", (string)null), (objUpdated.intClientID, objUpdated.strClientName, objUpdated.strClientMemo, objUpdated.strPhone));
-            Assert.Equal("13800000000", b.GetByHouseCode("901", intApt, true).Single().strSMPhone);
-        }
-        using (BLL.BHouse b = new BLL.BHouse())
-        {
-            Assert.Equal(66m, b.GetByHouseID(objOld.intHouseID).decFloorArea);
-            Assert.Equal(new[] { "101", "901" }, b.GetHouseCodes(intApt));
-        }
-        using (BLL.BBuilding b = new BLL.BBuilding()) { Assert.Equal(new[] { "1号楼", "9号楼" }, b.GetBuildingByApartmentInfoID(intApt).Select(c => c.strBuildingName)); }
+            new ViewClientImport { strBuildingName = "1号楼", strHouseCode = "101", strClientName = "新名", decFloorArea = 66, strMemo = "改" },
+            new ViewClientImport { strBuildingName = "9号楼", strHouseCode = "901", strClientName = "新客户", intFloor = 9, strSMPhone = "13800000000" }
+        }, intApt);
+        EntityClient objUpdated = m_Service.Client_GetByHouseCode("101", intApt, true).Single();
+        Assert.Equal((objOld.intClientID, "新名", "改", (string)null), (objUpdated.intClientID, objUpdated.strClientName, objUpdated.strClientMemo, objUpdated.strPhone));
+        Assert.Equal("13800000000", m_Service.Client_GetByHouseCode("901", intApt, true).Single().strSMPhone);
+        Assert.Equal(66m, m_Service.House_GetByID(objOld.intHouseID).decFloorArea);
+        Assert.Equal(new[] { "101", "901" }, m_Service.House_GetCodes(intApt));
+        Assert.Equal(new[] { "1号楼", "9号楼" }, m_Service.Building_GetByApartmentInfoID(intApt).Select(c => c.strBuildingName));
     }
 
     [Fact]
@@ -332,14 +298,11 @@ public class ClientHouseTests
         int intApt = NewCompound(), intB = NewBuilding(intApt, "1号楼");
         EntityClient objA = AddClient(intB, "1", "甲"), objB = AddClient(intB, "2", "乙"), objC = AddClient(intB, "3", "丙");
         Add(new EntityUnCharge { intClientID = objB.intClientID, intChargeSettingID = NewDetail(intApt, "挂账").intChargeSettingID, dtmStartDate = DateTime.Today.AddDays(-1), decShouldMoney = 80, decLateFee = 2 });
-        using (BLL.BClientRelated b = new BLL.BClientRelated()) { b.UpdateClientRelated(string.Join(",", objA.intClientID, objB.intClientID, objC.intClientID), intApt); }
-        using (BLL.BClientRelated b = new BLL.BClientRelated()) { Assert.Equal(new[] { ("2", 82m), ("3", 0m) }, b.GetByClientID(objA.intClientID, intApt, false).Select(c => (c.strHouseCode, c.decShouldMoney))); }
-        using (BLL.BClientRelated b = new BLL.BClientRelated()) { b.UpdateClientRelated("@" + objB.intClientID + "@@" + objA.intClientID + "@", intApt); }
-        using (BLL.BClientRelated b = new BLL.BClientRelated())
-        {
-            Assert.Equal(new[] { objB.intClientID }, b.GetByClientID(objA.intClientID, intApt, true).Select(c => c.intClientID));
-            Assert.Empty(b.GetByClientID(objC.intClientID, intApt, true));
-        }
+        m_Service.ClientRelated_UpdateClientRelated(string.Join(",", objA.intClientID, objB.intClientID, objC.intClientID), intApt);
+        Assert.Equal(new[] { ("2", 82m), ("3", 0m) }, m_Service.ClientRelated_GetByClientID(objA.intClientID, intApt, false).Select(c => (c.strHouseCode, c.decShouldMoney)));
+        m_Service.ClientRelated_UpdateClientRelated("@" + objB.intClientID + "@@" + objA.intClientID + "@", intApt);
+        Assert.Equal(new[] { objB.intClientID }, m_Service.ClientRelated_GetByClientID(objA.intClientID, intApt, true).Select(c => c.intClientID));
+        Assert.Empty(m_Service.ClientRelated_GetByClientID(objC.intClientID, intApt, true));
     }
 
     [Fact]
@@ -352,7 +315,7 @@ public class ClientHouseTests
         string strSaved = Sms.SmsGateway.SentFile, strFile = Sms.SmsGateway.SentFile = Path.Combine(Path.GetTempPath(), Unique("sms") + ".txt");
         try
         {
-            using (BLL.BClient b = new BLL.BClient()) { Assert.Equal("", b.SendCommonMsg(Man, intApt, new List<int> { objA.intClientID, objB.intClientID }, "停水通知")); }
+            Assert.Equal("", m_Service.Client_SendCommonMsg(Man, intApt, new List<int> { objA.intClientID, objB.intClientID }, "停水通知"));
             Assert.EndsWith("\t13900000001\t停水通知", Assert.Single(File.ReadAllLines(strFile)));
         }
         finally
@@ -362,11 +325,8 @@ public class ClientHouseTests
         }
         EntityMsgLog objLog = Rows<EntityMsgLog>("SELECT * FROM TblMsgLog WHERE intApartmentInfoID = @p0", intApt).Single();
         Assert.Equal((Man, "甲", "13900000001", "停水通知"), (objLog.strSenderName, objLog.strReceiverName, objLog.strReceiverPhone, objLog.strContent));
-        using (BLL.BClient b = new BLL.BClient())
-        {
-            Assert.Equal(1, b.CopyPhoneToSmsPhone(intApt));
-            Assert.Equal("13900000002", b.GetByClientID(objB.intClientID).strSMPhone);
-        }
+        Assert.Equal(1, m_Service.Client_CopyPhoneToSmsPhone(intApt));
+        Assert.Equal("13900000002", m_Service.Client_GetByID(objB.intClientID).strSMPhone);
     }
 
     [Fact]
@@ -375,17 +335,14 @@ public class ClientHouseTests
         int intApt = NewCompound(), intB = NewBuilding(intApt, "1号楼");
         EntityClient objClient = AddClient(intB, "T1", "甲");
         string strResident = Unique("r");
-        using (BLL.BClientEllavioRelated b = new BLL.BClientEllavioRelated())
-        {
-            Assert.Equal("", b.BindResidentToGalderix(intApt, strResident, "T1", "a1"));
-            Assert.NotEqual("", b.BindResidentToGalderix(intApt, strResident, "T1", "a1"));
-            Assert.NotEqual("", b.BindResidentToGalderix(intApt, strResident, "无此编号", "a2"));
-            Assert.Equal(objClient.intClientID, b.GetByResidentID(strResident, "a1").intClientID);
-            Assert.Equal(new[] { "T1" }, b.GetBindHouseCode(new List<string> { strResident, "other" }));
-            Assert.Single(b.GetClientListByResidentID(strResident));
-            Assert.Equal("", b.UnbindResidentFromGalderix(strResident, "a1"));
-            Assert.NotEqual("", b.UnbindResidentFromGalderix(strResident, "a1"));
-            Assert.Null(b.GetByResidentID(strResident, "a1"));
-        }
+        Assert.Equal("", m_Service.ClientEllavioRelated_BindResidentToGalderix(intApt, strResident, "T1", "a1"));
+        Assert.NotEqual("", m_Service.ClientEllavioRelated_BindResidentToGalderix(intApt, strResident, "T1", "a1"));
+        Assert.NotEqual("", m_Service.ClientEllavioRelated_BindResidentToGalderix(intApt, strResident, "无此编号", "a2"));
+        Assert.Equal(objClient.intClientID, m_Service.ClientEllavioRelated_GetByResidentID(strResident, "a1").intClientID);
+        Assert.Equal(new[] { "T1" }, m_Service.ClientEllavioRelated_GetBindHouseCode(new List<string> { strResident, "other" }));
+        Assert.Single(m_Service.ClientEllavioRelated_GetClientListByResidentID(strResident));
+        Assert.Equal("", m_Service.ClientEllavioRelated_UnbindResidentFromGalderix(strResident, "a1"));
+        Assert.NotEqual("", m_Service.ClientEllavioRelated_UnbindResidentFromGalderix(strResident, "a1"));
+        Assert.Null(m_Service.ClientEllavioRelated_GetByResidentID(strResident, "a1"));
     }
 }

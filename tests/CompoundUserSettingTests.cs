@@ -1,15 +1,18 @@
 using System.Data;
 using DAL;
 using Model;
+using Service;
 using Xunit;
 
 /// <summary>
-/// BLL 1: compounds, users and rights, licence, settings, text values, SMS balance, operate log, print templates,
-/// backup and raw SQL, called the way ApartmentFeeService calls them.
+/// Compounds, users and rights, licence, settings, text values, SMS balance, operate log, print templates,
+/// backup and raw SQL, through the ApartmentFeeService operations, as LocalServer calls them.
 /// </summary>
 [Collection("db")]
 public class CompoundUserSettingTests
 {
+    private static readonly ApartmentFeeService m_Service = new ApartmentFeeService();
+
     private static string Unique(string strPrefix)
     {
         return strPrefix + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -18,10 +21,7 @@ public class CompoundUserSettingTests
     private static int NewCompound()
     {
         EntityApartmentInfo objCompound = new EntityApartmentInfo { strApartmentName = Unique("小区") };
-        using (BLL.BApartmentInfo b = new BLL.BApartmentInfo())
-        {
-            Assert.Equal("", b.InsertApartmentInfo(objCompound));
-        }
+        Assert.Equal("", m_Service.ApartmentInfo_Insert(objCompound));
         return objCompound.intApartmentInfoID;
     }
 
@@ -47,40 +47,21 @@ public class CompoundUserSettingTests
     {
         int intFirst = NewCompound();
         int intSecond = NewCompound();
-        string strName;
-        using (BLL.BApartmentInfo b = new BLL.BApartmentInfo())
-        {
-            strName = b.GetByApartmentInfoID(intFirst).strApartmentName;
-        }
-        using (BLL.BApartmentInfo b = new BLL.BApartmentInfo())
-        {
-            string strMsg = b.InsertApartmentInfo(new EntityApartmentInfo { strApartmentName = strName });
-            Assert.False(string.IsNullOrEmpty(strMsg));
-        }
+        string strName = m_Service.ApartmentInfo_GetByID(intFirst).strApartmentName;
+        string strMsg = m_Service.ApartmentInfo_Insert(new EntityApartmentInfo { strApartmentName = strName });
+        Assert.False(string.IsNullOrEmpty(strMsg));
         Assert.Equal(1, Count("SELECT COUNT(*) FROM TblApartmentInfo WHERE strApartmentName = @p0", strName));
 
-        using (BLL.BApartmentInfo b = new BLL.BApartmentInfo())
-        {
-            EntityApartmentInfo objEdit = b.GetByApartmentInfoID(intSecond);
-            objEdit.strPhone = "0571-1234";
-            b.UpdateApartmentInfo(objEdit);
-        }
-        using (BLL.BApartmentInfo b = new BLL.BApartmentInfo())
-        {
-            List<int> listID = b.GetAll().Select(c => c.intApartmentInfoID).ToList();
-            Assert.True(listID.IndexOf(intFirst) < listID.IndexOf(intSecond));
-        }
-        using (BLL.BApartmentInfo b = new BLL.BApartmentInfo())
-        {
-            b.SortApartmentInfo(new Dictionary<int, int> { { intSecond, -2 }, { intFirst, -1 } });
-        }
-        using (BLL.BApartmentInfo b = new BLL.BApartmentInfo())
-        {
-            List<EntityApartmentInfo> list = b.GetAll();
-            Assert.Equal(intSecond, list[0].intApartmentInfoID);
-            Assert.Equal(intFirst, list[1].intApartmentInfoID);
-            Assert.Equal("0571-1234", list[0].strPhone);
-        }
+        EntityApartmentInfo objEdit = m_Service.ApartmentInfo_GetByID(intSecond);
+        objEdit.strPhone = "0571-1234";
+        m_Service.ApartmentInfo_Update(objEdit);
+        List<int> listID = m_Service.ApartmentInfo_GetList().Select(c => c.intApartmentInfoID).ToList();
+        Assert.True(listID.IndexOf(intFirst) < listID.IndexOf(intSecond));
+        m_Service.ApartmentInfo_Sort(new Dictionary<int, int> { { intSecond, -2 }, { intFirst, -1 } });
+        List<EntityApartmentInfo> list = m_Service.ApartmentInfo_GetList();
+        Assert.Equal(intSecond, list[0].intApartmentInfoID);
+        Assert.Equal(intFirst, list[1].intApartmentInfoID);
+        Assert.Equal("0571-1234", list[0].strPhone);
     }
 
     [Fact]
@@ -99,10 +80,7 @@ public class CompoundUserSettingTests
             Add(new EntityTextValueConfig { intConfigType = (int)EntityTextValueConfig.EnumConfigType.CompanyOrgnization, intApartmentInfoID = intCompound, strText = "公司" });
             arrClientID[i] = objClient.intClientID;
         }
-        using (BLL.BApartmentInfo b = new BLL.BApartmentInfo())
-        {
-            b.DeleteByApartmentInfoID(intGone);
-        }
+        m_Service.ApartmentInfo_DeleteByID(intGone);
         Assert.Equal(0, Count("SELECT COUNT(*) FROM TblApartmentInfo WHERE intApartmentInfoID = @p0", intGone));
         Assert.Equal(0, Count("SELECT COUNT(*) FROM TblBuilding WHERE intApartmentInfoID = @p0", intGone));
         Assert.Equal(0, Count("SELECT COUNT(*) FROM TblClient WHERE intClientID = @p0", arrClientID[0]));
@@ -120,50 +98,23 @@ public class CompoundUserSettingTests
         int intAuth1 = Add(new EntityAuth { strAuthName = "收费" }).intAuthID;
         int intAuth2 = Add(new EntityAuth { strAuthName = "报表", intParentAuthID = intAuth1 }).intAuthID;
         EntityUserInfo objUser = new EntityUserInfo { strLoginName = Unique("u"), strRealName = "王五", strPwd = "Secret" };
-        using (BLL.BUserInfo b = new BLL.BUserInfo())
-        {
-            Assert.Equal(0, b.AddUser(objUser, new List<int> { intCompoundA }, new List<int> { intAuth1 }));
-        }
-        using (BLL.BUserInfo b = new BLL.BUserInfo())
-        {
-            Assert.NotEqual(0, b.AddUser(new EntityUserInfo { strLoginName = objUser.strLoginName, strPwd = "x" }, new List<int>(), new List<int>()));
-        }
-        using (BLL.BUserInfo b = new BLL.BUserInfo())
-        {
-            Assert.Null(b.ValidateUser(objUser.strLoginName, "secret"));
-            Assert.Null(b.ValidateUser(Unique("nobody"), "Secret"));
-            Assert.Equal("王五", b.ValidateUser(objUser.strLoginName, "Secret").strRealName);
-        }
+        Assert.Equal(0, m_Service.UserInfo_AddUser(objUser, new List<int> { intCompoundA }, new List<int> { intAuth1 }));
+        Assert.NotEqual(0, m_Service.UserInfo_AddUser(new EntityUserInfo { strLoginName = objUser.strLoginName, strPwd = "x" }, new List<int>(), new List<int>()));
+        Assert.Null(m_Service.UserInfo_Validate(objUser.strLoginName, "secret"));
+        Assert.Null(m_Service.UserInfo_Validate(Unique("nobody"), "Secret"));
+        Assert.Equal("王五", m_Service.UserInfo_Validate(objUser.strLoginName, "Secret").strRealName);
 
         objUser.strRealName = "王五五";
-        using (BLL.BUserInfo b = new BLL.BUserInfo())
-        {
-            Assert.Equal(0, b.EditUser(objUser, new List<int> { intCompoundB }, new List<int> { intAuth2 }));
-        }
-        using (BLL.BApartmentInfo b = new BLL.BApartmentInfo())
-        {
-            Assert.Equal(new[] { intCompoundB }, b.GetAuthedApartmentInfo(objUser.intUserInfoID).Select(c => c.intApartmentInfoID));
-            Assert.Contains(b.GetAuthedApartmentInfo(-1), c => c.intApartmentInfoID == intCompoundA);
-        }
-        using (BLL.BAuth b = new BLL.BAuth())
-        {
-            Assert.Equal(new[] { intAuth2 }, b.GetByUserInfoID(objUser.intUserInfoID).Select(c => c.intAuthID));
-            Assert.Contains(b.GetAll(), c => c.intAuthID == intAuth2 && c.intParentAuthID == intAuth1);
-        }
-        using (BLL.BUserInfo b = new BLL.BUserInfo())
-        {
-            Assert.Equal("王五五", b.GetByUserInfoID(objUser.intUserInfoID).strRealName);
-            Assert.Equal(-1, b.ChangePassword(objUser.intUserInfoID, "wrong", "New1"));
-        }
-        using (BLL.BUserInfo b = new BLL.BUserInfo())
-        {
-            Assert.NotEqual(-1, b.ChangePassword(objUser.intUserInfoID, "Secret", "New1"));
-        }
-        using (BLL.BUserInfo b = new BLL.BUserInfo())
-        {
-            Assert.Null(b.ValidateUser(objUser.strLoginName, "Secret"));
-            Assert.NotNull(b.ValidateUser(objUser.strLoginName, "New1"));
-        }
+        Assert.Equal(0, m_Service.UserInfo_EditUser(objUser, new List<int> { intCompoundB }, new List<int> { intAuth2 }));
+        Assert.Equal(new[] { intCompoundB }, m_Service.ApartmentInfo_GetAuthedApartmentInfo(objUser.intUserInfoID).Select(c => c.intApartmentInfoID));
+        Assert.Contains(m_Service.ApartmentInfo_GetAuthedApartmentInfo(-1), c => c.intApartmentInfoID == intCompoundA);
+        Assert.Equal(new[] { intAuth2 }, m_Service.Auth_GetByUserInfoID(objUser.intUserInfoID).Select(c => c.intAuthID));
+        Assert.Contains(m_Service.Auth_GetList(), c => c.intAuthID == intAuth2 && c.intParentAuthID == intAuth1);
+        Assert.Equal("王五五", m_Service.UserInfo_GetByUserInfoID(objUser.intUserInfoID).strRealName);
+        Assert.Equal(-1, m_Service.UserInfo_ChangePassword(objUser.intUserInfoID, "wrong", "New1"));
+        Assert.NotEqual(-1, m_Service.UserInfo_ChangePassword(objUser.intUserInfoID, "Secret", "New1"));
+        Assert.Null(m_Service.UserInfo_Validate(objUser.strLoginName, "Secret"));
+        Assert.NotNull(m_Service.UserInfo_Validate(objUser.strLoginName, "New1"));
     }
 
     [Fact]
@@ -175,53 +126,26 @@ public class CompoundUserSettingTests
         for (int i = 0; i < 3; i++)
         {
             EntityUserInfo objUser = new EntityUserInfo { strLoginName = Unique("b"), strRealName = "u" + i, strPwd = "" };
-            using (BLL.BUserInfo b = new BLL.BUserInfo())
-            {
-                Assert.Equal(0, b.AddUser(objUser, new List<int>(), new List<int>()));
-            }
+            Assert.Equal(0, m_Service.UserInfo_AddUser(objUser, new List<int>(), new List<int>()));
             listUserID.Add(objUser.intUserInfoID);
         }
-        using (BLL.BUserInfo b = new BLL.BUserInfo())
-        {
-            b.BatchEditUserAuth(listUserID.Take(1).ToList(), new List<int> { intCompound }, new List<int> { intAuth });
-        }
-        using (BLL.BUserInfo b = new BLL.BUserInfo())
-        {
-            b.CopyRightsFromUser(listUserID[0], listUserID.Skip(1).ToList());
-        }
-        using (BLL.BUserInfo b = new BLL.BUserInfo())
-        {
-            Assert.Equal(listUserID.OrderBy(c => c), b.GetViewUserInfo(intCompound).Select(c => c.intUserInfoID).Where(c => c != -1).OrderBy(c => c));
-        }
-        using (BLL.BAuth b = new BLL.BAuth())
-        {
-            Assert.Equal(new[] { intAuth }, b.GetByUserInfoID(listUserID[2]).Select(c => c.intAuthID));
-        }
-        using (BLL.BUserInfo b = new BLL.BUserInfo())
-        {
-            b.DeleteUserInfoById(listUserID[2]);
-        }
-        using (BLL.BUserInfo b = new BLL.BUserInfo())
-        {
-            Assert.Null(b.GetByUserInfoID(listUserID[2]));
-            Assert.DoesNotContain(b.GetViewUserInfo(intCompound), c => c.intUserInfoID == listUserID[2]);
-            Assert.Equal(0, Count("SELECT COUNT(*) FROM TblUserAuth WHERE intUserInfoID = @p0", listUserID[2]));
-        }
+        m_Service.UserInfo_BatchEditUserAuth(listUserID.Take(1).ToList(), new List<int> { intCompound }, new List<int> { intAuth });
+        m_Service.UserInfo_CopyRightsFromUser(listUserID[0], listUserID.Skip(1).ToList());
+        Assert.Equal(listUserID.OrderBy(c => c), m_Service.UserInfo_GetViewUserInfo(intCompound).Select(c => c.intUserInfoID).Where(c => c != -1).OrderBy(c => c));
+        Assert.Equal(new[] { intAuth }, m_Service.Auth_GetByUserInfoID(listUserID[2]).Select(c => c.intAuthID));
+        m_Service.UserInfo_DeleteByUserInfoId(listUserID[2]);
+        Assert.Null(m_Service.UserInfo_GetByUserInfoID(listUserID[2]));
+        Assert.DoesNotContain(m_Service.UserInfo_GetViewUserInfo(intCompound), c => c.intUserInfoID == listUserID[2]);
+        Assert.Equal(0, Count("SELECT COUNT(*) FROM TblUserAuth WHERE intUserInfoID = @p0", listUserID[2]));
     }
 
     [Fact]
     public void Without_a_dongle_the_copy_is_unregistered_and_the_dongle_refuses_writes()
     {
-        using (BLL.BApartmentInfo b = new BLL.BApartmentInfo())
-        {
-            RegistStatus objStatus = b.IsRegisted();
-            Assert.Equal(RegistStatus.EnumRegistStatus.Unregistered, objStatus.m_EnumRegistStatus);
-            Assert.Equal(1, b.GetDogInfo().dtmBuyDate.Year);
-        }
-        using (BLL.BApartmentInfo b = new BLL.BApartmentInfo())
-        {
-            Assert.Throws<InvalidOperationException>(() => b.SaveDogInfo(new EntityDogInfo { strComanyName = "公司", strMemo = "", dtmBuyDate = DateTime.Today }));
-        }
+        RegistStatus objStatus = m_Service.ApartmentInfo_IsRegisted();
+        Assert.Equal(RegistStatus.EnumRegistStatus.Unregistered, objStatus.m_EnumRegistStatus);
+        Assert.Equal(1, m_Service.ApartmentInfo_GetDogInfo().dtmBuyDate.Year);
+        Assert.Throws<InvalidOperationException>(() => m_Service.ApartmentInfo_SaveDogInfo(new EntityDogInfo { strComanyName = "公司", strMemo = "", dtmBuyDate = DateTime.Today }));
     }
 
     [Fact]
@@ -229,56 +153,43 @@ public class CompoundUserSettingTests
     {
         int intCompound = NewCompound();
         int intOther = NewCompound();
-        using (BLL.BTextValueConfig b = new BLL.BTextValueConfig())
-        {
-            Assert.Equal(2, b.GetMoneyDecimal(intCompound));
-            Assert.False(b.GetSaveChange(intCompound));
-            b.SetMoneyDecimal(intCompound, 1);
-            b.SetSaveChange(intCompound, true);
-            b.SetContractPromptDays(intCompound, 15);
-            b.SetUnchargePromptDays(intCompound, 7);
-        }
-        using (BLL.BTextValueConfig b = new BLL.BTextValueConfig())
-        {
-            b.SetMoneyDecimal(intCompound, 0);
-            Assert.Equal(0, b.GetMoneyDecimal(intCompound));
-            Assert.Equal(2, b.GetMoneyDecimal(intOther));
-            Assert.True(b.GetSaveChange(intCompound));
-            Assert.Equal(15, b.GetContractPromptDays(intCompound));
-            Assert.Equal(7, b.GetUnchargePromptDays(intCompound));
-        }
+        Assert.Equal(2, m_Service.TextValueConfig_GetMoneyDecimal(intCompound));
+        Assert.False(m_Service.TextValueConfig_GetSaveChange(intCompound));
+        m_Service.TextValueConfig_SetMoneyDecimal(intCompound, 1);
+        m_Service.TextValueConfig_SetSaveChange(intCompound, true);
+        m_Service.TextValueConfig_SetContractPromptDays(intCompound, 15);
+        m_Service.TextValueConfig_SetUnchargePromptDays(intCompound, 7);
+        m_Service.TextValueConfig_SetMoneyDecimal(intCompound, 0);
+        Assert.Equal(0, m_Service.TextValueConfig_GetMoneyDecimal(intCompound));
+        Assert.Equal(2, m_Service.TextValueConfig_GetMoneyDecimal(intOther));
+        Assert.True(m_Service.TextValueConfig_GetSaveChange(intCompound));
+        Assert.Equal(15, m_Service.TextValueConfig_GetContractPromptDays(intCompound));
+        Assert.Equal(7, m_Service.TextValueConfig_GetUnchargePromptDays(intCompound));
     }
 
     [Fact]
     public void Serial_numbers_follow_the_last_one_used_and_restart_by_date_when_set()
     {
         int intCompound = NewCompound();
-        using (BLL.BTextValueConfig b = new BLL.BTextValueConfig())
-        {
-            Assert.Equal("a000001", b.GetNextPrintSnWithoutUpdate(intCompound));
-            Assert.Equal("a000001", b.GetNextPrintSnWithoutUpdate(intCompound));
-            b.UpdatePrintSn(intCompound, "a000041");
-            Assert.Equal("a000042", b.GetNextPrintSnWithoutUpdate(intCompound));
-        }
-        using (BLL.BTextValueConfig b = new BLL.BTextValueConfig())
-        {
-            Assert.Equal("a000001", b.GetNextSerivceSnWithoutUpdate(intCompound));
-            Assert.Equal("a000001", b.GetNextServiceSnWithUpdate(intCompound));
-            Assert.Equal("a000002", b.GetNextServiceSnWithUpdate(intCompound));
-            b.UpdateServicePrintSn(intCompound, "s0099");
-            Assert.Equal("s0100", b.GetNextSerivceSnWithoutUpdate(intCompound));
-        }
-        using (BLL.BTextValueConfig b = new BLL.BTextValueConfig())
-        {
-            b.SetSnByDate(intCompound, true);
-            Assert.True(b.GetSnByDate(intCompound));
-            string strToday = "a" + DateTime.Now.ToString("yyyyMMdd");
-            Assert.Equal(strToday + "0001", b.GetNextPrintSnWithoutUpdate(intCompound));
-            b.UpdatePrintSn(intCompound, strToday + "0007");
-            Assert.Equal(strToday + "0008", b.GetNextPrintSnWithoutUpdate(intCompound));
-            b.UpdatePrintSn(intCompound, "a" + DateTime.Now.AddDays(-1).ToString("yyyyMMdd") + "0007");
-            Assert.Equal(strToday + "0001", b.GetNextPrintSnWithoutUpdate(intCompound));
-        }
+        Assert.Equal("a000001", m_Service.TextValueConfig_GetNextPrintSnWithoutUpdate(intCompound));
+        Assert.Equal("a000001", m_Service.TextValueConfig_GetNextPrintSnWithoutUpdate(intCompound));
+        m_Service.TextValueConfig_UpdatePrintSn(intCompound, "a000041");
+        Assert.Equal("a000042", m_Service.TextValueConfig_GetNextPrintSnWithoutUpdate(intCompound));
+
+        Assert.Equal("a000001", m_Service.TextValueConfig_GetNextSerivceSnWithoutUpdate(intCompound));
+        Assert.Equal("a000001", m_Service.TextValueConfig_GetNextServiceSnWithUpdate(intCompound));
+        Assert.Equal("a000002", m_Service.TextValueConfig_GetNextServiceSnWithUpdate(intCompound));
+        m_Service.TextValueConfig_UpdateServicePrintSn(intCompound, "s0099");
+        Assert.Equal("s0100", m_Service.TextValueConfig_GetNextSerivceSnWithoutUpdate(intCompound));
+
+        m_Service.TextValueConfig_SetSnByDate(intCompound, true);
+        Assert.True(m_Service.TextValueConfig_GetSnByDate(intCompound));
+        string strToday = "a" + DateTime.Now.ToString("yyyyMMdd");
+        Assert.Equal(strToday + "0001", m_Service.TextValueConfig_GetNextPrintSnWithoutUpdate(intCompound));
+        m_Service.TextValueConfig_UpdatePrintSn(intCompound, strToday + "0007");
+        Assert.Equal(strToday + "0008", m_Service.TextValueConfig_GetNextPrintSnWithoutUpdate(intCompound));
+        m_Service.TextValueConfig_UpdatePrintSn(intCompound, "a" + DateTime.Now.AddDays(-1).ToString("yyyyMMdd") + "0007");
+        Assert.Equal(strToday + "0001", m_Service.TextValueConfig_GetNextPrintSnWithoutUpdate(intCompound));
     }
 
     [Fact]
@@ -287,74 +198,44 @@ public class CompoundUserSettingTests
         int intCompound = NewCompound();
         EntityTextValueConfig objPayWay = new EntityTextValueConfig { intConfigType = (int)EntityTextValueConfig.EnumConfigType.CashWay, strText = Unique("卡") };
         EntityTextValueConfig objUnused = new EntityTextValueConfig { intConfigType = (int)EntityTextValueConfig.EnumConfigType.CashWay, strText = Unique("券") };
-        using (BLL.BTextValueConfig b = new BLL.BTextValueConfig())
-        {
-            b.InsertTextValueConfig(objPayWay);
-            b.InsertTextValueConfig(objUnused);
-            Assert.True(objPayWay.intValue > 0 && objUnused.intValue > objPayWay.intValue);
-            objUnused.strText = "券2";
-            b.UpdateTextValueConfig(objUnused);
-        }
+        m_Service.TextValueConfig_Insert(objPayWay);
+        m_Service.TextValueConfig_Insert(objUnused);
+        Assert.True(objPayWay.intValue > 0 && objUnused.intValue > objPayWay.intValue);
+        objUnused.strText = "券2";
+        m_Service.TextValueConfig_Update(objUnused);
         Add(new EntityChargeBatch { intApartmentInfoID = intCompound, intPayWay = objPayWay.intValue, dtmOperateDate = DateTime.Now });
-        using (BLL.BTextValueConfig b = new BLL.BTextValueConfig())
-        {
-            Assert.Equal("券2", b.GetByTextValueID(objUnused.intTextValueID).strText);
-            Assert.Equal("1", b.DeleteByTextValueConfigID(objPayWay.intTextValueID));
-            Assert.Equal("", b.DeleteByTextValueConfigID(objUnused.intTextValueID));
-        }
-        using (BLL.BTextValueConfig b = new BLL.BTextValueConfig())
-        {
-            List<EntityTextValueConfig> listPayWay = b.GetByConfigTypeList(EntityTextValueConfig.EnumConfigType.CashWay, null);
-            Assert.Contains(listPayWay, c => c.intTextValueID == objPayWay.intTextValueID);
-            Assert.DoesNotContain(listPayWay, c => c.intTextValueID == objUnused.intTextValueID);
-        }
+        Assert.Equal("券2", m_Service.TextValueConfig_GetByTextValueID(objUnused.intTextValueID).strText);
+        Assert.Equal("1", m_Service.TextValueConfig_DeleteByTextValueConfigID(objPayWay.intTextValueID));
+        Assert.Equal("", m_Service.TextValueConfig_DeleteByTextValueConfigID(objUnused.intTextValueID));
+        List<EntityTextValueConfig> listPayWay = m_Service.TextValueConfig_GetListByConfigType(EntityTextValueConfig.EnumConfigType.CashWay, null);
+        Assert.Contains(listPayWay, c => c.intTextValueID == objPayWay.intTextValueID);
+        Assert.DoesNotContain(listPayWay, c => c.intTextValueID == objUnused.intTextValueID);
 
         EntityTextValueConfig.EnumConfigType enumType = EntityTextValueConfig.EnumConfigType.提醒用语_客服登记;
         List<EntityTextValueConfig> listSentence = new[] { "您好", "请稍等", "再见" }
             .Select(c => new EntityTextValueConfig { intConfigType = (int)enumType, intApartmentInfoID = intCompound, strText = c }).ToList();
-        using (BLL.BTextValueConfig b = new BLL.BTextValueConfig())
-        {
-            b.UpdateTextValueConfig(listSentence, intCompound);
-        }
-        using (BLL.BTextValueConfig b = new BLL.BTextValueConfig())
-        {
-            listSentence = b.GetByConfigTypeList(enumType, intCompound);
-            listSentence.RemoveAt(2);
-            listSentence[0].strText = "你好";
-            listSentence.Add(new EntityTextValueConfig { intConfigType = (int)enumType, strText = "谢谢" });
-            b.UpdateTextValueConfig(listSentence, intCompound);
-        }
-        using (BLL.BTextValueConfig b = new BLL.BTextValueConfig())
-        {
-            Assert.Equal(new[] { "你好", "请稍等", "谢谢" }, b.GetByConfigTypeList(enumType, intCompound).Select(c => c.strText));
-        }
+        m_Service.TextValueConfig_UpdateTextValueConfigList(listSentence, intCompound);
+        listSentence = m_Service.TextValueConfig_GetListByConfigType(enumType, intCompound);
+        listSentence.RemoveAt(2);
+        listSentence[0].strText = "你好";
+        listSentence.Add(new EntityTextValueConfig { intConfigType = (int)enumType, strText = "谢谢" });
+        m_Service.TextValueConfig_UpdateTextValueConfigList(listSentence, intCompound);
+        Assert.Equal(new[] { "你好", "请稍等", "谢谢" }, m_Service.TextValueConfig_GetListByConfigType(enumType, intCompound).Select(c => c.strText));
     }
 
     [Fact]
     public void System_variables_are_read_and_updated_and_the_SMS_balance_drops_by_each_message_sent()
     {
         EntitySystemVariable objVariable = Add(new EntitySystemVariable { chvVarValue = "1-数据A " });
-        using (BLL.BSystemVariable b = new BLL.BSystemVariable())
-        {
-            EntitySystemVariable objRead = b.GetBySystemVariableID(objVariable.intSystemVariableID);
-            objRead.chvVarValue = "3-套内 ";
-            b.UpdateSystemVariable(objRead);
-        }
-        using (BLL.BSystemVariable b = new BLL.BSystemVariable())
-        {
-            Assert.Equal("3-套内 ", b.GetBySystemVariableID(objVariable.intSystemVariableID).chvVarValue);
-        }
+        EntitySystemVariable objRead = m_Service.SystemVariable_GetBySystemVariableID(objVariable.intSystemVariableID);
+        objRead.chvVarValue = "3-套内 ";
+        m_Service.SystemVariable_Update(objRead);
+        Assert.Equal("3-套内 ", m_Service.SystemVariable_GetBySystemVariableID(objVariable.intSystemVariableID).chvVarValue);
 
         Sms.SmsGateway.SentFile = Path.Combine(Path.GetTempPath(), Unique("sms") + ".txt");
-        using (BLL.BSystemSetting b = new BLL.BSystemSetting())
-        {
-            Assert.Equal(Sms.SmsGateway.Credit.ToString(), b.QueryBalance("user", "pwd"));
-        }
+        Assert.Equal(Sms.SmsGateway.Credit.ToString(), m_Service.SystemSetting_QueryBalance("user", "pwd"));
         Assert.Equal("", Sms.SmsGateway.Send("13800000000", "催费通知"));
-        using (BLL.BSystemSetting b = new BLL.BSystemSetting())
-        {
-            Assert.Equal((Sms.SmsGateway.Credit - 1).ToString(), b.QueryBalance("user", "pwd"));
-        }
+        Assert.Equal((Sms.SmsGateway.Credit - 1).ToString(), m_Service.SystemSetting_QueryBalance("user", "pwd"));
         File.Delete(Sms.SmsGateway.SentFile);
     }
 
@@ -362,27 +243,18 @@ public class CompoundUserSettingTests
     public void The_operate_log_is_written_listed_with_filters_and_deleted()
     {
         int intCompound = NewCompound();
-        using (BLL.BOperateLog b = new BLL.BOperateLog())
-        {
-            b.InsertOperateLog("预打印", "张收费", "打印收据 101", intCompound);
-            b.InsertOperateLog("补打收据", "李收费", "补打 102", intCompound);
-        }
-        using (BLL.BOperateLog b = new BLL.BOperateLog())
-        {
-            List<ViewOperateLog> listAll = b.GetOperateLogList(intCompound, DateTime.Today, DateTime.Today, null, null, null);
-            Assert.Equal(2, listAll.Count);
-            ViewOperateLog objLog = Assert.Single(b.GetOperateLogList(intCompound, null, null, "预打印", "张", "101"));
-            Assert.Equal("打印收据 101", objLog.strContent);
-            Assert.Empty(b.GetOperateLogList(intCompound, DateTime.Today.AddDays(1), null, null, null, null));
-            Assert.Empty(b.GetOperateLogList(intCompound, null, null, null, "王", null));
-            b.DeleteByIDs(new List<int> { objLog.intOperateLogID });
-        }
-        using (BLL.BOperateLog b = new BLL.BOperateLog())
-        {
-            Assert.Equal("补打 102", Assert.Single(b.GetOperateLogList(intCompound, null, null, null, null, null)).strContent);
-            b.ClearOperateLog(intCompound);
-            Assert.Empty(b.GetOperateLogList(intCompound, null, null, null, null, null));
-        }
+        m_Service.OperateLog_InsertOperateLog("预打印", "张收费", "打印收据 101", intCompound);
+        m_Service.OperateLog_InsertOperateLog("补打收据", "李收费", "补打 102", intCompound);
+        List<ViewOperateLog> listAll = m_Service.OperateLog_GetOperateLogList(intCompound, DateTime.Today, DateTime.Today, null, null, null);
+        Assert.Equal(2, listAll.Count);
+        ViewOperateLog objLog = Assert.Single(m_Service.OperateLog_GetOperateLogList(intCompound, null, null, "预打印", "张", "101"));
+        Assert.Equal("打印收据 101", objLog.strContent);
+        Assert.Empty(m_Service.OperateLog_GetOperateLogList(intCompound, DateTime.Today.AddDays(1), null, null, null, null));
+        Assert.Empty(m_Service.OperateLog_GetOperateLogList(intCompound, null, null, null, "王", null));
+        m_Service.OperateLog_DeleteByIDs(new List<int> { objLog.intOperateLogID });
+        Assert.Equal("补打 102", Assert.Single(m_Service.OperateLog_GetOperateLogList(intCompound, null, null, null, null, null)).strContent);
+        m_Service.OperateLog_ClearOperateLog(intCompound);
+        Assert.Empty(m_Service.OperateLog_GetOperateLogList(intCompound, null, null, null, null, null));
     }
 
     [Fact]
@@ -390,24 +262,18 @@ public class CompoundUserSettingTests
     {
         string strXml = Unique("t") + ".xml";
         EntityPrintTemplate objTemplate = Add(new EntityPrintTemplate { strTemplateName = "收据", strXmlFileName = strXml, strXsltFileName = "t.xslt", decWidth = 21 });
-        using (BLL.BPrintTemplate b = new BLL.BPrintTemplate())
-        {
-            EntityPrintTemplate objRead = b.GetAll().Single(c => c.intPrintTemplateID == objTemplate.intPrintTemplateID);
-            objRead.decHeight = 9.3m;
-            objRead.intMergepageCount = 2;
-            b.SaveTemplate(objRead);
-            Assert.Equal("", b.DownLoadFile(strXml));
-            b.SaveFile(strXml, "<Root><Page>收据</Page></Root>");
-        }
-        using (BLL.BPrintTemplate b = new BLL.BPrintTemplate())
-        {
-            EntityPrintTemplate objRead = b.GetAll().Single(c => c.intPrintTemplateID == objTemplate.intPrintTemplateID);
-            Assert.Equal(9.3m, objRead.decHeight);
-            Assert.Equal(2, objRead.intMergepageCount);
-            Assert.Equal("<Root><Page>收据</Page></Root>", b.DownLoadFile(strXml));
-            Assert.Throws<ArgumentException>(() => b.SaveFile("../" + strXml, "x"));
-            Assert.Throws<ArgumentException>(() => b.DownLoadFile(".."));
-        }
+        EntityPrintTemplate objRead = m_Service.PrintTemplate_GetList().Single(c => c.intPrintTemplateID == objTemplate.intPrintTemplateID);
+        objRead.decHeight = 9.3m;
+        objRead.intMergepageCount = 2;
+        m_Service.PrintTemplate_SaveTemplate(objRead);
+        Assert.Equal("", m_Service.PrintTemplate_DownLoadFile(strXml));
+        m_Service.PrintTemplate_SaveFile(strXml, "<Root><Page>收据</Page></Root>");
+        objRead = m_Service.PrintTemplate_GetList().Single(c => c.intPrintTemplateID == objTemplate.intPrintTemplateID);
+        Assert.Equal(9.3m, objRead.decHeight);
+        Assert.Equal(2, objRead.intMergepageCount);
+        Assert.Equal("<Root><Page>收据</Page></Root>", m_Service.PrintTemplate_DownLoadFile(strXml));
+        Assert.Throws<ArgumentException>(() => m_Service.PrintTemplate_SaveFile("../" + strXml, "x"));
+        Assert.Throws<ArgumentException>(() => m_Service.PrintTemplate_DownLoadFile(".."));
         File.Delete(Path.Combine(AppContext.BaseDirectory, "PrintTemplate", strXml));
     }
 
@@ -416,33 +282,21 @@ public class CompoundUserSettingTests
     {
         int intCompound = NewCompound();
         string strMarker = Unique("sql");
-        using (BLL.BSystemSetting b = new BLL.BSystemSetting())
-        {
-            Assert.Equal(1, b.ExeSql("UPDATE TblApartmentInfo SET strMemo = '" + strMarker + "' WHERE intApartmentInfoID = " + intCompound));
-            DataTable table = b.GetTableBySql("SELECT strMemo FROM TblApartmentInfo WHERE intApartmentInfoID = " + intCompound).Tables[0];
-            Assert.Equal(strMarker, table.Rows[0]["strMemo"]);
-        }
+        Assert.Equal(1, m_Service.SystemSetting_ExeSql("UPDATE TblApartmentInfo SET strMemo = '" + strMarker + "' WHERE intApartmentInfoID = " + intCompound));
+        DataTable table = m_Service.SystemSetting_GetTableBySql("SELECT strMemo FROM TblApartmentInfo WHERE intApartmentInfoID = " + intCompound).Tables[0];
+        Assert.Equal(strMarker, table.Rows[0]["strMemo"]);
 
         string strFile = Unique("bak") + ".bak";
-        using (BLL.BSystemSetting b = new BLL.BSystemSetting())
-        {
-            b.BackDataBase(strFile);
-        }
-        using (BLL.BSystemSetting b = new BLL.BSystemSetting())
-        {
-            Assert.True(File.Exists(Path.Combine(b.GetBakDirectory(), strFile)));
-            ViewFileInfo objFile = Assert.Single(b.GetBackedFile(), c => c.strFileName == strFile);
-            Assert.True(objFile.intFileSize > 0);
-        }
-        using (StreamReader reader = new StreamReader(BLL.BFileManage.GetStream(strFile)))
+        m_Service.SystemSetting_BackDataBase(strFile);
+        Assert.True(File.Exists(Path.Combine(m_Service.SystemSetting_GetBakDirectory(), strFile)));
+        ViewFileInfo objFile = Assert.Single(m_Service.SystemSetting_GetBackedFile(), c => c.strFileName == strFile);
+        Assert.True(objFile.intFileSize > 0);
+        using (StreamReader reader = new StreamReader(m_Service.FileManage_GetStream(strFile)))
         {
             Assert.Contains(strMarker, reader.ReadToEnd());
         }
-        Assert.Throws<ArgumentException>(() => BLL.BFileManage.GetStream("../" + strFile));
-        using (BLL.BSystemSetting b = new BLL.BSystemSetting())
-        {
-            b.DeleteBakFile(strFile);
-            Assert.DoesNotContain(b.GetBackedFile(), c => c.strFileName == strFile);
-        }
+        Assert.Throws<ArgumentException>(() => m_Service.FileManage_GetStream("../" + strFile));
+        m_Service.SystemSetting_DeleteBakFile(strFile);
+        Assert.DoesNotContain(m_Service.SystemSetting_GetBackedFile(), c => c.strFileName == strFile);
     }
 }

@@ -1,15 +1,17 @@
 using DAL;
 using Model;
+using Service;
 using Xunit;
 using EnumStatus = Model.EntityCustomerService.EnumStatus;
 
 /// <summary>
-/// BLL 5: meter readings, parking (areas, spaces, users) and customer service, called the way ApartmentFeeService calls them.
+/// Meter readings, parking (areas, spaces, users) and customer service, through the ApartmentFeeService operations.
 /// </summary>
 [Collection("db")]
 public class MeterParkServiceTests
 {
     private const string Man = "tester";
+    private static readonly ApartmentFeeService m_Service = new ApartmentFeeService();
 
     private static T Add<T>(T t) where T : ModelBase
     {
@@ -53,7 +55,7 @@ public class MeterParkServiceTests
 
     private static List<ViewMeterInput> Inputs(int intApt, int intYearMonth, string strHouseCode = null)
     {
-        using (var b = new BLL.BMeter()) { return b.GetMeterInputList(intApt, intYearMonth, new List<int>(), new List<int>(), strHouseCode); }
+        return m_Service.Meter_GetMeterInputList(intApt, intYearMonth, new List<int>(), new List<int>(), strHouseCode);
     }
 
     /// <summary>saves the house's row of the month</summary>
@@ -64,7 +66,7 @@ public class MeterParkServiceTests
         objRow.decEndData = decEnd;
         objRow.decTimes = decTimes;
         objRow.decWaste = decWaste;
-        using (var b = new BLL.BMeter()) { return b.SaveMeterData(objRow, intYearMonth); }
+        return m_Service.Meter_SaveMeterData(objRow, intYearMonth);
     }
 
     private static void Charge(int intMeterID)
@@ -114,17 +116,15 @@ public class MeterParkServiceTests
         int intV2 = Read(intApt, 202504, "V-2", 30, 40);
         Read(intApt, 202506, "V-2", 40, 45);   // V-2's June is taken
 
-        using (var b = new BLL.BMeter()) { Assert.Empty(b.MoveDataToMonth(new List<int> { intV1 }, 202505)); }
+        Assert.Empty(m_Service.Meter_MoveDataToMonth(new List<int> { intV1 }, 202505));
         Assert.Equal(20, Inputs(intApt, 202505, "V-1").Single().decEndData);
-        using (var b = new BLL.BMeter()) { Assert.Equal(new List<string> { "V-2" }, b.MoveDataToMonth(new List<int> { intV2 }, 202506)); }
+        Assert.Equal(new List<string> { "V-2" }, m_Service.Meter_MoveDataToMonth(new List<int> { intV2 }, 202506));
         Assert.Equal(202504, Get<EntityMeter>(intV2).intYearMonth);
         Assert.Equal(45, Inputs(intApt, 202506, "V-2").Single().decEndData);
 
-        using (var b = new BLL.BMeter())   // readings only: V-2's May row is empty
-        {
-            List<ViewMeterInput> listRow = b.GetMeterQueryList(intApt, 202505, 202506, new List<int> { objWater.intChargeSettingID }, new List<int> { intBld }, "V-");
-            Assert.Equal(new[] { ("V-1", 202505, 10m), ("V-2", 202506, 5m) }, listRow.Select(c => (c.strHouseCode, c.intYearMonth, c.decCount.Value)));
-        }
+        // readings only: V-2's May row is empty
+        List<ViewMeterInput> listRow = m_Service.Meter_GetMeterQueryList(intApt, 202505, 202506, new List<int> { objWater.intChargeSettingID }, new List<int> { intBld }, "V-");
+        Assert.Equal(new[] { ("V-1", 202505, 10m), ("V-2", 202506, 5m) }, listRow.Select(c => (c.strHouseCode, c.intYearMonth, c.decCount.Value)));
     }
 
     [Fact]
@@ -136,7 +136,7 @@ public class MeterParkServiceTests
         int intE2 = Read(intApt, 202507, "E-2", 2, 6);
         Charge(intE2);
 
-        using (var b = new BLL.BMeter()) { b.EmptyData(new List<int> { intE1, intE2 }); }
+        m_Service.Meter_EmptyData(new List<int> { intE1, intE2 });
         Assert.Null(Get<EntityMeter>(intE1).decEndData);
         Assert.Equal(6, Get<EntityMeter>(intE2).decEndData);
         Assert.Equal(-1, Read(intApt, 202507, "E-2", 2, 9));   // a charged reading is not saved
@@ -155,13 +155,13 @@ public class MeterParkServiceTests
             new ViewImportMeter { intRowIndex = 4, strHouseCode = "X-9", strChargeName = "water", decStartData = 1, decEndData = 2 },
             new ViewImportMeter { intRowIndex = 5, strHouseCode = "I-3", strChargeName = "fee", decStartData = 1, decEndData = 2 },
         };
-        using (var b = new BLL.BMeter()) { Assert.Equal(new[] { 4, 5 }, b.ImportMeterDataFromExcel(intApt, 202509, false, listRow).Keys.OrderBy(c => c)); }
+        Assert.Equal(new[] { 4, 5 }, m_Service.Meter_ImportMeterDataFromExcel(intApt, 202509, false, listRow).Keys.OrderBy(c => c));
         ViewMeterInput objSep = Inputs(intApt, 202509, "I-1").Single();
         Assert.Equal((50m, 70m, 20m), (objSep.decStartData.Value, objSep.decEndData.Value, objSep.decCount.Value));
 
         listRow[0].decEndData = 90;
-        using (var b = new BLL.BMeter()) { Assert.Equal(new[] { 3 }, b.ImportMeterDataFromExcel(intApt, 202509, false, listRow.Take(1).ToList()).Keys); }
-        using (var b = new BLL.BMeter()) { Assert.Empty(b.ImportMeterDataFromExcel(intApt, 202509, true, listRow.Take(1).ToList())); }
+        Assert.Equal(new[] { 3 }, m_Service.Meter_ImportMeterDataFromExcel(intApt, 202509, false, listRow.Take(1).ToList()).Keys);
+        Assert.Empty(m_Service.Meter_ImportMeterDataFromExcel(intApt, 202509, true, listRow.Take(1).ToList()));
         Assert.Equal(90, Inputs(intApt, 202509, "I-1").Single().decEndData);
     }
 
@@ -171,22 +171,19 @@ public class MeterParkServiceTests
 
     private static int NewArea(int intApt, string strName, int? intParentID = null)
     {
-        using (var b = new BLL.BParkArea()) { b.InsertParkArea(new EntityParkArea { intApartmentInfoID = intApt, strAreaName = strName, intParentAreaID = intParentID }); }
-        using (var b = new BLL.BParkArea()) { return b.GetParkAreaByApartmentInfoID(intApt).Single(c => c.strAreaName == strName).intParkAreaID; }
+        m_Service.ParkArea_Insert(new EntityParkArea { intApartmentInfoID = intApt, strAreaName = strName, intParentAreaID = intParentID });
+        return m_Service.ParkArea_GetParkAreaByApartmentInfoID(intApt).Single(c => c.strAreaName == strName).intParkAreaID;
     }
 
     private static string AddPark(int intApt, int intAreaID, string strCode, string strHouseCode = null, string strOwner = "owner", int? intStatus = null)
     {
-        using (var b = new BLL.BParkUser())
-        {
-            return b.AddParkInfoAndUser(intApt, strHouseCode, new EntityParkInfo { intParkAreaID = intAreaID, strParkCode = strCode, intParkStatus = intStatus },
-                new EntityParkUser { strCarOwnerName = strOwner, strCarLicence = "B" + strCode, blnIsCurrentUser = true, dtmBeginDate = DateTime.Today });
-        }
+        return m_Service.ParkUser_AddParkInfoAndUser(intApt, strHouseCode, new EntityParkInfo { intParkAreaID = intAreaID, strParkCode = strCode, intParkStatus = intStatus },
+            new EntityParkUser { strCarOwnerName = strOwner, strCarLicence = "B" + strCode, blnIsCurrentUser = true, dtmBeginDate = DateTime.Today });
     }
 
     private static List<ViewParkUser> Parks(int intApt, int? intAreaID = null)
     {
-        using (var b = new BLL.BParkUser()) { return b.GetViewParkUserList(intApt, intAreaID, null, null, null, null, null, null); }
+        return m_Service.ParkUser_GetViewParkUserList(intApt, intAreaID, null, null, null, null, null, null);
     }
 
     [Fact]
@@ -201,23 +198,20 @@ public class MeterParkServiceTests
         objB.strAreaName = "B2";
         objB.intParentAreaID = intA;
         objA.intParentAreaID = intA1;   // under its own child: the parent stays
-        using (var b = new BLL.BParkArea()) { b.UpdateParkArea(objB); }
-        using (var b = new BLL.BParkArea()) { b.UpdateParkArea(objA); }
-        using (var b = new BLL.BParkArea()) { b.SortParkArea(new Dictionary<int, int> { { intA1, 0 }, { intB, 1 }, { intA, 2 } }); }
+        m_Service.ParkArea_Update(objB);
+        m_Service.ParkArea_Update(objA);
+        m_Service.ParkArea_SortParkArea(new Dictionary<int, int> { { intA1, 0 }, { intB, 1 }, { intA, 2 } });
 
-        using (var b = new BLL.BParkArea())
-        {
-            Assert.Equal(new[] { ("A1", (int?)intA), ("B2", intA), ("A", null) }, b.GetParkAreaByApartmentInfoID(intApt).Select(c => (c.strAreaName, c.intParentAreaID)));
-        }
+        Assert.Equal(new[] { ("A1", (int?)intA), ("B2", intA), ("A", null) }, m_Service.ParkArea_GetParkAreaByApartmentInfoID(intApt).Select(c => (c.strAreaName, c.intParentAreaID)));
 
         AddPark(intApt, intA1, "P1");
         AddPark(intApt, NewArea(intApt, "C"), "P2");
-        using (var b = new BLL.BParkArea()) { b.DeleteByParkAreaID(Man, intA); }   // has sub-areas: refused
+        m_Service.ParkArea_DeleteByID(Man, intA);   // has sub-areas: refused
         Assert.NotNull(Get<EntityParkArea>(intA));
-        using (var b = new BLL.BParkArea()) { b.DeleteByParkAreaID(Man, intA1); }
+        m_Service.ParkArea_DeleteByID(Man, intA1);
         Assert.Null(Get<EntityParkArea>(intA1));
         Assert.Equal(new[] { "P2" }, Parks(intApt).Select(c => c.strParkCode));
-        using (var b = new BLL.BParkArea()) { b.ClearParkInfo(intApt); }
+        m_Service.ParkArea_ClearParkInfo(intApt);
         Assert.Equal(0, Count("SELECT COUNT(*) FROM TblParkArea WHERE intApartmentInfoID = @p0", intApt));
         Assert.Empty(Parks(intApt));
     }
@@ -234,18 +228,15 @@ public class MeterParkServiceTests
         EntityParkInfo objPark = Get<EntityParkInfo>(objRow.intParkInfoID);
         objPark.strParkMemo = "wall";
         EntityParkUser objNew = new EntityParkUser { strCarOwnerName = "new", blnIsCurrentUser = true };
-        using (var b = new BLL.BParkUser()) { Assert.Equal("", b.EditParkInfoAndUser(intApt, "H-2", objPark, objNew)); }
-        using (var b = new BLL.BParkUser())
-        {
-            Assert.Equal(new[] { ("old", false), ("new", true) }, b.GetListByParkInfoID(objRow.intParkInfoID).Select(c => (c.strCarOwnerName, c.blnIsCurrentUser)));
-        }
+        Assert.Equal("", m_Service.ParkUser_EditParkInfoAndUser(intApt, "H-2", objPark, objNew));
+        Assert.Equal(new[] { ("old", false), ("new", true) }, m_Service.ParkUser_GetListByParkInfoID(objRow.intParkInfoID).Select(c => (c.strCarOwnerName, c.blnIsCurrentUser)));
         objRow = Parks(intApt).Single();
         Assert.Equal(("wall", "H-2"), (objRow.strParkMemo, objRow.strHouseCode));
 
-        using (var b = new BLL.BParkUser()) { b.SetCurrentLiving(intOld); }
-        using (var b = new BLL.BParkUser()) { b.DeleteByParkUserID(intOld); }   // current: refused
+        m_Service.ParkUser_SetCurrentLiving(intOld);
+        m_Service.ParkUser_DeleteByID(intOld);   // current: refused
         Assert.NotNull(Get<EntityParkUser>(intOld));
-        using (var b = new BLL.BParkUser()) { b.DeleteByParkUserID(objNew.intParkUserID); }
+        m_Service.ParkUser_DeleteByID(objNew.intParkUserID);
         Assert.Null(Get<EntityParkUser>(objNew.intParkUserID));
         Assert.Equal("old", Parks(intApt).Single().strCarOwnerName);
     }
@@ -265,20 +256,20 @@ public class MeterParkServiceTests
         List<int> listUserID = listRow.Take(2).Select(c => c.intParkUserID.Value).ToList();
         DateTime dtmBegin = new DateTime(2025, 3, 1), dtmEnd = new DateTime(2026, 2, 28);
 
-        using (var b = new BLL.BParkInfo()) { b.SetBatchFloorArea(listParkID, 12.5m); }
-        using (var b = new BLL.BParkInfo()) { b.SetBatchParkInfoStatus(listParkID, 3); }
-        using (var b = new BLL.BParkInfo()) { b.SetBatchAreaID(listParkID, intB); }
-        using (var b = new BLL.BParkUser()) { b.SetBatchBeginDate(listUserID, dtmBegin); }
-        using (var b = new BLL.BParkUser()) { b.SetBatchEndDate(listUserID, dtmEnd); }
+        m_Service.ParkInfo_SetBatchFloorArea(listParkID, 12.5m);
+        m_Service.ParkInfo_SetBatchParkInfoStatus(listParkID, 3);
+        m_Service.ParkInfo_SetBatchAreaID(listParkID, intB);
+        m_Service.ParkUser_SetBatchBeginDate(listUserID, dtmBegin);
+        m_Service.ParkUser_SetBatchEndDate(listUserID, dtmEnd);
         Assert.All(listParkID.Select(Get<EntityParkInfo>), c => Assert.Equal((12.5m, 3, intB), (c.decFloorArea.Value, c.intParkStatus.Value, c.intParkAreaID)));
         Assert.All(Parks(intApt, intB), c => Assert.Equal((dtmBegin, dtmEnd), (c.dtmBeginDate.Value, c.dtmEndDate.Value)));
 
-        using (var b = new BLL.BParkUser()) { Assert.Equal(new[] { ("P1", 1), ("P2", 2), ("P3", 3) }, b.GetSortParkUser(intApt).Select(c => (c.strParkCode, c.intSortNo))); }
-        using (var b = new BLL.BParkUser()) { b.SortParkInfo(new Dictionary<int, int> { { listParkID[0], 3 }, { listRow[2].intParkInfoID, 1 }, { listParkID[1], 2 } }); }
+        Assert.Equal(new[] { ("P1", 1), ("P2", 2), ("P3", 3) }, m_Service.ParkUser_GetSortParkUser(intApt).Select(c => (c.strParkCode, c.intSortNo)));
+        m_Service.ParkUser_SortParkInfo(new Dictionary<int, int> { { listParkID[0], 3 }, { listRow[2].intParkInfoID, 1 }, { listParkID[1], 2 } });
         Assert.Equal(new[] { "P3", "P2", "P1" }, Parks(intApt).Select(c => c.strParkCode));
 
-        using (var b = new BLL.BParkInfo()) { b.DeleteByParkInfoID(listRow[2].intParkInfoID); }
-        using (var b = new BLL.BParkInfo()) { b.DeleteByParkInfoIDs(listParkID); }
+        m_Service.ParkInfo_DeleteByParkInfoID(listRow[2].intParkInfoID);
+        m_Service.ParkInfo_DeleteByParkInfoIDs(listParkID);
         Assert.Empty(Parks(intApt));
         Assert.Equal(0, Count("SELECT COUNT(*) FROM TblParkUser WHERE intParkUserID IN (@p0, @p1)", listUserID[0], listUserID[1]));
     }
@@ -299,16 +290,14 @@ public class MeterParkServiceTests
         ViewParkUser objRow = Parks(intApt).First();
         Assert.Equal(("K1", "A", "sold", "F-1", "wang"), (objRow.strParkCode, objRow.strAreaName, objRow.strParkStatus, objRow.strHouseCode, objRow.strCarOwnerName));
         Assert.Equal(objClient.intClientID, Get<EntityParkUser>(objRow.intParkUserID.Value).intClientID);
-        using (var b = new BLL.BParkInfo()) { Assert.Equal(new List<string> { "K1", "K2", "K3" }, b.GetParkCodes(intApt)); }
+        Assert.Equal(new List<string> { "K1", "K2", "K3" }, m_Service.ParkInfo_GetParkCodes(intApt));
 
         EntityParkUser objUser = Get<EntityParkUser>(Parks(intApt, intB).Single().intParkUserID.Value);
         objUser.strCarMemo = "white car";
-        using (var b = new BLL.BParkUser()) { b.UpdateParkUser(objUser); }
+        m_Service.ParkUser_Update(objUser);
 
         Func<int?, string, string, string, string, int?, string, IEnumerable<string>> Query = (intArea, strCode, strHouse, strOwner, strMemo, intStatus, strLicence) =>
-        {
-            using (var b = new BLL.BParkUser()) { return b.GetViewParkUserList(intApt, intArea, strCode, strHouse, strOwner, strMemo, intStatus, strLicence).Select(c => c.strParkCode).ToList(); }
-        };
+            m_Service.ParkUser_GetViewParkUserList(intApt, intArea, strCode, strHouse, strOwner, strMemo, intStatus, strLicence).Select(c => c.strParkCode).ToList();
         Assert.Equal(new[] { "K1", "K2" }, Query(intA, null, null, null, null, null, null));
         Assert.Equal(new[] { "K2" }, Query(null, "2", null, null, null, null, null));
         Assert.Equal(new[] { "K1" }, Query(null, null, "F-1", null, null, null, null));
@@ -329,9 +318,9 @@ public class MeterParkServiceTests
             new ViewParkImport { strAreaName = "A", strParkCode = "T1", strCarOwnerName = "jia", strRelatedHouseCode = "R-1" },
             new ViewParkImport { strAreaName = "New", strParkCode = "T2", strCarOwnerName = "yi" },
         };
-        using (var b = new BLL.BParkInfo()) { b.ImportPark(listRow, intApt); }
+        m_Service.ParkInfo_ImportPark(listRow, intApt);
         listRow[0].strCarOwnerName = "jia2";
-        using (var b = new BLL.BParkInfo()) { b.ImportPark(listRow.Take(1).ToList(), intApt); }
+        m_Service.ParkInfo_ImportPark(listRow.Take(1).ToList(), intApt);
 
         List<ViewParkUser> listView = Parks(intApt);
         Assert.Equal(new[] { ("T1", "A", "R-1", "jia2"), ("T2", "New", null, "yi") }, listView.Select(c => (c.strParkCode, c.strAreaName, c.strHouseCode, c.strCarOwnerName)));
@@ -345,21 +334,18 @@ public class MeterParkServiceTests
 
     private static int Register(int intApt, int? intClientID, bool blnPrint, int intServiceType = 1)
     {
-        using (var b = new BLL.BCustomerService())
-        {
-            return b.Insert(new EntityCustomerService { intApartmentInfoID = intApt, intClientID = intClientID, strPublicAreaName = intClientID == null ? "hall" : null,
-                strRequestContent = "leak", strRegistPerson = Man, intVisitWay = 1, intServiceType = intServiceType }, blnPrint);
-        }
+        return m_Service.CustomerService_Insert(new EntityCustomerService { intApartmentInfoID = intApt, intClientID = intClientID, strPublicAreaName = intClientID == null ? "hall" : null,
+            strRequestContent = "leak", strRegistPerson = Man, intVisitWay = 1, intServiceType = intServiceType }, blnPrint);
     }
 
     private static string NextSn(int intApt)
     {
-        using (var b = new BLL.BTextValueConfig()) { return b.GetNextSerivceSnWithoutUpdate(intApt); }
+        return m_Service.TextValueConfig_GetNextSerivceSnWithoutUpdate(intApt);
     }
 
     private static void Deal(EntityDealCustomerService objDeal)
     {
-        using (var b = new BLL.BDealCustomerService()) { b.Update(objDeal); }
+        m_Service.DealCustomerService_Update(objDeal);
     }
 
     private static int StatusOf(int intID)
@@ -377,16 +363,14 @@ public class MeterParkServiceTests
         int intPrinted = Register(intApt, null, true);
         Assert.NotEqual(strFirst, NextSn(intApt));
 
-        EntityCustomerService objPlain, objPrinted;
-        using (var b = new BLL.BCustomerService()) { objPlain = b.GetByID(intPlain); }
-        using (var b = new BLL.BCustomerService()) { objPrinted = b.GetByID(intPrinted); }
+        EntityCustomerService objPlain = m_Service.CustomerService_GetByID(intPlain), objPrinted = m_Service.CustomerService_GetByID(intPrinted);
         Assert.Equal((null, strFirst), (objPlain.strPrintSn, objPrinted.strPrintSn));
 
         string strSecond = NextSn(intApt);
-        using (var b = new BLL.BCustomerService()) { b.Update(objPrinted, true); }   // has a number: kept
+        m_Service.CustomerService_Update(objPrinted, true);   // has a number: kept
         Assert.Equal((strSecond, strFirst), (NextSn(intApt), Get<EntityCustomerService>(intPrinted).strPrintSn));
         objPlain.strRequestContent = "leak2";
-        using (var b = new BLL.BCustomerService()) { b.Update(objPlain, true); }
+        m_Service.CustomerService_Update(objPlain, true);
         Assert.Equal(("leak2", strSecond), (Get<EntityCustomerService>(intPlain).strRequestContent, Get<EntityCustomerService>(intPlain).strPrintSn));
     }
 
@@ -401,19 +385,14 @@ public class MeterParkServiceTests
 
         Deal(new EntityDealCustomerService { intCustomerServiceID = intID, intDealStatus = 3, strDealPerson = "fixer", strWriteDealPerson = Man, dtmDealBeginTime = DateTime.Now });
         Assert.Equal((int)EnumStatus.处理中, StatusOf(intID));
-        EntityDealCustomerService objDeal;
-        using (var b = new BLL.BDealCustomerService()) { objDeal = b.GetByCustomerServiceID(intID); }
+        EntityDealCustomerService objDeal = m_Service.DealCustomerService_GetByCustomerServiceID(intID);
         objDeal.intDealStatus = 1;
         objDeal.strDealContent = "fixed";
         Deal(objDeal);
         Assert.Equal((int)EnumStatus.处理完成, StatusOf(intID));
 
-        using (var b = new BLL.BReviewCustomerService())
-        {
-            b.Update(new EntityReviewCustomerService { intCustomerServiceID = intID, intReviewGrade = 5, strReviewPerson = "boss", strReviewContent = "happy" });
-        }
-        ViewCustomerServiceDetail objDetail;
-        using (var b = new BLL.BCustomerService()) { objDetail = b.GetViewCustomerServiceDetail(intID); }
+        m_Service.ReviewCustomerService_Update(new EntityReviewCustomerService { intCustomerServiceID = intID, intReviewGrade = 5, strReviewPerson = "boss", strReviewContent = "happy" });
+        ViewCustomerServiceDetail objDetail = m_Service.CustomerService_GetViewCustomerServiceDetail(intID);
         ViewCustomerService objInfo = objDetail.objRegistInfo;
         Assert.Equal(("C-1", "li", "处理完成", "fixer", "fixed", "good", "happy"),
             (objInfo.strHouseCode, objInfo.strClientOrAreaName, objInfo.strStatus, objInfo.strDealPerson, objInfo.strDealContent, objInfo.strReviewGrade, objInfo.strTrack));
@@ -436,12 +415,7 @@ public class MeterParkServiceTests
         Deal(new EntityDealCustomerService { intCustomerServiceID = intB, intDealStatus = 3 });
 
         Func<DateTime?, DateTime?, string, string, List<int>, int?, string, int?, IEnumerable<int>> Query = (dtmStart, dtmEnd, strHouse, strName, listBld, intType, strSn, intStatus) =>
-        {
-            using (var b = new BLL.BCustomerService())
-            {
-                return b.GetViewCustomerServiceList(intApt, dtmStart, dtmEnd, strHouse, strName, listBld, intType, strSn, intStatus).Select(c => c.intCustomerServiceID).OrderBy(c => c).ToList();
-            }
-        };
+            m_Service.CustomerService_GetViewCustomerServiceList(intApt, dtmStart, dtmEnd, strHouse, strName, listBld, intType, strSn, intStatus).Select(c => c.intCustomerServiceID).OrderBy(c => c).ToList();
         Assert.Equal(new[] { intA, intB, intHall }, Query(DateTime.Now.AddDays(-1), DateTime.Today, null, null, null, null, null, null));   // the whole end day
         Assert.Empty(Query(DateTime.Today.AddDays(-5), DateTime.Today.AddDays(-1), null, null, null, null, null, null));
         Assert.Equal(new[] { intB }, Query(null, null, "L-2", null, new List<int>(), null, null, null));
@@ -452,7 +426,7 @@ public class MeterParkServiceTests
         Assert.Equal(new[] { intB }, Query(null, null, null, null, null, null, null, (int)EnumStatus.处理中));
 
         int intKept = Register(NewCompound().intApt, null, false);
-        using (var b = new BLL.BCustomerService()) { b.ClearService(Man, intApt); }
+        m_Service.CustomerService_ClearService(Man, intApt);
         Assert.Empty(Query(null, null, null, null, null, null, null, null));
         Assert.Equal(0, Count("SELECT COUNT(*) FROM TblDealCustomerService WHERE intCustomerServiceID = @p0", intB));
         Assert.NotNull(Get<EntityCustomerService>(intKept));
