@@ -504,6 +504,22 @@ INSERT INTO TblTextValueConfig (intConfigType, intValue, strText, intApartmentIn
 (3, 2, N'自动扣款', NULL)
 GO
 
+-- The lists no window edits, which registering a service request, reviewing it and recording a parking space pick
+-- from: 5 ParkInfoStatus, 6 VisitWay, 7 ServiceType, 8 CustomerServiceReviewGrade.
+INSERT INTO TblTextValueConfig (intConfigType, intValue, strText, intApartmentInfoID) VALUES
+(5, 1, N'空闲', NULL),
+(5, 2, N'已售', NULL),
+(5, 3, N'已租', NULL),
+(6, 1, N'电话', NULL),
+(6, 2, N'上门', NULL),
+(7, 1, N'维修', NULL),
+(7, 2, N'投诉', NULL),
+(7, 3, N'咨询', NULL),
+(8, 1, N'满意', NULL),
+(8, 2, N'一般', NULL),
+(8, 3, N'不满意', NULL)
+GO
+
 -- 登录用户 (TblUserInfo): the administrator. Id -1 is the 系统管理员 that Gloabal.HaveAuth lets through every
 -- right; the password is stored as typed (VLogin/VMLogin send the plain text to UserInfo_Validate).
 INSERT INTO TblUserInfo (intUserInfoID, strLoginName, strPwd, strRealName) VALUES
