@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -78,11 +77,11 @@ namespace Client.ChargeClient
         /// </summary>
         private void btnOK_Click(object sender, RoutedEventArgs e)
         {
-            List<ValidationResult> listResult = new List<ValidationResult>();
-            bool blnValid = Validator.TryValidateObject(_View, new ValidationContext(_View, null, null), listResult, true);
+            List<System.ComponentModel.DataAnnotations.ValidationResult> listResult = new List<System.ComponentModel.DataAnnotations.ValidationResult>();
+            bool blnValid = System.ComponentModel.DataAnnotations.Validator.TryValidateObject(_View, new System.ComponentModel.DataAnnotations.ValidationContext(_View, null, null), listResult, true);
             foreach (ViewSetExempt objRow in _View.listViewSetExempt)
             {
-                blnValid = Validator.TryValidateObject(objRow, new ValidationContext(objRow, null, null), listResult, true) && blnValid;
+                blnValid = System.ComponentModel.DataAnnotations.Validator.TryValidateObject(objRow, new System.ComponentModel.DataAnnotations.ValidationContext(objRow, null, null), listResult, true) && blnValid;
             }
             if (!blnValid)
             {

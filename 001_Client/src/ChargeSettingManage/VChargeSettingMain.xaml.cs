@@ -1,4 +1,5 @@
 using Client.ChargeSettingManage.Views;
+using Client.Autopay.Views;
 using Model;
 using System.Linq;
 using System.Windows;

@@ -5,7 +5,6 @@ using System.Windows.Documents;
 using System.Windows.Media.Animation;
 using Client.CompanyReport.Views;
 using Client.CurrentReport;
-using Client.UserQuery;
 using Client.Utility;
 
 
@@ -81,11 +80,11 @@ namespace Client.CompanyReport
             if (id != -1)
             {
                 intSelectApartmentID = id;
-                // Earlier-period unpaid runs from a fixed 1900-01-01 floor up to the statistics
-                // start date.
+                // Earlier-period unpaid runs from a fixed 1900-01-01 floor to the day before the
+                // statistics start date.
                 VChargeRate_UnCharged_Detail v = new VChargeRate_UnCharged_Detail(intSelectApartmentID,//小区ID
                 new DateTime(1900, 1, 1),//时间段开始时间
-                _View.dtmDataStartDate.Value,   //时间段结束时间
+                _View.dtmDataStartDate.Value.AddDays(-1),   //时间段结束时间
                 null,//楼宇id
                 null,//roomTypeID
                 _View.dtmOperateEndDate.Value.AddDays(1),//操作截止日期
@@ -151,7 +150,7 @@ namespace Client.CompanyReport
                 ////ChargedDetail
                 VChargeRate_Charged_Detail v = new VChargeRate_Charged_Detail(intSelectApartmentID,//小区ID
                 null,//时间段的开始时间
-                 _View.dtmDataStartDate.Value, //时间段结束时间
+                 _View.dtmDataStartDate.Value.AddDays(-1), //时间段结束时间
                  _View.dtmOperateEndDate.Value,//操作截止日期
                  null,//查询楼宇id
                  null,//查询roomTypeID

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using Client.Utility;
 using Client.CurrentReport;
-using Client.CY_BasicDataInfo_BG;
 using Client.CompanyReport.Views;
 
 namespace Client.CompanyReport

@@ -89,9 +89,11 @@ namespace Client.CurrentReport
         {
             Button btn = sender as Button;
             int chargeBatchDetailID = int.Parse(btn.Tag.ToString());
+            // PrintCharge takes the batch of the line, not the line itself.
+            int intChargeBatchID = _View.listViewChargedHistoryExt.Single(c => c.ViewChargedHistory.intChargeBatchDetailID == chargeBatchDetailID).ViewChargedHistory.intChargeBatchID;
 
             // A single record has only one customer, so no customer check is needed here.
-            Client.PrintTemplateManage.PrintHistory.PrintCharge(chargeBatchDetailID, false, true, true);
+            Client.PrintTemplateManage.PrintHistory.PrintCharge(intChargeBatchID, false, true, true);
         }
 
     }

@@ -4,15 +4,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
-using Client.CurrentReport.Model;
 using Client.Utility;
 using Client.CurrentReport.Views;
 using dragonz.actb.provider;
-using Service.DTO;
 using dragonz.actb.control;
-using dragonz.actb.extend;
 using System.Windows.Media.Effects;
-using Client.Service;
 
 namespace Client.CurrentReport
 {
@@ -184,7 +180,7 @@ namespace Client.CurrentReport
 
 
 
-            VChargeRate_Charged_Detail BeforeCharged_Detail = new VChargeRate_Charged_Detail(Gloabal.intApartmentInfoID, null, _View.dtmDataStartDate.Value, _View.dtmOperateEndDate.Value, ids, _View.SelectedBuildingIDs, _View.SelectedBuldingStatusIDs);
+            VChargeRate_Charged_Detail BeforeCharged_Detail = new VChargeRate_Charged_Detail(Gloabal.intApartmentInfoID, null, _View.dtmDataStartDate.Value.AddDays(-1), _View.dtmOperateEndDate.Value, ids, _View.SelectedBuildingIDs, _View.SelectedBuldingStatusIDs);
 
             BeforeCharged_Detail.Show();
         }

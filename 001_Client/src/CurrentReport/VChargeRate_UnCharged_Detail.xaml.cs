@@ -1,5 +1,4 @@
 using Client.CurrentReport.Views;
-using Client.DealServer;
 using Model;
 using System;
 using System.Collections.Generic;
@@ -39,9 +38,7 @@ namespace Client.CurrentReport
         {
             Hyperlink linkv = (sender as Hyperlink);
 
-            // This tests the window's own Tag, not the clicked link's, so the link's Tag is still
-            // parsed below and a non-numeric value throws.
-            if (this.Tag == DBNull.Value)
+            if (linkv.Tag == DBNull.Value)
                 return;
 
             // The hyperlink's Tag must hold the client ID as text; a null Tag throws on ToString.

@@ -99,7 +99,7 @@ namespace Client.CurrentReport
             // A tag of -1 opens no detail window.
             int iClientID = int.Parse(link.Tag.ToString());
             if (iClientID == -1) return;
-            VClientDetail view = new VClientDetail(iClientID);
+            CommonForm.VClientDetail view = new CommonForm.VClientDetail(iClientID);
             view.Show();
         }
 

@@ -114,7 +114,7 @@ namespace Client.CurrentReport
                 return;
             }
 
-            VClientDetail ctrlClient = new VClientDetail(_ClientId);
+            CommonForm.VClientDetail ctrlClient = new CommonForm.VClientDetail(_ClientId);
             ctrlClient.Show();
         }
 

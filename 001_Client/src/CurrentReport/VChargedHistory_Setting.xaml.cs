@@ -8,7 +8,6 @@ using System.Windows.Media;
 using Client.Utility;
 using Client.CurrentReport.Views;
 using Client.CommonForm;
-using Client.DataSetSource;
 
 namespace Client.CurrentReport
 {
@@ -63,9 +62,10 @@ namespace Client.CurrentReport
                 return;
             }
 
-            // Tag must hold a whole number, since it is parsed from its string form.
-            int intSettingID = int.Parse(lk.Tag.ToString());
-            VClientDetail vw = new VClientDetail(intSettingID);
+            // Tag holds the row's client ID and must be a whole number, since it is parsed from its
+            // string form.
+            int intClientID = int.Parse(lk.Tag.ToString());
+            CommonForm.VClientDetail vw = new CommonForm.VClientDetail(intClientID);
             vw.Show();
         }
 

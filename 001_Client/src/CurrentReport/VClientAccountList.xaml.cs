@@ -40,8 +40,8 @@ namespace Client.CurrentReport
         private void linkClientAccount_Click(object sender, RoutedEventArgs e)
         {
             Hyperlink link = sender as Hyperlink;
-            // A row without a client ID opens no detail window.
-            if (link.Tag == null)
+            // A row without a client ID (the totals row binds DBNull) opens no detail window.
+            if (link.Tag == null || link.Tag == System.DBNull.Value)
                 return;
             // The tag is bound to the row's intClientID column and has to parse as a whole number.
             int intClientID = int.Parse(link.Tag.ToString());

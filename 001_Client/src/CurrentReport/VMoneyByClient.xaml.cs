@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 
-using Model.ViewMoneyByDay;
 using Service;
 
 using Client.CurrentReport.Views; 
@@ -55,7 +54,7 @@ namespace Client.CurrentReport
                 _View.SelectedSettingIDs,
                 _View.SelectedBuildingIDs,
                 null,
-                EnumSource.Byclient,
+                Model.ViewMoneyByDay.EnumSource.Byclient,
                 null,
                 _ApartmentID,
                 null);

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using Client.CurrentReport.Views;
-using Client.CommonClass;
 using System.Windows.Controls;
 using Model;
 using System.Windows.Documents;
@@ -46,6 +45,23 @@ namespace Client.CurrentReport
             this.DataContext = _View;
 
             this.Activate();
+        }
+
+        /// <summary>
+        /// One operator's takings (cash by operator): no client and no audit-status filter.
+        /// </summary>
+        public VMoneyByDay_Setting_Detail(int intApartmentInfoID, DateTime dtmOperateStartDate, DateTime dtmOperateEndDate, List<int> listChargeSettingID,
+            List<int> listBuildingID, List<int> listPayWayID, ViewMoneyByDay.EnumSource enumSource, string strOperateMan)
+            : this(intApartmentInfoID, dtmOperateStartDate, dtmOperateEndDate, listChargeSettingID, listBuildingID, listPayWayID, enumSource, strOperateMan, null, null)
+        {
+        }
+
+        /// <summary>
+        /// All takings of one compound between the two days (cash by compound).
+        /// </summary>
+        public VMoneyByDay_Setting_Detail(int intApartmentInfoID, DateTime dtmOperateStartDate, DateTime dtmOperateEndDate)
+            : this(intApartmentInfoID, dtmOperateStartDate, dtmOperateEndDate, null, null, null, ViewMoneyByDay.EnumSource.AllSoure, null, null, null)
+        {
         }
 
         private void btnOK_Click(object sender, RoutedEventArgs e)

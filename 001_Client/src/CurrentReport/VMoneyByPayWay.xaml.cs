@@ -1,6 +1,5 @@
 using Client.CurrentReport.Views;
 using Client.Utility;
-using Model.ViewMoneyByDay;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
@@ -52,7 +51,7 @@ namespace Client.CurrentReport
                 //总汇
                 VMoneyByDay_Setting_Detail uc = new VMoneyByDay_Setting_Detail(Gloabal.intApartmentInfoID,
                     _View.dtmStartDay, _View.dtmEndDay, _View.SelectedSettingIDs, _View.SelectedBuildingIDs,
-                    listIDs, EnumSource.ByPayWay, null, null, null);
+                    listIDs, Model.ViewMoneyByDay.EnumSource.ByPayWay, null, null, null);
                 uc.Show();
             }
             else
@@ -60,7 +59,7 @@ namespace Client.CurrentReport
                 //某支付方式在某天的收费
                 VMoneyByDay_Setting_Detail uc = new VMoneyByDay_Setting_Detail(Gloabal.intApartmentInfoID, intI.dtmOperateDay.Value, intI.dtmOperateDay.Value, 
                     _View.SelectedSettingIDs, _View.SelectedBuildingIDs,
-                    listIDs, EnumSource.ByPayWay, null, null, null);
+                    listIDs, Model.ViewMoneyByDay.EnumSource.ByPayWay, null, null, null);
                 uc.Show();
             }
         }

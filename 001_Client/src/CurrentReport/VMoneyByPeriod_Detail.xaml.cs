@@ -49,7 +49,7 @@ namespace Client.CurrentReport
             // row.
             int intClientID = int.Parse(link.Tag.ToString());
 
-            Client.CommonForm.VClientDetail form = new VClientDetail(intClientID);
+            Client.CommonForm.VClientDetail form = new Client.CommonForm.VClientDetail(intClientID);
             // Show is non-modal, so several detail windows may stay open beside the report.
             form.Show();
         }

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using Client.CurrentReport.Views;
 using Client.Utility;
 using Client.CommonForm;
-using Model.ViewMoneyByDay;
 using Model;
 using System.Windows.Documents;
 
@@ -46,12 +45,12 @@ namespace Client.CurrentReport
             // and end.
             if (content.dtmOperateDay==null)
             {
-                winMoneyBySettingDetail = new VMoneyByDay_Setting_Detail(Gloabal.intApartmentInfoID, _View.dtmStartDay, _View.dtmEndDay, _View.SelectedSettingIDs, _View.SelectedBuildingIDs, _View.SelectedPayIDs, EnumSource.AllSoure, content.strOperateMan);
+                winMoneyBySettingDetail = new VMoneyByDay_Setting_Detail(Gloabal.intApartmentInfoID, _View.dtmStartDay, _View.dtmEndDay, _View.SelectedSettingIDs, _View.SelectedBuildingIDs, _View.SelectedPayIDs, ViewMoneyByDay.EnumSource.AllSoure, content.strOperateMan);
                 winMoneyBySettingDetail.Show();
             }
             else
             {
-                winMoneyBySettingDetail = new VMoneyByDay_Setting_Detail(Gloabal.intApartmentInfoID, content.dtmOperateDay.Value, content.dtmOperateDay.Value, _View.SelectedSettingIDs, _View.SelectedBuildingIDs, _View.SelectedPayIDs, EnumSource.AllSoure, content.strOperateMan);
+                winMoneyBySettingDetail = new VMoneyByDay_Setting_Detail(Gloabal.intApartmentInfoID, content.dtmOperateDay.Value, content.dtmOperateDay.Value, _View.SelectedSettingIDs, _View.SelectedBuildingIDs, _View.SelectedPayIDs, ViewMoneyByDay.EnumSource.AllSoure, content.strOperateMan);
                 winMoneyBySettingDetail.Show();
             }
 

@@ -8,8 +8,6 @@ using System.ServiceModel;
 using Client.Utility;
 using Model;
 using System.Windows.Threading;
-using Client.StorageCharge;
-using Client.HouseInfoManage;
 using Microsoft.Win32;
 
 namespace Client.CurrentReport

@@ -27,7 +27,7 @@ namespace Client.CurrentReport
             var link = sender as Hyperlink;
             // Tag holds the row's intClientID from the cell template, so it must stay an integer.
             var p = int.Parse(link.Tag.ToString());
-            var detail = new VClientDetail(p);
+            var detail = new CommonForm.VClientDetail(p);
             detail.Show();
         }
 

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using Client.DataSetSource;
 using Client.CurrentReport.Views;
 
 namespace Client.CurrentReport

@@ -1,20 +1,12 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using Client.Common;
 using Model;
 using DAL;
 using System.Windows.Threading;
-using Client.Resources;
-using Client.Resources.Common;
 using Service;
-using ExcelReport;
 using Client.CurrentReport.Views;
 using Client.CommonForm;
-using Client.CommonForm.ViewModels;
-using WPF.CommonForm;
-using Client.WPF.CommonForm.Views;
-using Client.Util;
 
 namespace Client.CurrentReport
 {
@@ -79,7 +71,7 @@ namespace Client.CurrentReport
             // own client.
             int intClientInfoID = int.Parse(link.Tag.ToString());
 
-            VClientDetail view = new VClientDetail(intClientInfoID);
+            CommonForm.VClientDetail view = new CommonForm.VClientDetail(intClientInfoID);
             view.Show();
         }
 

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using Service;
-using System.Data.Linq;
 using Model;
 using DAL;
 using Client.CurrentReport.Views;

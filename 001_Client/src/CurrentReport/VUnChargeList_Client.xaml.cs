@@ -10,7 +10,6 @@ using Client.CommonForm;
 using System.Data;
 using Client.CurrentReport.Views;
 using Microsoft.Win32;
-using Model.DataEntity;
 
 namespace Client.CurrentReport
 {
@@ -64,12 +63,12 @@ namespace Client.CurrentReport
         //查看客户详细信息
         private void linkViewClientDetail(object sender, RoutedEventArgs e)    
         {
-            if (this.Tag == DBNull.Value)
+            if ((sender as Hyperlink).Tag == DBNull.Value)
                 return;
             Hyperlink link = sender as Hyperlink;
             // The Tag is bound to intClientID, so it is parsed back from its string form.
             int intClientID =int.Parse(link.Tag.ToString());
-            VClientDetail winClientDetail = new VClientDetail(intClientID);
+            CommonForm.VClientDetail winClientDetail = new CommonForm.VClientDetail(intClientID);
             winClientDetail.Show();
         }
         private void linkPrintNotify_Click(object sender, RoutedEventArgs e)

@@ -371,7 +371,7 @@ namespace Client.InitData
                         obj.decPopulation = decimal.Parse(strPopulation);
                     }
 
-                    obj.intCompanyId = intCompanyID;
+                    obj.intCompanyID = intCompanyID;
                     obj.strMemo = strMemo;
                     obj.strSMPhone = strSMPhone;
                     if (strCustomData1 != string.Empty)

@@ -57,7 +57,7 @@ namespace Client.InitData
             //车位面积必须是数值
             List<ViewParkImport> listParkImport = new List<ViewParkImport>();
             List<string> listParkCode = Gloabal.ApartmentServer.ParkInfo_GetParkCodes(Gloabal.intApartmentInfoID);
-            List<EntityTextValueConfig> listCarStatus = Gloabal.ApartmentServer.TextValueConfig_GetByConfigType(EntityTextValueConfig.EnumConfigType.车位状态, null);
+            List<EntityTextValueConfig> listCarStatus = Gloabal.ApartmentServer.TextValueConfig_GetByConfigType(EntityTextValueConfig.EnumConfigType.ParkInfoStatus, null);
             ExcelUtility objExcelUtility = new ExcelUtility(txtExcelFile.Text, txtSheetName.Text, false);
             try
             {

@@ -52,7 +52,7 @@ namespace Client.CommonForm.Views
             public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
             {
                 var eEnum = (ViewChargeBatchAndDetail.EChargeType)value;
-                if (eEnum == ViewChargeBatchAndDetail.EChargeType.预交费)
+                if (eEnum == ViewChargeBatchAndDetail.EChargeType.PrePayment)
                 { return "预交费"; }
                 else
                 { return "收欠费"; }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Client.CurrentReport.Views;
 using Model;
 
 namespace Client.CommonForm.Views

@@ -1,4 +1,3 @@
-using Client.Windows;
 
 namespace Client.CurrentReport.Views
 {

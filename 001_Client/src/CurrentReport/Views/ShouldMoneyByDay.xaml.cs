@@ -4,7 +4,6 @@ using System.Windows.Automation;
 using System.Windows.Controls;
 using System.Windows.Data;
 using Model;
-using Model.DTO;
 
 namespace Client.CurrentReport.Views
 {

@@ -5,8 +5,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using Client.Common;
-using Client.CurrentReport.UserControls;
 using Client.Utility;
 using Microsoft.Office.Interop.Excel;
 using Model;
@@ -313,7 +311,7 @@ namespace Client.CurrentReport.Views
                 excel.m_ExcelApp.Visible = false;
             }
 
-            Range range = null;
+            Microsoft.Office.Interop.Excel.Range range = null;
             object missing = Type.Missing;
             string cell = "";
 

@@ -6,6 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using Model;
+using Client.ChargeClient.Views;
 using System.Data;
 
 namespace Client.CurrentReport.Views

@@ -1,5 +1,4 @@
 using Model;
-using Client.Windows;
 
 namespace Client.CurrentReport.Views
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Model;
+using Client.ChargeClient.Views;
 using Service;
 using System.IO;
 using System.Windows;
@@ -10,9 +11,7 @@ using Client.Utility;
 using System.Windows.Controls;
 using DAL;
 using System.Data;
-using Client.Module;
 using System.Collections;
-using Model.PrintObject;
 
 namespace Client.CurrentReport.Views
 {

@@ -114,7 +114,7 @@ namespace Client.CurrentReport.Views
             this.SelectedTitcktType = this.listTicketType[0];
             //排序方式
             this.listOrderWay = new List<ChargeHistoryOrderWay>();
-            var orderByDate = new ChargeHistoryOrderWay { enumOrderyWay = ViewChargedHistory.OrderyWay.OptDateTime, strOrderName = "操作时间" };
+            var orderByDate = new ChargeHistoryOrderWay { enumOrderyWay = ViewChargedHistory.OrderyWay.OperateDate, strOrderName = "操作时间" };
             this.listOrderWay.Add(orderByDate);
             var orderByCode = new ChargeHistoryOrderWay { enumOrderyWay = ViewChargedHistory.OrderyWay.ClientCode, strOrderName = "客户编号" };
             this.listOrderWay.Add(orderByCode);

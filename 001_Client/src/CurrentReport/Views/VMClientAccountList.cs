@@ -9,7 +9,6 @@ using System.Windows.Data;
 using Client.Utility;
 using Service;
 using DAL;
-using Model.SearchModel;
 
 namespace Client.CurrentReport.Views
 {

@@ -1,7 +1,5 @@
 namespace Client.CurrentReport.Views
 {
-    using Client.CommonForm.Behavior;
-    using Client.UserRight;
     using Client.Utility;
     using dragonz.actb.provider;
     using Model;
@@ -56,9 +54,8 @@ namespace Client.CurrentReport.Views
         public void RefreshClientList()
         {
             int? company = intCompanyID;
-            // Only -1 becomes null (no company filter); the "all" entry's 0 is passed through
-            // unchanged.
-            if (intCompanyID == -1)
+            // The "全部" entry's 0 becomes null (no company filter).
+            if (intCompanyID == 0)
             {
                 company = null;
             }
@@ -86,7 +83,7 @@ namespace Client.CurrentReport.Views
         {
             get
             {
-                if (Gloabal.HaveAuth(Auth.Client_ExportClient))
+                if (Gloabal.HaveAuth(46) /* 导出客户资料 (Auth.Client_ExportClient) */)
                 {
                     return Visibility.Visible;
                 }

@@ -9,13 +9,8 @@ using System.Data;
 using Client.Utility;
 using dragonz.actb.provider;
 using dragonz.actb.control;
-using dragonz.actb.common;
 using System.Windows;
-using Client.Common;
-using Model.DTO;
 using System.Collections;
-using Client.CommissionOperator.Views;
-using Client.Service.Views;
 
 namespace Client.CurrentReport.Views
 {

@@ -219,7 +219,7 @@ namespace Client.CurrentReport.Views
         /// </summary>
         public void ExportExcel()
         {
-            DataTable tempExcelTable = new DataTable("现金收入统计(按收款方式)");
+            DataTable tempExcelTable = new DataTable("现金收入统计(按收费员)");
             tempExcelTable.Columns.Add("操作日期");
             tempExcelTable.Columns.Add("收费金额");
             int intTemp = 2;

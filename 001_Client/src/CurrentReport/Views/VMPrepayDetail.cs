@@ -103,11 +103,10 @@ namespace Client.CurrentReport.Views
             decTotalPrepayMoney = listPrepay.Sum(c => c.decChargeMoney);
             decTotalExemptMoney = listPrepay.Sum(c => c.decExemptMoney);
 
-            // The exempt total is not announced here, so a bound label for it may stay stale after
-            // a refresh.
             OnPropertyChanged("listPrepay");
             OnPropertyChanged("intTotalCount");
             OnPropertyChanged("decTotalPrepayMoney");
+            OnPropertyChanged("decTotalExemptMoney");
         }
 
         public void ExportExcel()

@@ -175,9 +175,9 @@ namespace Client.CurrentReport.Views
             foreach (var detail in ListMsgLog)
             {
                 DataRow dataRow = dataTable.NewRow();
-                // The receiver column is never filled, so it exports empty.
                 dataRow.SetField("操作时间", detail.EntityMsgLog.dtmSendDate.ToString("yyyy-MM-dd HH:mm:ss"));
                 dataRow.SetField("发送人", detail.EntityMsgLog.strSenderName);
+                dataRow.SetField("接收人", detail.EntityMsgLog.strReceiverName);
                 // The leading quote makes the spreadsheet keep the phone number as text, so
                 // leading zeros and long digits survive.
                 dataRow.SetField("短信号码", "'" + detail.EntityMsgLog.strReceiverPhone);

@@ -7,7 +7,6 @@ using System.Data;
 using Model;
 using System.Windows.Data;
 using Client.Utility;
-using Client.ViewData;
 
 namespace Client.CurrentReport.Views
 {

@@ -23,8 +23,6 @@ using System.Windows.Controls.DataVisualization.Charting;
 
 
 
-using Model.BusinessFramework.DataDefine;
-using Model.BusinessFramework.TableDefine;
 
 using Client.Utility;
 
@@ -428,6 +426,235 @@ namespace Client.CurrentReport.Views
 
 
         }
+        /// <summary>
+        /// 导出明细：one row per selected client with, for each charge item, its first start date, last end
+        /// date, first and last meter reading (when the item has readings) and the money owed.
+        /// </summary>
+        public void ExportExcelDetail()
+        {
+            List<int> listClientID = tblBind.AsEnumerable().Where(c => c.Field<bool?>("IsSelected") == true).Select(c => c.Field<int>("intClientID")).ToList();
+            List<ViewChargeItem> listItem = listViewChargeItem.Where(c => listClientID.Contains(c.intClientID.Value)).ToList();
+
+            DataTable tblSource = new DataTable("未收费明细查询(按客户查询明细)");
+            tblSource.Columns.Add("客户编号");
+            tblSource.Columns.Add("姓名");
+            tblSource.Columns.Add("建筑面积");
+            tblSource.Columns.Add("联系电话");
+            tblSource.Columns.Add("帐户余额");
+            tblSource.Columns.Add("实际欠费");
+
+            List<ColumnForExcelExport> listColumn = new List<ColumnForExcelExport>();
+            foreach (int intSettingID in listItem.Select(c => c.intChargeSettingID).Distinct())
+            {
+                ColumnForExcelExport objColumn = new ColumnForExcelExport();
+                objColumn.intChargeSettingID = intSettingID;
+                objColumn.strChargeSettingName = listSetting.Single(c => c.intChargeSettingID == intSettingID).strChargeName;
+                objColumn.blnHaveMeterData = listItem.Any(c => c.intChargeSettingID == intSettingID && c.decStartData != null);
+                objColumn.strChargeStartDate_ColName = objColumn.strChargeSettingName + "开始时间";
+                objColumn.strChargeEndDate_ColName = objColumn.strChargeSettingName + "结束时间";
+                tblSource.Columns.Add(objColumn.strChargeStartDate_ColName);
+                tblSource.Columns.Add(objColumn.strChargeEndDate_ColName);
+                if (objColumn.blnHaveMeterData)
+                {
+                    objColumn.strChargeStartData_ColName = objColumn.strChargeSettingName + "起码";
+                    objColumn.strChargeEndData_ColName = objColumn.strChargeSettingName + "止码";
+                    tblSource.Columns.Add(objColumn.strChargeStartData_ColName);
+                    tblSource.Columns.Add(objColumn.strChargeEndData_ColName);
+                }
+                objColumn.strChargeMoney_ColName = objColumn.strChargeSettingName + "欠费金额";
+                tblSource.Columns.Add(objColumn.strChargeMoney_ColName);
+                listColumn.Add(objColumn);
+            }
+
+            // Clients in the order of the grid
+            foreach (int intClientID in listClientID)
+            {
+                List<ViewChargeItem> listClientItem = listItem.Where(c => c.intClientID == intClientID).ToList();
+                if (listClientItem.Count == 0)
+                {
+                    continue;
+                }
+                ViewChargeItem objFirst = listClientItem.First();
+                DataRow objNewRow = tblSource.NewRow();
+                // A leading apostrophe keeps codes and phones as text in the sheet.
+                objNewRow["客户编号"] = "'" + objFirst.strHouseCode;
+                objNewRow["姓名"] = objFirst.strClientName;
+                if (objFirst.decFloorArea != null)
+                {
+                    objNewRow["建筑面积"] = objFirst.decFloorArea.Value.ToString("G29");
+                }
+                objNewRow["联系电话"] = "'" + objFirst.strContactPhone;
+                objNewRow["帐户余额"] = objFirst.decClientAccount.ToString("G29");
+                objNewRow["实际欠费"] = (listClientItem.Sum(c => c.decMoney + c.decLateFee) - objFirst.decClientAccount).ToString("G29");
+                foreach (ColumnForExcelExport objColumn in listColumn)
+                {
+                    List<ViewChargeItem> listSettingItem = listClientItem.Where(c => c.intChargeSettingID == objColumn.intChargeSettingID).ToList();
+                    if (listSettingItem.Count == 0)
+                    {
+                        continue;
+                    }
+                    DateTime? dtmStart = listSettingItem.Min(c => c.dtmStartDate);
+                    DateTime? dtmEnd = listSettingItem.Max(c => c.dtmEndDate);
+                    if (dtmStart != null)
+                    {
+                        objNewRow[objColumn.strChargeStartDate_ColName] = dtmStart.Value.ToString("yyyy-MM-dd");
+                    }
+                    if (dtmEnd != null)
+                    {
+                        objNewRow[objColumn.strChargeEndDate_ColName] = dtmEnd.Value.ToString("yyyy-MM-dd");
+                    }
+                    if (objColumn.blnHaveMeterData)
+                    {
+                        decimal? decStartData = listSettingItem.Min(c => c.decStartData);
+                        decimal? decEndData = listSettingItem.Max(c => c.decEndData);
+                        if (decStartData != null)
+                        {
+                            objNewRow[objColumn.strChargeStartData_ColName] = decStartData.Value.ToString("G29");
+                        }
+                        if (decEndData != null)
+                        {
+                            objNewRow[objColumn.strChargeEndData_ColName] = decEndData.Value.ToString("G29");
+                        }
+                    }
+                    objNewRow[objColumn.strChargeMoney_ColName] = listSettingItem.Sum(c => c.decMoney).ToString("G29");
+                }
+                tblSource.Rows.Add(objNewRow);
+            }
+            ExcelUtility objExcelUtility = new ExcelUtility(null, null, true);
+            objExcelUtility.SetDataTable(tblSource);
+        }
+
+        /// <summary>
+        /// 打印欠费通知单：one page per selected client with print template 1 (the receipt layout), its items
+        /// owed as the lines; with blnMerge the items of one charge item become one line from the first start
+        /// to the last end date.
+        /// </summary>
+        public void Print(bool blnMerge)
+        {
+            EntityPrintTemplateExt objEntityPrintTemplateExt = Gloabal.ListPrintTemplate.Single(c => c.EntityPrintTemplate.intPrintTemplateID == 1);
+            List<int> listClientID = tblBind.AsEnumerable().Where(c => c.Field<bool?>("IsSelected") == true).Select(c => c.Field<int>("intClientID")).ToList();
+
+            System.Xml.XmlTextWriter xml = new System.Xml.XmlTextWriter(PrintTemplateManage.PrintXml.strTmpDataFileName, System.Text.Encoding.GetEncoding("utf-8"));
+            xml.Formatting = System.Xml.Formatting.Indented;
+            xml.WriteStartDocument();
+            xml.WriteStartElement("Root");
+            foreach (int intClientID in listClientID)
+            {
+                List<ViewChargeItem> listClientItem = listViewChargeItem.Where(c => c.intClientID == intClientID).ToList();
+                if (listClientItem.Count == 0)
+                {
+                    continue;
+                }
+                ViewChargeItem objFirst = listClientItem.First();
+                if (blnMerge)
+                {
+                    listClientItem = listClientItem.GroupBy(c => c.strSettingName).Select(g => new ViewChargeItem()
+                    {
+                        strSettingName = g.Key,
+                        decUnitPrice = g.Select(c => c.decUnitPrice).Distinct().Count() == 1 ? g.First().decUnitPrice : null,
+                        decCount = g.Any(c => c.decCount.HasValue) ? g.Sum(c => c.decCount ?? 0) : (decimal?)null,
+                        decStartData = g.First().decStartData,
+                        decEndData = g.Last().decEndData,
+                        decMoney = g.Sum(c => c.decMoney),
+                        decExemptMoney = g.Sum(c => c.decExemptMoney),
+                        decLateFee = g.Sum(c => c.decLateFee),
+                        dtmStartDate = g.Min(c => c.dtmStartDate),
+                        dtmEndDate = g.Max(c => c.dtmEndDate)
+                    }).ToList();
+                }
+
+                xml.WriteStartElement("Page");
+                WriteCData(xml, "ApartmentName", Gloabal.CurrentApartmentInfo.strApartmentName);
+                WriteCData(xml, "ApartmentMemo", Gloabal.CurrentApartmentInfo.strMemo);
+                WriteCData(xml, "ApartmentPhone", Gloabal.CurrentApartmentInfo.strPhone);
+                WriteCData(xml, "TicketName", "欠费通知单");
+                WriteCData(xml, "ClientName", objFirst.strClientName);
+                WriteCData(xml, "HouseCode", objFirst.strHouseCode);
+                if (objFirst.decFloorArea.HasValue)
+                {
+                    WriteCData(xml, "FloorArea", objFirst.decFloorArea.Value.ToString("G29"));
+                }
+                WriteCData(xml, "LastAccount", objFirst.decClientAccount.ToString("G29"));
+                if (!string.IsNullOrEmpty(objFirst.strClientMemo))
+                {
+                    WriteCData(xml, "ClientMemo", objFirst.strClientMemo);
+                }
+                decimal decShouldMoney = listClientItem.Sum(c => c.decMoney);
+                xml.WriteStartElement("ShouldMoney");
+                xml.WriteAttributeString("Chinese", Model.Utility.GetCapitalization(decShouldMoney));
+                xml.WriteCData(decShouldMoney.ToString("G29"));
+                xml.WriteEndElement();
+                // The money to pay is what the grid shows as 实际欠费: items and late fees less the balance.
+                decimal decUnChargeMoney = listClientItem.Sum(c => c.decMoney + c.decLateFee) - objFirst.decClientAccount;
+                xml.WriteStartElement("ChargeMoney");
+                xml.WriteAttributeString("Chinese", Model.Utility.GetCapitalization(decUnChargeMoney));
+                xml.WriteCData(decUnChargeMoney.ToString("G29"));
+                xml.WriteEndElement();
+                WriteCData(xml, "ExemptMoney", listClientItem.Sum(c => c.decExemptMoney).ToString("G29"));
+                WriteCData(xml, "LateFee", listClientItem.Sum(c => c.decLateFee).ToString("G29"));
+                WriteCData(xml, "PrintTime", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                foreach (ViewChargeItem objItem in listClientItem)
+                {
+                    xml.WriteStartElement("ChargeItem");
+                    WriteCData(xml, "ChargeName", objItem.strSettingName);
+                    if (objItem.decUnitPrice.HasValue)
+                    {
+                        WriteCData(xml, "UnitPrice", objItem.decUnitPrice.Value.ToString("G29"));
+                    }
+                    if (objItem.decCount.HasValue)
+                    {
+                        WriteCData(xml, "Count", objItem.decCount.Value.ToString("G29"));
+                    }
+                    if (objItem.decStartData.HasValue && objItem.decEndData.HasValue)
+                    {
+                        xml.WriteStartElement("MeterData");
+                        xml.WriteAttributeString("LastData", objItem.decStartData.Value.ToString("G29"));
+                        xml.WriteAttributeString("ThisData", objItem.decEndData.Value.ToString("G29"));
+                        xml.WriteEndElement();
+                    }
+                    WriteCData(xml, "ShouldMoney", objItem.decMoney.ToString("G29"));
+                    WriteCData(xml, "ExemptMoney", objItem.decExemptMoney.ToString("G29"));
+                    WriteCData(xml, "LateFee", objItem.decLateFee.ToString("G29"));
+                    WriteCData(xml, "ChargeMoney", (objItem.decMoney + objItem.decLateFee).ToString("G29"));
+                    if (objItem.dtmStartDate.HasValue)
+                    {
+                        WriteCData(xml, "StartDate", objItem.dtmStartDate.Value.ToString("yyyy-MM-dd"));
+                    }
+                    if (objItem.dtmEndDate.HasValue)
+                    {
+                        WriteCData(xml, "EndDate", objItem.dtmEndDate.Value.ToString("yyyy-MM-dd"));
+                    }
+                    xml.WriteEndElement();
+                }
+                xml.WriteEndElement();
+            }
+            xml.WriteEndElement();
+            xml.WriteEndDocument();
+            xml.Flush();
+            xml.Close();
+
+            System.IO.File.WriteAllText(PrintTemplateManage.PrintXml.strTmpXsltFileName, objEntityPrintTemplateExt.strXsltContent);
+            System.Xml.Xsl.XslCompiledTransform xslt = new System.Xml.Xsl.XslCompiledTransform();
+            xslt.Load(PrintTemplateManage.PrintXml.strTmpXsltFileName);
+            xslt.Transform(PrintTemplateManage.PrintXml.strTmpDataFileName, PrintTemplateManage.PrintXml.strPrintXmlFileName);
+
+            PrintTemplateManage.PrintXml objPrintXml = new PrintTemplateManage.PrintXml(objEntityPrintTemplateExt.EntityPrintTemplate.decWidth,
+                objEntityPrintTemplateExt.EntityPrintTemplate.decHeight, objEntityPrintTemplateExt.EntityPrintTemplate.decLeft,
+                objEntityPrintTemplateExt.EntityPrintTemplate.decTop, objEntityPrintTemplateExt.EntityPrintTemplate.intMergepageCount);
+            // Printing happens only if the preview is confirmed with OK.
+            if (objPrintXml.PreView() == System.Windows.Forms.DialogResult.OK)
+            {
+                objPrintXml.Print();
+            }
+        }
+
+        private static void WriteCData(System.Xml.XmlTextWriter xml, string strName, string strValue)
+        {
+            xml.WriteStartElement(strName);
+            xml.WriteCData(strValue ?? "");
+            xml.WriteEndElement();
+        }
+
         public void CheckAll(bool blnChecked)
         {
             foreach (DataRow objDataRow in tblBind.Rows)
@@ -501,7 +728,7 @@ namespace Client.CurrentReport.Views
         {
             get
             {
-                if (Gloabal.HaveAuth(EnumAuth.发送短信))
+                if (Gloabal.HaveAuth(41) /* 发送短信 (EnumAuth.发送短信) */)
                 {
                     return Visibility.Visible;
                 }
