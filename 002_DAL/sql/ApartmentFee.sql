@@ -386,6 +386,8 @@ GO
 -- "proposed" are for MenuItem Tags of the missing VIndex.xaml, or for rights that callers name through enums that
 -- exist nowhere; the comment names the handler or enum member. User -1 (系统管理员) holds every right without
 -- link rows.
+SET IDENTITY_INSERT TblAuth ON
+GO
 INSERT INTO TblAuth (intAuthID, strAuthName, intParentAuthID, intSortNo) VALUES
 (1, N'收费管理', NULL, 1),                      -- proposed: top-level menu
 (2, N'报表查询', NULL, 2),                      -- proposed: top-level menu
@@ -487,13 +489,19 @@ INSERT INTO TblAuth (intAuthID, strAuthName, intParentAuthID, intSortNo) VALUES
 (131, N'修改收费批次', 5, 10),                  -- proposed: menuEditChargeBatch
 (132, N'调整收费标准', 5, 11)                   -- proposed: menuAdjustSettingDetail
 GO
+SET IDENTITY_INSERT TblAuth OFF
+GO
 
 -- 系统变量 (TblSystemVariable), one row per EntitySystemVariable.EnumSystemVariableID. Empty, not NULL: the alias
 -- text is parsed with Regex.Matches, which throws on null.
+SET IDENTITY_INSERT TblSystemVariable ON
+GO
 INSERT INTO TblSystemVariable (intSystemVariableID, chvVarValue) VALUES
 (2, N''),                                       -- SMSUserName 短信用户名
 (3, N''),                                       -- SMSPwd 短信密码
 (4, N'')                                        -- DisplayAlias 字段别名
+GO
+SET IDENTITY_INSERT TblSystemVariable OFF
 GO
 
 -- 文本-值配置 (TblTextValueConfig): the charge window picks the pay way whose intValue is 1 with Single
@@ -522,13 +530,21 @@ GO
 
 -- 登录用户 (TblUserInfo): the administrator. Id -1 is the 系统管理员 that Gloabal.HaveAuth lets through every
 -- right; the password is stored as typed (VLogin/VMLogin send the plain text to UserInfo_Validate).
+SET IDENTITY_INSERT TblUserInfo ON
+GO
 INSERT INTO TblUserInfo (intUserInfoID, strLoginName, strPwd, strRealName) VALUES
 (-1, N'admin', N'admin', N'系统管理员')
+GO
+SET IDENTITY_INSERT TblUserInfo OFF
 GO
 
 -- 打印模板 (TblPrintTemplate): 1 收据 (charge receipt), 3 派工单 (dispatch ticket). The XML/XSLT files are read
 -- from the server's template folder by these names (PrintTemplate_DownLoadFile); sizes in centimetres.
+SET IDENTITY_INSERT TblPrintTemplate ON
+GO
 INSERT INTO TblPrintTemplate (intPrintTemplateID, strTemplateName, strXmlFileName, strXsltFileName, decWidth, decHeight, decLeft, decTop, intMergepageCount) VALUES
 (1, N'收据', N'Receipt.xml', N'Receipt.xslt', 24.1, 9.3, 0, 0, 1),
 (3, N'派工单', N'ServiceTicket.xml', N'ServiceTicket.xslt', 21.0, 14.0, 0, 0, 1)
+GO
+SET IDENTITY_INSERT TblPrintTemplate OFF
 GO

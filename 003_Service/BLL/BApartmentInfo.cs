@@ -161,13 +161,7 @@ namespace BLL
         /// </summary>
         public void SortApartmentInfo(Dictionary<int, int> dicSort)
         {
-            InTransaction(() =>
-            {
-                foreach (KeyValuePair<int, int> kv in dicSort)
-                {
-                    m_DataMapper.ExeNoQuery("UPDATE TblApartmentInfo SET intSortNo = @p0 WHERE intApartmentInfoID = @p1", kv.Value, kv.Key);
-                }
-            });
+            SaveSortNo("TblApartmentInfo", "intApartmentInfoID", dicSort);
         }
 
         /// <summary>

@@ -88,13 +88,7 @@ namespace BLL
         /// </summary>
         public void SortBuilding(Dictionary<int, int> dicSort)
         {
-            InTransaction(() =>
-            {
-                foreach (KeyValuePair<int, int> kv in dicSort)
-                {
-                    m_DataMapper.ExeNoQuery("UPDATE TblBuilding SET intSortNo = @p0 WHERE intBuildingID = @p1", kv.Value, kv.Key);
-                }
-            });
+            SaveSortNo("TblBuilding", "intBuildingID", dicSort);
         }
     }
 }

@@ -90,13 +90,7 @@ namespace BLL
         /// </summary>
         public void SortChargeSettingInfo(Dictionary<int, int> dicSort)
         {
-            InTransaction(() =>
-            {
-                foreach (KeyValuePair<int, int> kv in dicSort)
-                {
-                    m_DataMapper.ExeNoQuery("UPDATE TblChargeSetting SET intSortNo = @p0 WHERE intChargeSettingID = @p1", kv.Value, kv.Key);
-                }
-            });
+            SaveSortNo("TblChargeSetting", "intChargeSettingID", dicSort);
         }
 
         /// <summary>

@@ -108,7 +108,7 @@ namespace BLL
                 return listClient;
             }
 
-            Dictionary<int, string> dicStatus = BHouse.GetBuildingStatusTexts(m_DataMapper, intApartmentInfoID);
+            Dictionary<int, string> dicStatus = BParkUser.GetConfigTexts(m_DataMapper, EntityTextValueConfig.EnumConfigType.BuildingStatus, intApartmentInfoID);
             for (int i = 0; i < listClient.Count; i++)
             {
                 string strStatus;
@@ -464,13 +464,7 @@ namespace BLL
         /// </summary>
         public void SortHouse(Dictionary<int, int> dicSort)
         {
-            InTransaction(() =>
-            {
-                foreach (KeyValuePair<int, int> kv in dicSort)
-                {
-                    m_DataMapper.ExeNoQuery("UPDATE TblHouse SET intSortNo = @p0 WHERE intHouseID = @p1", kv.Value, kv.Key);
-                }
-            });
+            SaveSortNo("TblHouse", "intHouseID", dicSort);
         }
 
         #endregion
@@ -486,21 +480,36 @@ namespace BLL
             List<EntityClient> listClient = m_DataMapper.QueryByPKs<EntityClient>(listClientID ?? new List<int>()) ?? new List<EntityClient>();
             foreach (EntityClient objClient in listClient.Where(c => !string.IsNullOrEmpty(c.strSMPhone)))
             {
-                string strError = Sms.SmsGateway.Send(objClient.strSMPhone, strMsgContent);
+                string strError = SendMsg(m_DataMapper, intApartmentInfoID, strSenderName, objClient.strClientName, objClient.strSMPhone, strMsgContent);
                 if (!string.IsNullOrEmpty(strError))
                 {
                     return strError;
                 }
-                m_DataMapper.Insert(new EntityMsgLog
-                {
-                    intApartmentInfoID = intApartmentInfoID,
-                    strSenderName = strSenderName,
-                    strReceiverName = objClient.strClientName,
-                    strReceiverPhone = objClient.strSMPhone,
-                    strContent = strMsgContent,
-                    dtmSendDate = DateTime.Now
-                });
             }
+            return "";
+        }
+
+        /// <summary>
+        /// Sends one message through the SMS gateway and logs it (TblMsgLog); returns the gateway's error, with nothing
+        /// logged, or "" when sent.
+        /// </summary>
+        internal static string SendMsg(IDataMapper objDataMapper, int intApartmentInfoID, string strSenderName, string strReceiverName, string strReceiverPhone,
+            string strContent)
+        {
+            string strError = Sms.SmsGateway.Send(strReceiverPhone, strContent);
+            if (!string.IsNullOrEmpty(strError))
+            {
+                return strError;
+            }
+            objDataMapper.Insert(new EntityMsgLog
+            {
+                intApartmentInfoID = intApartmentInfoID,
+                strSenderName = strSenderName,
+                strReceiverName = strReceiverName,
+                strReceiverPhone = strReceiverPhone,
+                strContent = strContent,
+                dtmSendDate = DateTime.Now
+            });
             return "";
         }
 
@@ -577,12 +586,6 @@ namespace BLL
 
         #region 内部
 
-        private int GetApartmentInfoID(int intBuildingID)
-        {
-            EntityBuilding objBuilding = m_DataMapper.QueryByPK<EntityBuilding>(intBuildingID);
-            return objBuilding == null ? 0 : objBuilding.intApartmentInfoID;
-        }
-
         /// <summary>
         /// 小区的在住客户
         /// </summary>
@@ -591,37 +594,6 @@ namespace BLL
             return m_DataMapper.QueryForIntList(
                 "SELECT c.intClientID FROM TblClient c JOIN TblHouse h ON c.intHouseID = h.intHouseID JOIN TblBuilding b ON h.intBuildingID = b.intBuildingID "
                 + "WHERE b.intApartmentInfoID = @p0 AND c.blnIsLiving = @p1", intApartmentInfoID, true);
-        }
-
-        private static string LikeFilter(string strColumn, string strText, List<object> listValue)
-        {
-            if (string.IsNullOrEmpty(strText))
-            {
-                return "";
-            }
-            listValue.Add("%" + strText + "%");
-            return " AND " + strColumn + " LIKE @p" + (listValue.Count - 1);
-        }
-
-        private static string EqualFilter(string strColumn, object objValue, List<object> listValue)
-        {
-            if (objValue == null)
-            {
-                return "";
-            }
-            listValue.Add(objValue);
-            return " AND " + strColumn + " = @p" + (listValue.Count - 1);
-        }
-
-        private static string InFilter(string strColumn, List<int> listID, List<object> listValue)
-        {
-            if (listID == null || listID.Count == 0)
-            {
-                return "";
-            }
-            string strIn = BHouse.Params(listValue.Count, listID.Count);
-            listValue.AddRange(listID.Cast<object>());
-            return " AND " + strColumn + " IN (" + strIn + ")";
         }
 
         #endregion

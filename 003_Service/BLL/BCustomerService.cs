@@ -58,36 +58,16 @@ namespace BLL
                 listValue.Add(dtmRegistEndDate.Value.Date.AddDays(1));
                 strWhere += " AND s.dtmRegistTime < @p" + (listValue.Count - 1);
             }
-            if (!string.IsNullOrEmpty(strHouseCode))
-            {
-                listValue.Add("%" + strHouseCode + "%");
-                strWhere += " AND h.strHouseCode LIKE @p" + (listValue.Count - 1);
-            }
+            strWhere += LikeFilter("h.strHouseCode", strHouseCode, listValue);
             if (!string.IsNullOrEmpty(strClientOrAreaName))
             {
                 listValue.Add("%" + strClientOrAreaName + "%");
                 strWhere += " AND (c.strClientName LIKE @p" + (listValue.Count - 1) + " OR s.strPublicAreaName LIKE @p" + (listValue.Count - 1) + ")";
             }
-            if (listBuildingID != null && listBuildingID.Count > 0)
-            {
-                strWhere += " AND h.intBuildingID IN (" + BHouse.Params(listValue.Count, listBuildingID.Count) + ")";
-                listValue.AddRange(listBuildingID.Cast<object>());
-            }
-            if (intServiceType.HasValue)
-            {
-                listValue.Add(intServiceType.Value);
-                strWhere += " AND s.intServiceType = @p" + (listValue.Count - 1);
-            }
-            if (!string.IsNullOrEmpty(strPrintSn))
-            {
-                listValue.Add("%" + strPrintSn + "%");
-                strWhere += " AND s.strPrintSn LIKE @p" + (listValue.Count - 1);
-            }
-            if (intStatus.HasValue)
-            {
-                listValue.Add(intStatus.Value);
-                strWhere += " AND s.intStatus = @p" + (listValue.Count - 1);
-            }
+            strWhere += InFilter("h.intBuildingID", listBuildingID, listValue);
+            strWhere += EqualFilter("s.intServiceType", intServiceType, listValue);
+            strWhere += LikeFilter("s.strPrintSn", strPrintSn, listValue);
+            strWhere += EqualFilter("s.intStatus", intStatus, listValue);
             return QueryViews(intApartmentInfoID, strWhere, listValue);
         }
 

@@ -453,7 +453,7 @@ namespace BLL
                     listChunk.Add(int.MinValue);
                 }
                 List<object> listValue = new List<object>(values);
-                string strIn = string.Join(",", listChunk.Select((c, j) => "@p" + (values.Length + j)));
+                string strIn = BHouse.Params(values.Length, listChunk.Count);
                 listValue.AddRange(listChunk.Cast<object>());
                 DataTable tblChunk = objDataMapper.QueryForDataTable(string.Format(strSql, strIn), listValue.ToArray());
                 if (tblResult == null)

@@ -158,9 +158,9 @@ namespace BLL
                 {
                     return;
                 }
-                EntityBuilding objBuilding = m_DataMapper.QueryByPK<EntityBuilding>(listHouse[0].intBuildingID);
+                int intApartmentInfoID = GetApartmentInfoID(listHouse[0].intBuildingID);
                 DeleteHouses(m_DataMapper, listHouse.Select(c => c.intHouseID).ToList());
-                WriteOperateLog("客户", strOperateman, "删除客户：" + string.Join(",", listHouse.Select(c => c.strHouseCode)), objBuilding == null ? 0 : objBuilding.intApartmentInfoID);
+                WriteOperateLog("客户", strOperateman, "删除客户：" + string.Join(",", listHouse.Select(c => c.strHouseCode)), intApartmentInfoID);
             });
         }
 
@@ -207,7 +207,7 @@ namespace BLL
                 "SELECT b.strBuildingName, h.intBuildingStatus, COUNT(*) AS intCount FROM TblHouse h JOIN TblBuilding b ON h.intBuildingID = b.intBuildingID "
                 + "WHERE b.intApartmentInfoID = @p0 GROUP BY b.intBuildingID, b.strBuildingName, b.intSortNo, h.intBuildingStatus ORDER BY b.intSortNo, b.intBuildingID",
                 intApartmentInfoID);
-            Dictionary<int, string> dicStatus = GetBuildingStatusTexts(m_DataMapper, intApartmentInfoID);
+            Dictionary<int, string> dicStatus = BParkUser.GetConfigTexts(m_DataMapper, EntityTextValueConfig.EnumConfigType.BuildingStatus, intApartmentInfoID);
             List<ViewBuildingStatus> listResult = new List<ViewBuildingStatus>();
             foreach (DataRow dr in dt.Rows)
             {
@@ -264,9 +264,8 @@ namespace BLL
                 List<EntityHouse> listHouse = m_DataMapper.QueryByPKs<EntityHouse>(listHouseID) ?? new List<EntityHouse>();
                 if (listHouse.Count > 0)
                 {
-                    EntityBuilding objBuilding = m_DataMapper.QueryByPK<EntityBuilding>(listHouse[0].intBuildingID);
                     WriteOperateLog("客户", strOperateman, string.Format("批量修改{0}为{1}：{2}", strName, decArea.ToString("G29"), string.Join(",", listHouse.Select(c => c.strHouseCode))),
-                        objBuilding == null ? 0 : objBuilding.intApartmentInfoID);
+                        GetApartmentInfoID(listHouse[0].intBuildingID));
                 }
             });
         }
@@ -296,25 +295,6 @@ namespace BLL
                 "SELECT COUNT(*) FROM TblHouse h JOIN TblBuilding b ON h.intBuildingID = b.intBuildingID WHERE b.intApartmentInfoID = @p0 AND h.strHouseCode = @p1 AND h.intHouseID <> @p2",
                 intApartmentInfoID, strHouseCode, intExcludeHouseID ?? 0);
             return Convert.ToInt32(objCount) > 0;
-        }
-
-        /// <summary>
-        /// 入住状态 intValue → 文字 (the estate's list, else the shared one)
-        /// </summary>
-        internal static Dictionary<int, string> GetBuildingStatusTexts(IDataMapper objDataMapper, int intApartmentInfoID)
-        {
-            Dictionary<int, string> dicStatus = new Dictionary<int, string>();
-            List<EntityTextValueConfig> listConfig = objDataMapper.QueryForList<EntityTextValueConfig>(
-                "SELECT * FROM TblTextValueConfig WHERE intConfigType = @p0 AND (intApartmentInfoID = @p1 OR intApartmentInfoID IS NULL) ORDER BY intTextValueID",
-                (int)EntityTextValueConfig.EnumConfigType.BuildingStatus, intApartmentInfoID);
-            foreach (EntityTextValueConfig objConfig in listConfig.OrderBy(c => c.intApartmentInfoID == null ? 1 : 0))
-            {
-                if (!dicStatus.ContainsKey(objConfig.intValue))
-                {
-                    dicStatus.Add(objConfig.intValue, objConfig.strText);
-                }
-            }
-            return dicStatus;
         }
 
         /// <summary>

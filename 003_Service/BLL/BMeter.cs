@@ -253,23 +253,8 @@ namespace BLL
             string strSql = "s.intApartmentInfoID = @p0 AND s.intChargeType = @p1 AND d.intCountType IN (@p2, @p3, @p4)";
             strSql += InFilter("s.intChargeSettingID", listChargeSettingID, listValue);
             strSql += InFilter("h.intBuildingID", listBuildingID, listValue);
-            if (!string.IsNullOrEmpty(strHouseCode))
-            {
-                listValue.Add("%" + strHouseCode + "%");
-                strSql += " AND h.strHouseCode LIKE @p" + (listValue.Count - 1);
-            }
+            strSql += LikeFilter("h.strHouseCode", strHouseCode, listValue);
             return strSql;
-        }
-
-        private static string InFilter(string strColumn, List<int> listID, List<object> listValue)
-        {
-            if (listID == null || listID.Count == 0)
-            {
-                return "";
-            }
-            string strIn = BHouse.Params(listValue.Count, listID.Count);
-            listValue.AddRange(listID.Cast<object>());
-            return " AND " + strColumn + " IN (" + strIn + ")";
         }
 
         /// <summary>

@@ -61,8 +61,7 @@ namespace BLL
             {
                 return;
             }
-            string strIn = string.Join(",", listOperateLogIDs.Select((c, i) => "@p" + i));
-            m_DataMapper.ExeNoQuery("DELETE FROM TblOperateLog WHERE intOperateLogID IN (" + strIn + ")",
+            m_DataMapper.ExeNoQuery("DELETE FROM TblOperateLog WHERE intOperateLogID IN (" + BHouse.Params(0, listOperateLogIDs.Count) + ")",
                 listOperateLogIDs.Cast<object>().ToArray());
         }
 

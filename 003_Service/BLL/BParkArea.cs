@@ -84,13 +84,7 @@ namespace BLL
         /// </summary>
         public void SortParkArea(Dictionary<int, int> dicSort)
         {
-            InTransaction(() =>
-            {
-                foreach (KeyValuePair<int, int> kv in dicSort)
-                {
-                    m_DataMapper.ExeNoQuery("UPDATE TblParkArea SET intSortNo = @p0 WHERE intParkAreaID = @p1", kv.Value, kv.Key);
-                }
-            });
+            SaveSortNo("TblParkArea", "intParkAreaID", dicSort);
         }
 
         /// <summary>

@@ -184,13 +184,7 @@ namespace BLL
         /// </summary>
         public void SortParkInfo(Dictionary<int, int> dicSort)
         {
-            InTransaction(() =>
-            {
-                foreach (KeyValuePair<int, int> kv in dicSort)
-                {
-                    m_DataMapper.ExeNoQuery("UPDATE TblParkInfo SET intSortNo = @p0 WHERE intParkInfoID = @p1", kv.Value, kv.Key);
-                }
-            });
+            SaveSortNo("TblParkInfo", "intParkInfoID", dicSort);
         }
 
         public void SetBatchBeginDate(List<int> listParkUserID, DateTime dtmBeginDate)
@@ -233,26 +227,6 @@ namespace BLL
         private int? ClientOf(int intApartmentInfoID, string strHouseCode)
         {
             return string.IsNullOrEmpty(strHouseCode) ? null : BParkInfo.GetLivingClientID(m_DataMapper, strHouseCode, intApartmentInfoID);
-        }
-
-        private static string EqualFilter(string strColumn, int? intValue, List<object> listValue)
-        {
-            if (!intValue.HasValue)
-            {
-                return "";
-            }
-            listValue.Add(intValue.Value);
-            return " AND " + strColumn + " = @p" + (listValue.Count - 1);
-        }
-
-        private static string LikeFilter(string strColumn, string strValue, List<object> listValue)
-        {
-            if (string.IsNullOrEmpty(strValue))
-            {
-                return "";
-            }
-            listValue.Add("%" + strValue + "%");
-            return " AND " + strColumn + " LIKE @p" + (listValue.Count - 1);
         }
 
         /// <summary>

@@ -418,20 +418,11 @@ namespace BLL
                 sbMsg.Replace("{欠费金额}", group.Sum(c => c.decMoney).ToString("G29"));
                 sbMsg.Replace("{违约金}", group.Sum(c => c.decLateFee).ToString("G29"));
                 sbMsg.Replace("{实欠金额}", (group.Sum(c => c.decMoney + c.decLateFee) - objFirst.decClientAccount).ToString("G29"));
-                string strError = Sms.SmsGateway.Send(objFirst.strSMPhone, sbMsg.ToString());
+                string strError = BClient.SendMsg(m_DataMapper, intApartmentInfoID, strSenderName, objFirst.strClientName, objFirst.strSMPhone, sbMsg.ToString());
                 if (!string.IsNullOrEmpty(strError))
                 {
                     return strError;
                 }
-                m_DataMapper.Insert(new EntityMsgLog
-                {
-                    intApartmentInfoID = intApartmentInfoID,
-                    strSenderName = strSenderName,
-                    strReceiverName = objFirst.strClientName,
-                    strReceiverPhone = objFirst.strSMPhone,
-                    strContent = sbMsg.ToString(),
-                    dtmSendDate = DateTime.Now
-                });
             }
             return "";
         }
@@ -830,8 +821,7 @@ namespace BLL
             }
             if (listChargeBatchID != null)
             {
-                int intFirst = listValue.Count;
-                strWhere += " AND b.intChargeBatchID IN (" + string.Join(",", listChargeBatchID.Select((c, i) => "@p" + (intFirst + i))) + ")";
+                strWhere += " AND b.intChargeBatchID IN (" + BHouse.Params(listValue.Count, listChargeBatchID.Count) + ")";
                 listValue.AddRange(listChargeBatchID.Cast<object>());
             }
             DataTable dtDetail = m_DataMapper.QueryForDataTable("SELECT d.intChargeBatchDetailID, d.intChargeBatchID, d.intChargeSettingID, d.intChargeStatus,"

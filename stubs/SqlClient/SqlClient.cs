@@ -1,5 +1,6 @@
 // Stand-in for SQL Server (System.Data.SqlClient): the classes and members 002_DAL calls, handing every
-// command to MariaDB through MySqlConnector and rewriting the few T-SQL forms MariaDB spells otherwise.
+// command to MariaDB through MySqlConnector and rewriting the few T-SQL forms MariaDB spells otherwise
+// (SET IDENTITY_INSERT, which MariaDB does not need, is taken as done).
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -75,6 +76,11 @@ namespace System.Data.SqlClient
         public int ExecuteNonQuery()
         {
             string backupFile;
+            if (TSql.IdentityInsert.IsMatch(CommandText))
+            {
+                // MariaDB always takes an explicit value for an AUTO_INCREMENT key.
+                return -1;
+            }
             if (TSql.TryBackup(CommandText, out backupFile))
             {
                 TSql.Dump(this, backupFile);
@@ -138,6 +144,7 @@ namespace System.Data.SqlClient
         private static readonly Regex Delete = new Regex(@"^(\s*)DELETE\s+(?!FROM\b)([\w\[\]\.]+)\s+WHERE\b", RegexOptions.IgnoreCase);
         private static readonly Regex Insert = new Regex(@"^(\s*INSERT\s+)(?:INTO\s+)?([\w\[\]\.]+)\s+VALUES\s*\(", RegexOptions.IgnoreCase);
         private static readonly Regex Identity = new Regex(@"\bIDENTITY\s*\(\s*\d+\s*,\s*\d+\s*\)", RegexOptions.IgnoreCase);
+        public static readonly Regex IdentityInsert = new Regex(@"^(\s*--[^\n]*\n)*\s*SET\s+IDENTITY_INSERT\s+[\w\[\]\.]+\s+(ON|OFF)\s*;?\s*$", RegexOptions.IgnoreCase);
         private static readonly Regex Backup = new Regex(@"^\s*BACKUP\s+DATABASE\s+\[?\w+\]?\s+TO\s+DISK\s*=\s*N?'([^']*)'", RegexOptions.IgnoreCase);
 
         public static string Rewrite(string sql, SqlCommand command)

@@ -29,67 +29,79 @@ namespace Client.ClientManage
 
 		private void btnOK_Click(object sender, RoutedEventArgs e)
 		{
-			if (_View.SelectedChargeSettingDetail == null)
+			if (CheckInput(_View, rbEndDate_Have.IsChecked == true, rbEndDate_No.IsChecked == true))
+			{
+				this.DialogResult = true;
+			}
+		}
+
+		/// <summary>
+		/// The checks of 确认, here and in VEditSettingForClient: false after a warning; true once the relation is
+		/// complete (the per-customer amount copied or dropped, an end date dropped when there is none).
+		/// </summary>
+		internal static bool CheckInput(VMAddSettingForClient objView, bool blnHaveEndDate, bool blnNoEndDate)
+		{
+			if (objView.SelectedChargeSettingDetail == null)
 			{
 				MessageBox.Show("请选择收费标准", "警告", MessageBoxButton.OK, MessageBoxImage.Warning);
-				return;
+				return false;
 			}
 			else
 			{
 				// A detail with decMoney of -3 means the amount and period are entered per
 				// customer. Only then are both required.
-				if (_View.SelectedChargeSettingDetail.decMoney == -3)
+				if (objView.SelectedChargeSettingDetail.decMoney == -3)
 				{
-					if(_View.AddedClientChargeSettingRelation.EntityClientChargeSettingRelation.intIntervalMonth == null)
+					if(objView.AddedClientChargeSettingRelation.EntityClientChargeSettingRelation.intIntervalMonth == null)
 					{
 						MessageBox.Show("请指定周期", "警告", MessageBoxButton.OK, MessageBoxImage.Warning);
-						return;
+						return false;
 					}
 				}
-				if (_View.SelectedChargeSettingDetail.decMoney == -3)
+				if (objView.SelectedChargeSettingDetail.decMoney == -3)
 				{
-					if (_View.AddedClientChargeSettingRelation.EntityClientChargeSettingRelation.decMoney == null)
+					if (objView.AddedClientChargeSettingRelation.EntityClientChargeSettingRelation.decMoney == null)
 					{
 						MessageBox.Show("请指定金额", "警告", MessageBoxButton.OK, MessageBoxImage.Warning);
-						return;
+						return false;
 					}
 					// The period must be at least 1 month.
-					if (_View.AddedClientChargeSettingRelation.EntityClientChargeSettingRelation.intIntervalMonth <= 0)
+					if (objView.AddedClientChargeSettingRelation.EntityClientChargeSettingRelation.intIntervalMonth <= 0)
 					{
 						MessageBox.Show("周期必须是大于0的整数", "警告", MessageBoxButton.OK, MessageBoxImage.Warning);
-						return;
+						return false;
 					}
 					// Copies the entered amount to the outer decMoney, which the customer's grid
 					// shows.
-					_View.AddedClientChargeSettingRelation.decMoney = _View.AddedClientChargeSettingRelation.EntityClientChargeSettingRelation.decMoney;
+					objView.AddedClientChargeSettingRelation.decMoney = objView.AddedClientChargeSettingRelation.EntityClientChargeSettingRelation.decMoney;
 				}
 				else
 				{
 					// Fixed-price details keep no per-customer amount, so a value typed earlier is
 					// dropped.
-					_View.AddedClientChargeSettingRelation.EntityClientChargeSettingRelation.decMoney = null;
+					objView.AddedClientChargeSettingRelation.EntityClientChargeSettingRelation.decMoney = null;
 				}
-				if (rbEndDate_Have.IsChecked == true)
+				if (blnHaveEndDate)
 				{
-					if (_View.AddedClientChargeSettingRelation.EntityClientChargeSettingRelation.dtmChargeEndDay == null)
+					if (objView.AddedClientChargeSettingRelation.EntityClientChargeSettingRelation.dtmChargeEndDay == null)
 					{
 						MessageBox.Show("请选择收费截止时间", "警告", MessageBoxButton.OK, MessageBoxImage.Warning);
-						return;
+						return false;
 					}
 					// An end date on the start day is accepted. Only an earlier end date is
 					// refused.
-					if (_View.AddedClientChargeSettingRelation.EntityClientChargeSettingRelation.dtmChargeEndDay.Value < _View.AddedClientChargeSettingRelation.EntityClientChargeSettingRelation.dtmChargeStartDay)
+					if (objView.AddedClientChargeSettingRelation.EntityClientChargeSettingRelation.dtmChargeEndDay.Value < objView.AddedClientChargeSettingRelation.EntityClientChargeSettingRelation.dtmChargeStartDay)
 					{
 						MessageBox.Show("结束时间不能小于开始时间", "警告", MessageBoxButton.OK, MessageBoxImage.Warning);
-						return;
+						return false;
 					}
 				}
-				if (rbEndDate_No.IsChecked == true)
+				if (blnNoEndDate)
 				{
 					// With "no end date" chosen, a date picked earlier is discarded.
-					_View.AddedClientChargeSettingRelation.EntityClientChargeSettingRelation.dtmChargeEndDay = null;
+					objView.AddedClientChargeSettingRelation.EntityClientChargeSettingRelation.dtmChargeEndDay = null;
 				}
-				this.DialogResult = true;
+				return true;
 			}
 		}
 	}

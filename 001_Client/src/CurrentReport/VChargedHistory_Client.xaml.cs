@@ -277,11 +277,11 @@ namespace Client.CurrentReport
         {
             if (this._View.tblBind == null || this._View.tblBind.AsEnumerable().Count(c => c.Field<bool>("blnChecked")) == 0)
             {
-                MessageBox.Show("请选择要撤销提交的数据", "", MessageBoxButton.OK, MessageBoxImage.Hand);
+                MessageBox.Show("请选择要审核通过的数据", "", MessageBoxButton.OK, MessageBoxImage.Hand);
                 return;
             }
 
-            // Approving uses the same 2-or-4 rule and the same prompts as withdrawing.
+            // Approving uses the same 2-or-4 rule and the same status prompt as withdrawing.
             int IntInvaliedCount = this._View.tblBind.AsEnumerable().Count(c =>
             {
                 return c.Field<bool>("blnChecked") == true
@@ -313,7 +313,7 @@ namespace Client.CurrentReport
         {
             if (this._View.tblBind == null || this._View.tblBind.AsEnumerable().Count(c => c.Field<bool>("blnChecked")) == 0)
             {
-                MessageBox.Show("请选择要撤销提交的数据", "", MessageBoxButton.OK, MessageBoxImage.Hand);
+                MessageBox.Show("请选择要审核不通过的数据", "", MessageBoxButton.OK, MessageBoxImage.Hand);
                 return;
             }
 

@@ -6,6 +6,7 @@ using Model;
 using System.Xml;
 using System.Windows;
 using System.IO;
+using Client.ChargeClient.Views;
 
 namespace Client.PrintTemplateManage
 {
@@ -193,10 +194,6 @@ namespace Client.PrintTemplateManage
         /// </summary>
         public static void PrintCharge(int intChargeBatchID, bool blnMerge, bool blnPreview, bool blnReprint)
         {
-            //收据
-            EntityPrintTemplateExt objEntityPrintTemplateExt = Gloabal.ListPrintTemplate.
-                Single(c => c.EntityPrintTemplate.intPrintTemplateID == 1);
-
             // The batch gives the header and the operate day; the lines are that day's charged lines of this batch.
             ViewChargeBatchAndDetail objViewChargeBatchAndDetail = Gloabal.ApartmentServer.ChargeBatch_GetChargeBatchAndDetail(intChargeBatchID);
             if (objViewChargeBatchAndDetail == null)
@@ -215,135 +212,32 @@ namespace Client.PrintTemplateManage
                 return;
             }
 
-            //合并打印：one line per charge item, its money summed and its dates from the first start to the last end
+            // The client and ticket type come from a charged line; merged lines do not carry them.
+            ViewChargedHistory objFirst = listLine.First();
+
+            //合并打印
             if (blnMerge)
             {
-                listLine = listLine.GroupBy(c => c.strChargeName).Select(g => new ViewChargedHistory()
-                {
-                    intChargeBatchID = intChargeBatchID,
-                    strChargeName = g.Key,
-                    decUnitPrice = g.Select(c => c.decUnitPrice).Distinct().Count() == 1 ? g.First().decUnitPrice : null,
-                    decCount = g.Any(c => c.decCount.HasValue) ? g.Sum(c => c.decCount ?? 0) : (decimal?)null,
-                    decStartData = g.First().decStartData,
-                    decEndData = g.Last().decEndData,
-                    decShouldMoney = g.Sum(c => c.decShouldMoney),
-                    decChargeMoney = g.Sum(c => c.decChargeMoney),
-                    decUseAccount = g.Sum(c => c.decUseAccount),
-                    decExemptMoney = g.Sum(c => c.decExemptMoney),
-                    decLateFee = g.Sum(c => c.decLateFee),
-                    dtmStartDate = g.Min(c => c.dtmStartDate),
-                    dtmEndDate = g.Max(c => c.dtmEndDate)
-                }).ToList();
+                listLine = ChargeReceipt.Merge(listLine);
             }
 
-            // A client's name, code, area and memo come from the client; a payer from outside (外单位) has a name only.
-            ViewChargedHistory objFirst = listLine.First();
-            ViewClientDetail objViewClientDetail = null;
-            if (objFirst.intClientID.HasValue)
-            {
-                objViewClientDetail = Gloabal.ApartmentServer.Client_GetViewClientDetail(objFirst.intClientID.Value);
-            }
-            string strClientName = objViewClientDetail != null ? objViewClientDetail.ClientDetail.strClientName : objFirst.strOuterClientName;
-            string strHouseCode = objViewClientDetail != null ? objViewClientDetail.HouseDetail.strHouseCode : "";
-
-            string strXmlTmp = PrintXml.strTmpDataFileName;
-            System.Xml.XmlTextWriter xmlWriter = new System.Xml.XmlTextWriter(strXmlTmp, System.Text.Encoding.GetEncoding("utf-8"));
-            xmlWriter.Formatting = Formatting.Indented;
-            xmlWriter.WriteStartDocument();
-            xmlWriter.WriteStartElement("Root");
-            xmlWriter.WriteStartElement("Page");
-
-            WriteCDataElement(xmlWriter, "ApartmentName", Gloabal.CurrentApartmentInfo.strApartmentName);
-            WriteCDataElement(xmlWriter, "ApartmentMemo", Gloabal.CurrentApartmentInfo.strMemo);
-            WriteCDataElement(xmlWriter, "ApartmentPhone", Gloabal.CurrentApartmentInfo.strPhone);
-            WriteCDataElement(xmlWriter, "TicketName", "收据");
-            WriteCDataElement(xmlWriter, "TicketType", objFirst.intTicketType.ToString());
-            WriteCDataElement(xmlWriter, "PrintSn", objBatch.strPrintSn);
-            WriteCDataElement(xmlWriter, "OperateMan", objBatch.strOperateMan);
-            WriteCDataElement(xmlWriter, "OperateDate", objBatch.dtmOperateDate.ToString("yyyy-MM-dd HH:mm:ss"));
-            WriteCDataElement(xmlWriter, "PayWay", objBatch.strPayWay);
-            if (!string.IsNullOrEmpty(objBatch.strBatchMemo))
-            {
-                WriteCDataElement(xmlWriter, "BatchMemo", objBatch.strBatchMemo);
-            }
-            WriteCDataElement(xmlWriter, "ClientName", strClientName);
-            WriteCDataElement(xmlWriter, "HouseCode", strHouseCode);
-            if (objViewClientDetail != null && objViewClientDetail.HouseDetail.decFloorArea != null)
-            {
-                WriteCDataElement(xmlWriter, "FloorArea", objViewClientDetail.HouseDetail.decFloorArea.Value.ToString("G29"));
-            }
-            WriteCDataElement(xmlWriter, "LastAccount", objBatch.decLastAccount.ToString("G29"));
-            WriteCDataElement(xmlWriter, "ThisAccount", objBatch.decThisAccount.ToString("G29"));
-            if (objViewClientDetail != null && !string.IsNullOrEmpty(objViewClientDetail.ClientDetail.strClientMemo))
-            {
-                WriteCDataElement(xmlWriter, "ClientMemo", objViewClientDetail.ClientDetail.strClientMemo);
-            }
-
-            // Totals, the two money totals also in capital Chinese words
-            decimal decShouldMoney = listLine.Sum(c => c.decShouldMoney);
-            xmlWriter.WriteStartElement("ShouldMoney");
-            xmlWriter.WriteAttributeString("Chinese", Model.Utility.GetCapitalization(decShouldMoney));
-            xmlWriter.WriteCData(decShouldMoney.ToString("G29"));
-            xmlWriter.WriteEndElement();
-
-            decimal decChargeMoney = listLine.Sum(c => c.decChargeMoney);
-            xmlWriter.WriteStartElement("ChargeMoney");
-            xmlWriter.WriteAttributeString("Chinese", Model.Utility.GetCapitalization(decChargeMoney));
-            xmlWriter.WriteCData(decChargeMoney.ToString("G29"));
-            xmlWriter.WriteEndElement();
-
-            WriteCDataElement(xmlWriter, "UseAccount", listLine.Sum(c => c.decUseAccount).ToString("G29"));
-            WriteCDataElement(xmlWriter, "ExemptMoney", listLine.Sum(c => c.decExemptMoney).ToString("G29"));
-            WriteCDataElement(xmlWriter, "LateFee", listLine.Sum(c => c.decLateFee).ToString("G29"));
-            WriteCDataElement(xmlWriter, "PrintTime", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
-
-            foreach (ViewChargedHistory c in listLine)
-            {
-                xmlWriter.WriteStartElement("ChargeItem");
-                WriteCDataElement(xmlWriter, "ChargeName", c.strChargeName);
-                if (c.decUnitPrice != null)
-                {
-                    WriteCDataElement(xmlWriter, "UnitPrice", c.decUnitPrice.Value.ToString("G29"));
-                }
-                if (c.decCount != null)
-                {
-                    WriteCDataElement(xmlWriter, "Count", c.decCount.Value.ToString("G29"));
-                }
-                if (c.decStartData != null && c.decEndData != null)
-                {
-                    xmlWriter.WriteStartElement("MeterData");
-                    xmlWriter.WriteAttributeString("LastData", c.decStartData.Value.ToString("G29"));
-                    xmlWriter.WriteAttributeString("ThisData", c.decEndData.Value.ToString("G29"));
-                    xmlWriter.WriteEndElement();
-                }
-                WriteCDataElement(xmlWriter, "ShouldMoney", c.decShouldMoney.ToString("G29"));
-                WriteCDataElement(xmlWriter, "ChargeMoney", c.decChargeMoney.ToString("G29"));
-                WriteCDataElement(xmlWriter, "UseAccount", c.decUseAccount.ToString("G29"));
-                WriteCDataElement(xmlWriter, "ExemptMoney", c.decExemptMoney.ToString("G29"));
-                WriteCDataElement(xmlWriter, "LateFee", c.decLateFee.ToString("G29"));
-                WriteDateElement(xmlWriter, "StartDate", c.dtmStartDate);
-                WriteDateElement(xmlWriter, "EndDate", c.dtmEndDate);
-                xmlWriter.WriteEndElement();
-            }
-
-            xmlWriter.WriteEndElement();
-            xmlWriter.WriteEndElement();
-            xmlWriter.WriteEndDocument();
-            xmlWriter.Flush();
-            xmlWriter.Close();
-
-            //用模板转换xml
-            File.WriteAllText(PrintXml.strTmpXsltFileName, objEntityPrintTemplateExt.strXsltContent);
-            System.Xml.Xsl.XslCompiledTransform xslt = new System.Xml.Xsl.XslCompiledTransform();
-            xslt.Load(PrintXml.strTmpXsltFileName);
-            xslt.Transform(strXmlTmp, PrintXml.strPrintXmlFileName);
+            //收据
+            ChargeReceiptPage objPage = new ChargeReceiptPage();
+            objPage.intTicketType = objFirst.intTicketType;
+            objPage.strPrintSn = objBatch.strPrintSn;
+            objPage.strOperateMan = objBatch.strOperateMan;
+            objPage.dtmOperateDate = objBatch.dtmOperateDate;
+            objPage.strPayWay = objBatch.strPayWay;
+            objPage.strBatchMemo = objBatch.strBatchMemo;
+            objPage.intClientID = objFirst.intClientID;
+            objPage.strOuterClientName = objFirst.strOuterClientName;
+            objPage.decLastAccount = objBatch.decLastAccount;
+            objPage.decThisAccount = objBatch.decThisAccount;
+            objPage.listLine = listLine;
+            ChargeReceipt.WriteXml(new List<ChargeReceiptPage>() { objPage });
 
             //打印文件
-            PrintXml pxPrintXml = new PrintXml(objEntityPrintTemplateExt.EntityPrintTemplate.decWidth,
-                objEntityPrintTemplateExt.EntityPrintTemplate.decHeight,
-                objEntityPrintTemplateExt.EntityPrintTemplate.decLeft,
-                objEntityPrintTemplateExt.EntityPrintTemplate.decTop,
-                objEntityPrintTemplateExt.EntityPrintTemplate.intMergepageCount);
+            PrintXml pxPrintXml = ChargeReceipt.NewPrintXml();
 
             // In preview mode printing happens only if the preview dialog returns OK.
             if (blnPreview && pxPrintXml.PreView() != System.Windows.Forms.DialogResult.OK)
@@ -354,33 +248,9 @@ namespace Client.PrintTemplateManage
 
             if (blnReprint)
             {
-                string strLogMemo = string.Format("客户编号:{0} 姓名:{1} 收费金额:{2} 打印流水号:{3}", strHouseCode, strClientName, decChargeMoney, objBatch.strPrintSn);
+                string strLogMemo = string.Format("客户编号:{0} 姓名:{1} 收费金额:{2} 打印流水号:{3}", objPage.strHouseCode, objPage.strClientName, listLine.Sum(c => c.decChargeMoney), objBatch.strPrintSn);
                 Gloabal.ApartmentServer.OperateLog_InsertOperateLog("补打收据", Gloabal.LoginUser.strRealName, strLogMemo, Gloabal.intApartmentInfoID);
             }
-        }
-
-        private static void WriteCDataElement(XmlTextWriter xmlWriter, string strName, string strValue)
-        {
-            xmlWriter.WriteStartElement(strName);
-            xmlWriter.WriteCData(strValue ?? "");
-            xmlWriter.WriteEndElement();
-        }
-
-        /// <summary>
-        /// A date as yyyy-MM-dd with its parts as attributes; nothing when there is no date.
-        /// </summary>
-        private static void WriteDateElement(XmlTextWriter xmlWriter, string strName, DateTime? dtm)
-        {
-            if (!dtm.HasValue)
-            {
-                return;
-            }
-            xmlWriter.WriteStartElement(strName);
-            xmlWriter.WriteAttributeString("Year", dtm.Value.Year.ToString());
-            xmlWriter.WriteAttributeString("Month", dtm.Value.Month.ToString());
-            xmlWriter.WriteAttributeString("Day", dtm.Value.Day.ToString());
-            xmlWriter.WriteCData(dtm.Value.ToString("yyyy-MM-dd"));
-            xmlWriter.WriteEndElement();
         }
     }
 }

@@ -9,8 +9,8 @@ using Model;
 namespace Client.ChargeClient.Views
 {
     /// <summary>
-    /// 收据的一页 of a charge that is not saved (yet): the preview before charging, the pre-print (预打印) and the
-    /// preview of an undo. The lines are ViewChargedHistory rows, as PrintHistory.PrintCharge reads a saved batch.
+    /// 收据的一页: of a saved batch (PrintHistory.PrintCharge), or of a charge that is not saved (yet): the preview
+    /// before charging, the pre-print (预打印) and the preview of an undo. The lines are ViewChargedHistory rows.
     /// </summary>
     public class ChargeReceiptPage
     {
@@ -25,11 +25,16 @@ namespace Client.ChargeClient.Views
         public decimal decLastAccount;
         public decimal decThisAccount;
         public List<ViewChargedHistory> listLine = new List<ViewChargedHistory>();
+        /// <summary>
+        /// Set when the page is written: the client name and house code it prints.
+        /// </summary>
+        public string strClientName;
+        public string strHouseCode;
     }
 
     /// <summary>
-    /// 收据数据: writes the receipt pages as the data XML in the elements PrintHistory.PrintCharge writes for a saved
-    /// batch, so that print template 1 prints both, and transforms it with the template into the file PrintXml reads.
+    /// 收据数据: writes the receipt pages as the data XML that print template 1 reads, and transforms it with the
+    /// template into the file PrintXml reads.
     /// </summary>
     public static class ChargeReceipt
     {
@@ -106,8 +111,8 @@ namespace Client.ChargeClient.Views
             {
                 objViewClientDetail = Gloabal.ApartmentServer.Client_GetViewClientDetail(objPage.intClientID.Value);
             }
-            string strClientName = objViewClientDetail != null ? objViewClientDetail.ClientDetail.strClientName : objPage.strOuterClientName;
-            string strHouseCode = objViewClientDetail != null ? objViewClientDetail.HouseDetail.strHouseCode : "";
+            objPage.strClientName = objViewClientDetail != null ? objViewClientDetail.ClientDetail.strClientName : objPage.strOuterClientName;
+            objPage.strHouseCode = objViewClientDetail != null ? objViewClientDetail.HouseDetail.strHouseCode : "";
 
             xmlWriter.WriteStartElement("Page");
             WriteCDataElement(xmlWriter, "ApartmentName", Gloabal.CurrentApartmentInfo.strApartmentName);
@@ -123,8 +128,8 @@ namespace Client.ChargeClient.Views
             {
                 WriteCDataElement(xmlWriter, "BatchMemo", objPage.strBatchMemo);
             }
-            WriteCDataElement(xmlWriter, "ClientName", strClientName);
-            WriteCDataElement(xmlWriter, "HouseCode", strHouseCode);
+            WriteCDataElement(xmlWriter, "ClientName", objPage.strClientName);
+            WriteCDataElement(xmlWriter, "HouseCode", objPage.strHouseCode);
             if (objViewClientDetail != null && objViewClientDetail.HouseDetail.decFloorArea != null)
             {
                 WriteCDataElement(xmlWriter, "FloorArea", objViewClientDetail.HouseDetail.decFloorArea.Value.ToString("G29"));

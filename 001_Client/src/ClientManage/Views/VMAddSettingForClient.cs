@@ -12,11 +12,19 @@ namespace Client.ClientManage.Views
     public class VMAddSettingForClient : ViewModelBase
     {
         public VMAddSettingForClient()
+            // Created once; every later selection overwrites fields on this same instance.
+            : this(new EntityClientChargeSettingRelationExt())
+        {
+        }
+
+        /// <summary>
+        /// Offers the plans for the given relation: a new one, or the copy VMEditSettingForClient edits.
+        /// </summary>
+        protected VMAddSettingForClient(EntityClientChargeSettingRelationExt objRelation)
         {
             // Only periodic plans (EnumChargetype.周期性费用) of the current apartment are offered.
             listChargeSetting = Gloabal.ApartmentServer.ChargeSetting_GetByChargeType(EntityChargeSetting.EnumChargetype.周期性费用, Gloabal.intApartmentInfoID);
-            // Created once; every later selection overwrites fields on this same instance.
-            AddedClientChargeSettingRelation = new EntityClientChargeSettingRelationExt();
+            AddedClientChargeSettingRelation = objRelation;
         }
         List<EntityChargeSetting> _listChargeSetting;
         public List<EntityChargeSetting> listChargeSetting
@@ -24,7 +32,7 @@ namespace Client.ClientManage.Views
             get { return _listChargeSetting; }
             set { _listChargeSetting = value; }
         }
-        EntityChargeSetting _SelectedChargeSetting;
+        protected EntityChargeSetting _SelectedChargeSetting;
          public EntityChargeSetting SelectedChargeSetting
         {
             get { return _SelectedChargeSetting; }
@@ -54,7 +62,7 @@ namespace Client.ClientManage.Views
                  else return Visibility.Collapsed;
              }
          }
-        EntityChargeSettingDetail _SelectedChargeSettingDetail;
+        protected EntityChargeSettingDetail _SelectedChargeSettingDetail;
          public EntityChargeSettingDetail SelectedChargeSettingDetail
          {
              get { return _SelectedChargeSettingDetail; }

@@ -1,25 +1,22 @@
 using Model;
-using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.Linq;
-using System.Windows;
 
 namespace Client.ClientManage.Views
 {
     /// <summary>
     /// Edits one charge relation of a client: the plan and detail it points at, the per-client period and
     /// amount, and the start and end dates. Works on a copy, so a cancelled edit leaves the listed row as it was.
+    /// The members are those of VMAddSettingForClient.
     /// </summary>
-    public class VMEditSettingForClient : ViewModelBase
+    public class VMEditSettingForClient : VMAddSettingForClient
     {
         public VMEditSettingForClient(EntityClientChargeSettingRelationExt objRelation)
+            : base(objRelation)
         {
             // The caller passes a shallow clone; the relation inside is cloned too, so the dialog never writes
             // into the row shown in the caller's list.
-            EditedClientChargeSettingRelation = objRelation;
             EditedClientChargeSettingRelation.EntityClientChargeSettingRelation = objRelation.EntityClientChargeSettingRelation.Clone();
 
-            listChargeSetting = Gloabal.ApartmentServer.ChargeSetting_GetByChargeType(EntityChargeSetting.EnumChargetype.周期性费用, Gloabal.intApartmentInfoID);
             EntityChargeSettingDetail objDetail = Gloabal.ApartmentServer.ChargeSettingDetail_GetByID(EditedClientChargeSettingRelation.EntityClientChargeSettingRelation.intChargeSettingDetailID);
             if (objDetail != null)
             {
@@ -32,57 +29,13 @@ namespace Client.ClientManage.Views
             }
         }
 
-        public List<EntityChargeSetting> listChargeSetting { get; set; }
-
-        EntityChargeSetting _SelectedChargeSetting;
-        public EntityChargeSetting SelectedChargeSetting
-        {
-            get { return _SelectedChargeSetting; }
-            set
-            {
-                _SelectedChargeSetting = value;
-                if (value != null)
-                {
-                    EditedClientChargeSettingRelation.strChargeName = value.strChargeName;
-                    listSettingDetail = Gloabal.ApartmentServer.ChargeSettingDetail_GetByChargeSettingID(value.intChargeSettingID).ToObservableCollection();
-                }
-                OnPropertyChanged("listSettingDetail");
-            }
-        }
-
-        EntityChargeSettingDetail _SelectedChargeSettingDetail;
-        public EntityChargeSettingDetail SelectedChargeSettingDetail
-        {
-            get { return _SelectedChargeSettingDetail; }
-            set
-            {
-                _SelectedChargeSettingDetail = value;
-                if (value != null)
-                {
-                    EditedClientChargeSettingRelation.EntityClientChargeSettingRelation.intChargeSettingDetailID = value.intChargeSettingDetailID;
-                    EditedClientChargeSettingRelation.decUnitPrice = value.decUnitPrice;
-                    EditedClientChargeSettingRelation.intCountType = value.intCountType;
-                    EditedClientChargeSettingRelation.decMoney = value.decMoney;
-                }
-                OnPropertyChanged("InputMoneyVisible");
-            }
-        }
-
         /// <summary>
-        /// The period and amount boxes are shown only for a detail whose amount is entered per client (-3).
+        /// The relation being edited (the one VMAddSettingForClient's members work on).
         /// </summary>
-        public Visibility InputMoneyVisible
+        public EntityClientChargeSettingRelationExt EditedClientChargeSettingRelation
         {
-            get
-            {
-                if (SelectedChargeSettingDetail != null && SelectedChargeSettingDetail.decMoney == -3)
-                    return Visibility.Visible;
-                return Visibility.Collapsed;
-            }
+            get { return AddedClientChargeSettingRelation; }
+            set { AddedClientChargeSettingRelation = value; }
         }
-
-        public EntityClientChargeSettingRelationExt EditedClientChargeSettingRelation { get; set; }
-
-        public ObservableCollection<EntityChargeSettingDetail> listSettingDetail { get; set; }
     }
 }

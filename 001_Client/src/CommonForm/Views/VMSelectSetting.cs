@@ -19,11 +19,19 @@ namespace Client.CommonForm.Views
         public List<EntityChargeSettingExt> listChargeSetting { get; set; }
 
         public VMSelectSetting()
+            // Every charge setting of the current apartment is offered.
+            : this(Gloabal.ListChargeSetting)
+        {
+        }
+
+        /// <summary>
+        /// Offers the given charge settings (VMSelectPeriodSetting passes the periodic ones), all starting unselected.
+        /// </summary>
+        protected VMSelectSetting(List<EntityChargeSetting> listSetting)
         {
             listSelectedID = new List<int>();
 
-            // Every charge setting of the current apartment is offered, all starting unselected.
-            this.listChargeSetting = Gloabal.ListChargeSetting.Select(c => new EntityChargeSettingExt
+            this.listChargeSetting = listSetting.Select(c => new EntityChargeSettingExt
             {
                 EntityChargeSetting = c,
                 IsSelected = false

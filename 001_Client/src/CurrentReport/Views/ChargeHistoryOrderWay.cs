@@ -1,5 +1,3 @@
-using Model;
-
 namespace Client.CurrentReport.Views
 {
     /// <summary>

@@ -71,8 +71,7 @@ namespace Client.CurrentReport.Views
             set
             {
                 _blnMergeItem = value;
-                // Setting the flag rebuilds the merged list at once. This needs listViewChargeItem
-                // to be loaded, so it throws if set before the first Query.
+                // Setting the flag rebuilds the merged list at once from the last Query's rows.
                 this.Refresh();
             }
         }
@@ -106,6 +105,11 @@ namespace Client.CurrentReport.Views
 
         public void Refresh()
         {
+            // Before the first Query there is nothing to merge.
+            if (this.listViewChargeItem == null)
+            {
+                return;
+            }
             // Rows are cloned because the merge rewrites end dates, counts and money in place.
             // Without the copies, toggling blnMergeItem would corrupt listViewChargeItem, and a
             // later Refresh could not rebuild from the original rows.

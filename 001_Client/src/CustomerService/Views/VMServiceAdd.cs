@@ -18,7 +18,7 @@ namespace Client.CustomerService.Views
     /// </summary>
     public class VMServiceAdd : ViewModelBase
     {
-        bool _blnIsClient;
+        protected bool _blnIsClient;
         /// <summary>
         /// 是否录入业主服务
         /// </summary>
@@ -69,7 +69,7 @@ namespace Client.CustomerService.Views
                 return objViewClient.strHouseCode + " " + objViewClient.strClientName;
             }
         }
-        ViewClient _objViewClient;
+        protected ViewClient _objViewClient;
         /// <summary>
         /// 当前选中的房产信息
         /// </summary>
@@ -115,24 +115,32 @@ namespace Client.CustomerService.Views
         public List<EntityTextValueConfig> listSentence { get; set; }
         public EntityCustomerService AddedEntityCustomerService { get; set; }
         public VMServiceAdd()
-        {
             // New requests start in the registered state, stamped with the current apartment and
             // the logged-in user's real name.
-            AddedEntityCustomerService = new EntityCustomerService()
+            : this(new EntityCustomerService()
             {
                 intApartmentInfoID = Gloabal.intApartmentInfoID,
                 strRegistPerson = Gloabal.LoginUser.strRealName,
                 intStatus = (int)EntityCustomerService.EnumStatus.未处理
-            };
-            listVisitWay = Gloabal.ApartmentServer.TextValueConfig_GetByConfigType(EntityTextValueConfig.EnumConfigType.VisitWay, null);
+            })
+        {
             // Defaults pick the first configured entry whose text contains the given word; if none
             // matches, the selection stays null and Save throws until the user picks one.
             SelectedVisitWay = listVisitWay.FirstOrDefault(c => c.strText.Contains("电话"));
-            listServiceType = Gloabal.ApartmentServer.TextValueConfig_GetByConfigType(EntityTextValueConfig.EnumConfigType.ServiceType, null);
             SelectedServiceType = listServiceType.FirstOrDefault(c => c.strText.Contains("派工"));
             // Written through the field so the constructor does not run the setter's clearing
             // logic before the view binds.
             _blnIsClient = true;
+        }
+
+        /// <summary>
+        /// Loads the pick lists for the given request (a new one, or a stored one being edited).
+        /// </summary>
+        protected VMServiceAdd(EntityCustomerService objEntityCustomerService)
+        {
+            AddedEntityCustomerService = objEntityCustomerService;
+            listVisitWay = Gloabal.ApartmentServer.TextValueConfig_GetByConfigType(EntityTextValueConfig.EnumConfigType.VisitWay, null);
+            listServiceType = Gloabal.ApartmentServer.TextValueConfig_GetByConfigType(EntityTextValueConfig.EnumConfigType.ServiceType, null);
             listSentence = Gloabal.ApartmentServer.TextValueConfig_GetByConfigType(EntityTextValueConfig.EnumConfigType.提醒用语_客服登记, Gloabal.intApartmentInfoID);
         }
 
@@ -192,9 +200,7 @@ namespace Client.CustomerService.Views
                 WriteCDataElement(writer, "RegistPerson", AddedEntityCustomerService.strRegistPerson);
             if (!string.IsNullOrEmpty(AddedEntityCustomerService.strRegistMemo))
                 WriteCDataElement(writer, "Memo", AddedEntityCustomerService.strRegistMemo);
-            // Shows the next serial number without using it up, so repeated previews show the same
-            // number.
-            WriteCDataElement(writer, "PrintSn", Gloabal.ApartmentServer.TextValueConfig_GetNextSerivceSnWithoutUpdate(Gloabal.intApartmentInfoID));
+            WriteCDataElement(writer, "PrintSn", GetPreviewPrintSn());
             writer.WriteEndElement();
             writer.WriteEndElement();
             writer.WriteEndDocument();
@@ -214,6 +220,15 @@ namespace Client.CustomerService.Views
             PrintXml print = new PrintXml(objTemplate.EntityPrintTemplate.decWidth, objTemplate.EntityPrintTemplate.decHeight,
                 objTemplate.EntityPrintTemplate.decLeft, objTemplate.EntityPrintTemplate.decTop, objTemplate.EntityPrintTemplate.intMergepageCount);
             return print.PreView();
+        }
+
+        /// <summary>
+        /// Shows the next serial number without using it up, so repeated previews show the same
+        /// number.
+        /// </summary>
+        protected virtual string GetPreviewPrintSn()
+        {
+            return Gloabal.ApartmentServer.TextValueConfig_GetNextSerivceSnWithoutUpdate(Gloabal.intApartmentInfoID);
         }
 
         /// <summary>

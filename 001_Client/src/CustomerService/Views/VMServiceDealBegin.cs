@@ -7,23 +7,29 @@ namespace Client.CustomerService.Views
 {
     class VMServiceDealBegin : ViewModelBase
     {
-        /// <summary>
-        /// Loads the existing deal record; if none exists yet, a new one is prepared with the
-        /// logged-in user as handler and recorder and the current time as start time.
-        /// </summary>
         public VMServiceDealBegin(int intCustomerServiceID)
         {
              objViewCustomerServiceDetail = Gloabal.ApartmentServer.CustomerService_GetViewCustomerServiceDetail(intCustomerServiceID);
-             objEntityDealCustomerService = Gloabal.ApartmentServer.DealCustomerService_GetByCustomerServiceID(intCustomerServiceID);
-             if (objEntityDealCustomerService == null)
-             {
-                 objEntityDealCustomerService = new EntityDealCustomerService();
-                 objEntityDealCustomerService.intCustomerServiceID = intCustomerServiceID;
-                 objEntityDealCustomerService.strDealPerson = Gloabal.LoginUser.strRealName;
-                 objEntityDealCustomerService.strWriteDealPerson = Gloabal.LoginUser.strRealName;
-                 objEntityDealCustomerService.dtmDealBeginTime = DateTime.Now;
-             }
+             objEntityDealCustomerService = GetDealCustomerService(intCustomerServiceID);
+        }
 
+        /// <summary>
+        /// Loads the existing deal record (here and in VMServiceDealEnd); if none exists yet, a new
+        /// one is prepared with the logged-in user as handler and recorder and the current time as
+        /// start time.
+        /// </summary>
+        internal static EntityDealCustomerService GetDealCustomerService(int intCustomerServiceID)
+        {
+             EntityDealCustomerService objDeal = Gloabal.ApartmentServer.DealCustomerService_GetByCustomerServiceID(intCustomerServiceID);
+             if (objDeal == null)
+             {
+                 objDeal = new EntityDealCustomerService();
+                 objDeal.intCustomerServiceID = intCustomerServiceID;
+                 objDeal.strDealPerson = Gloabal.LoginUser.strRealName;
+                 objDeal.strWriteDealPerson = Gloabal.LoginUser.strRealName;
+                 objDeal.dtmDealBeginTime = DateTime.Now;
+             }
+             return objDeal;
         }
         public Visibility ClientVisibility
         {
@@ -48,19 +54,25 @@ namespace Client.CustomerService.Views
         }
         public bool IsEditDealEnable
         {
-            get {
-                // User ID -1 may always edit; otherwise only the user recorded as writer, compared
-                // by real name, so two users with the same name can edit each other's records.
-                if (Gloabal.LoginUser.intUserInfoID == -1)
-                {
-                    return true;
-                }
-                if (objEntityDealCustomerService.strWriteDealPerson == Gloabal.LoginUser.strRealName)
-                {
-                    return true;
-                }
-                return false;
+            get { return CanEditDeal(objEntityDealCustomerService); }
+        }
+
+        /// <summary>
+        /// Whether the logged-in user may edit the deal record (here and in VMServiceDealEnd).
+        /// </summary>
+        internal static bool CanEditDeal(EntityDealCustomerService objDeal)
+        {
+            // User ID -1 may always edit; otherwise only the user recorded as writer, compared
+            // by real name, so two users with the same name can edit each other's records.
+            if (Gloabal.LoginUser.intUserInfoID == -1)
+            {
+                return true;
             }
+            if (objDeal.strWriteDealPerson == Gloabal.LoginUser.strRealName)
+            {
+                return true;
+            }
+            return false;
         }
         public void Save()
         {

@@ -16,15 +16,7 @@ namespace Client.CustomerService.Views
         /// </summary>
         public VMServiceDealEnd(int intCustomerServiceID)
         {
-            objEntityDealCustomerService = Gloabal.ApartmentServer.DealCustomerService_GetByCustomerServiceID(intCustomerServiceID);
-            if (objEntityDealCustomerService == null)
-            {
-                objEntityDealCustomerService = new EntityDealCustomerService();
-                objEntityDealCustomerService.intCustomerServiceID = intCustomerServiceID;
-                objEntityDealCustomerService.strDealPerson = Gloabal.LoginUser.strRealName;
-                objEntityDealCustomerService.strWriteDealPerson = Gloabal.LoginUser.strRealName;
-                objEntityDealCustomerService.dtmDealBeginTime = DateTime.Now;
-            }
+            objEntityDealCustomerService = VMServiceDealBegin.GetDealCustomerService(intCustomerServiceID);
 
             listSentence = Gloabal.ApartmentServer.TextValueConfig_GetByConfigType(EntityTextValueConfig.EnumConfigType.提醒用语_客服经理处理, Gloabal.intApartmentInfoID);
         }
@@ -34,14 +26,7 @@ namespace Client.CustomerService.Views
         /// </summary>
         public bool IsEditDealEnable
         {
-            get
-            {
-                if (Gloabal.LoginUser.intUserInfoID == -1)
-                {
-                    return true;
-                }
-                return objEntityDealCustomerService.strWriteDealPerson == Gloabal.LoginUser.strRealName;
-            }
+            get { return VMServiceDealBegin.CanEditDeal(objEntityDealCustomerService); }
         }
 
         /// <summary>
