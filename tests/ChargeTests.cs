@@ -187,6 +187,16 @@ public class ChargeTests
         Estate.Save(v);
         ViewChargeItem owed = e.Items(c, new DateTime(2025, 1, 31)).Single();
         Assert.Equal(new object[] { 40m, 5, true }, new object[] { owed.decMoney, owed.intChargeType, owed.intUnChargeID != null });
+        // February paid while the 缓交 entry and both parts of a split March are left unchecked: nothing more is owed
+        List<ViewChargeItem> due = e.Items(c, new DateTime(2025, 3, 31));
+        ViewChargeItem mar = due.Single(i => i.dtmStartDate == new DateTime(2025, 3, 1)), marRest = mar.Clone();
+        mar.decMoney = 70;
+        marRest.decMoney = 30;
+        mar.intChargeType = marRest.intChargeType = 5;
+        ViewChargeClientData feb = e.Data(c, due.Where(i => i.dtmStartDate == new DateTime(2025, 2, 1)));
+        feb.listUnChargeItem.AddRange(new[] { owed, mar, marRest });
+        Estate.Save(feb);
+        Assert.Equal(new[] { 40m, 100 }, e.Items(c, new DateTime(2025, 3, 31)).Select(i => i.decMoney));
         Estate.Save(e.Data(c, new[] { owed }));
         Assert.Empty(e.Items(c, new DateTime(2025, 1, 31)));
     }
@@ -234,9 +244,10 @@ public class ChargeTests
     {
         Estate e = new Estate();
         int c = e.Client("Z1");
-        e.Fee(c, 100);
+        int fee = e.Fee(c, 100);
         e.Add(new EntityClientAccount { intClientID = c, decAccount = 150 });
         e.Add(new EntityTextValueConfig { intConfigType = 3, intValue = 9, strText = "自动扣款", intApartmentInfoID = e.Apt });
+        m_Service.Uncharge_AddBatch(true, "Z1", e.Apt, null, null, fee, null, null, null, 50, null, null, "预存");   // not an autopay item
         List<ViewChargeItem> items = m_Service.GenChargeItem_GetAutopayItem(e.Apt, "Z1", null, 202502, null);
         Assert.Equal(new[] { 150m, 150 }, items.Select(i => i.decClientAccount));
         ViewChargeClientData v = e.Data(c, items);

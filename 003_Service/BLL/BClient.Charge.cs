@@ -233,7 +233,13 @@ namespace BLL
             }
             if (objData.listUnChargeItem != null)
             {
-                foreach (ViewChargeItem objItem in objData.listUnChargeItem)
+                // a row still owed by what it came from (an open arrears entry, meter reading or period this charge does not
+                // pay, e.g. a 缓交 entry left unchecked) stays owed by it and is not added again
+                foreach (ViewChargeItem objItem in objData.listUnChargeItem.Where(c => c.intUnChargeID != null
+                    ? objData.listChargeBatchDetail.Any(d => d.intUnChargeID == c.intUnChargeID) || objData.listChargePrepayDetail.Any(d => d.intUnChargeID == c.intUnChargeID)
+                    : c.intMeterID != null ? objData.listChargeBatchDetail.Any(d => d.EntityChargeBatchDetail.intMeterID == c.intMeterID)
+                    : c.intClientChargeSettingRelationID == null || objData.listChargeBatchDetail.Any(d => d.intClientChargeSettingRelationID == c.intClientChargeSettingRelationID
+                        && d.EntityChargeBatchDetail.dtmStartDate == c.dtmStartDate)))
                 {
                     objDataMapper.Insert(new EntityUnCharge
                     {

@@ -78,8 +78,9 @@ namespace BLL
                 return new List<ViewChargeItem>();
             }
             DateTime dtmMonthEnd = EnumHelper.LastDayOfMonth(new DateTime(intAutopayYearMonth / 100, intAutopayYearMonth % 100, 1));
+            // a 预存 entry is paid into the account, never out of it: autopay saves every item as a batch detail
             return Generate(m_DataMapper, intApartmentInfoID, listClientID, new DateTime(1900, 1, 1), dtmMonthEnd, listChargeSettingID,
-                false, false, false, m_strError);
+                false, false, false, m_strError).Where(c => c.intChargeType != (int)ViewChargeItem.EnumChargetype.预存).ToList();
         }
 
         /// <summary>

@@ -31,8 +31,9 @@ namespace Client.ChargeClient
         /// </summary>
         private void btnComputeLateFee_Click(object sender, RoutedEventArgs e)
         {
+            // Prepay rows have no period, so they take no late fee (as in the account-use dialog below).
             VComputeLatefee objForm = new VComputeLatefee
-                (_View.listViewChargeItem.ToList());
+                (_View.listViewChargeItem.Where(c => c.ViewChargeItem.intChargeType != (int)ViewChargeItem.EnumChargetype.预存).ToList());
             if (objForm.ShowDialog() == true)
             {
                 foreach (ViewComputeLateFee objViewLateFee in objForm._View.listLateFee)
