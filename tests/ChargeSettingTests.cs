@@ -106,6 +106,8 @@ public class ChargeSettingTests
         Assert.Equal("物业管理费", list[1].strChargeName);
         Assert.Equal(0.003m, list[1].decLateFeeRate);
         Assert.Equal(1, Count("SELECT COUNT(*) FROM TblOperateLog WHERE intApartmentInfoID = @p0 AND strOperateMan = @p1 AND strContent = @p2", intApt, Op, "修改收费项目：物业管理费"));
+        // the operate-log window filters by the types it lists (收费项目, 收费标准, 客户收费标准, 清空数据, ...)
+        Assert.Contains(m_Service.OperateLog_GetOperateLogList(intApt, null, null, "收费项目", Op, null), c => c.strContent == "修改收费项目：物业管理费");
     }
 
     [Fact]
@@ -170,6 +172,7 @@ public class ChargeSettingTests
         m_Service.ChargeSetting_ClearChargeSetting(Op, intApt);
         Assert.Equal(0, Count("SELECT COUNT(*) FROM TblChargeSetting WHERE intApartmentInfoID = @p0", intApt));
         Assert.Equal(1, Count("SELECT COUNT(*) FROM TblChargeSetting WHERE intApartmentInfoID = @p0", intOther));
+        Assert.Single(m_Service.OperateLog_GetOperateLogList(intApt, null, null, "清空数据", Op, "清空收费设置"));
     }
 
     [Fact]
@@ -225,6 +228,7 @@ public class ChargeSettingTests
         Assert.Null(Relation(intRelation));
         Assert.Equal(0, Count("SELECT COUNT(*) FROM TblMeter WHERE intMeterID = @p0", intMeter));
         Assert.Equal(4, Count("SELECT COUNT(*) FROM TblOperateLog WHERE intApartmentInfoID = @p0 AND strContent LIKE @p1", intApt, "%收费标准%"));
+        Assert.Equal(4, m_Service.OperateLog_GetOperateLogList(intApt, null, null, "收费标准", null, null).Count);
     }
 
     [Fact]
@@ -279,6 +283,7 @@ public class ChargeSettingTests
         Assert.Equal(new DateTime(2024, 1, 1), objUntouched.dtmChargeStartDay);
         Assert.Equal(new DateTime(2024, 6, 30), objUntouched.dtmChargeEndDay);
         Assert.Equal(4, Count("SELECT COUNT(*) FROM TblOperateLog WHERE intApartmentInfoID = @p0 AND strOperateMan = @p1 AND strContent LIKE @p2", intApt, Op, "%批量%"));
+        Assert.Equal(4, m_Service.OperateLog_GetOperateLogList(intApt, null, null, "客户收费标准", Op, "批量").Count);
     }
 
     [Fact]

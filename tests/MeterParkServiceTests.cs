@@ -431,6 +431,7 @@ public class MeterParkServiceTests
         Assert.Equal(0, Count("SELECT COUNT(*) FROM TblDealCustomerService WHERE intCustomerServiceID = @p0", intB));
         Assert.NotNull(Get<EntityCustomerService>(intKept));
         Assert.Equal(1, Count("SELECT COUNT(*) FROM TblOperateLog WHERE intApartmentInfoID = @p0 AND strOperateMan = @p1", intApt, Man));
+        Assert.Single(m_Service.OperateLog_GetOperateLogList(intApt, null, null, "清空数据", Man, "清空服务记录"));
     }
 
     #endregion

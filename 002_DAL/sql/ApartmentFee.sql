@@ -512,9 +512,14 @@ INSERT INTO TblTextValueConfig (intConfigType, intValue, strText, intApartmentIn
 (3, 2, N'自动扣款', NULL)
 GO
 
--- The lists no window edits, which registering a service request, reviewing it and recording a parking space pick
--- from: 5 ParkInfoStatus, 6 VisitWay, 7 ServiceType, 8 CustomerServiceReviewGrade.
+-- The lists no window edits, which a family member's relation, registering a service request (VMServiceAdd picks the
+-- type holding 派工 by default), reviewing it and recording a parking space pick from: 4 家庭关系, 5 ParkInfoStatus,
+-- 6 VisitWay, 7 ServiceType, 8 CustomerServiceReviewGrade.
 INSERT INTO TblTextValueConfig (intConfigType, intValue, strText, intApartmentInfoID) VALUES
+(4, 1, N'配偶', NULL),
+(4, 2, N'子女', NULL),
+(4, 3, N'父母', NULL),
+(4, 4, N'其他', NULL),
 (5, 1, N'空闲', NULL),
 (5, 2, N'已售', NULL),
 (5, 3, N'已租', NULL),
@@ -523,6 +528,7 @@ INSERT INTO TblTextValueConfig (intConfigType, intValue, strText, intApartmentIn
 (7, 1, N'维修', NULL),
 (7, 2, N'投诉', NULL),
 (7, 3, N'咨询', NULL),
+(7, 4, N'派工', NULL),
 (8, 1, N'满意', NULL),
 (8, 2, N'一般', NULL),
 (8, 3, N'不满意', NULL)

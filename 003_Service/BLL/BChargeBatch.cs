@@ -25,7 +25,7 @@ namespace BLL
                 m_DataMapper.ExeNoQuery("DELETE FROM TblChargeBatchDetail WHERE intChargeBatchID IN (" + strBatches + ")", intApartmentInfoID);
                 m_DataMapper.ExeNoQuery("DELETE FROM TblChargePrepayDetail WHERE intChargeBatchID IN (" + strBatches + ")", intApartmentInfoID);
                 m_DataMapper.ExeNoQuery("DELETE FROM TblChargeBatch WHERE intApartmentInfoID = @p0", intApartmentInfoID);
-                WriteOperateLog("清空收费数据", strOperateman, "清空了小区的全部收费记录", intApartmentInfoID);
+                WriteOperateLog("清空数据", strOperateman, "清空了小区的全部收费记录", intApartmentInfoID);
             });
         }
 
@@ -279,7 +279,7 @@ namespace BLL
                 objBatch.strBatchMemo = strBatchMemo;
                 objBatch.strOperateMan = strOperateMan;
                 m_DataMapper.Update(objBatch);
-                WriteOperateLog("修改收费记录", strOperateMan, string.Format("修改收费批次{0}：流水号{1} 收费时间{2:yyyy-MM-dd HH:mm:ss}",
+                WriteOperateLog("修改操作时间", strOperateMan, string.Format("修改收费批次{0}：流水号{1} 收费时间{2:yyyy-MM-dd HH:mm:ss}",
                     intChargeBatchID, strPrintSn, dtmOperateDate), objBatch.intApartmentInfoID);
             });
         }

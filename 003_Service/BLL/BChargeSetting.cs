@@ -25,7 +25,7 @@ namespace BLL
                     objEntityChargeSetting.intApartmentInfoID);
                 objEntityChargeSetting.intSortNo = objMax == null || objMax == DBNull.Value ? 0 : Convert.ToInt32(objMax) + 1;
                 m_DataMapper.Insert(objEntityChargeSetting);
-                WriteOperateLog("收费设置", strOperateman, "添加收费项目：" + objEntityChargeSetting.strChargeName, objEntityChargeSetting.intApartmentInfoID);
+                WriteOperateLog("收费项目", strOperateman, "添加收费项目：" + objEntityChargeSetting.strChargeName, objEntityChargeSetting.intApartmentInfoID);
                 return objEntityChargeSetting.intChargeSettingID;
             });
         }
@@ -53,7 +53,7 @@ namespace BLL
                     return;
                 }
                 DeleteSettings(m_DataMapper, new List<int> { intChargeSettingID });
-                WriteOperateLog("收费设置", strOperateman, "删除收费项目：" + objSetting.strChargeName, objSetting.intApartmentInfoID);
+                WriteOperateLog("收费项目", strOperateman, "删除收费项目：" + objSetting.strChargeName, objSetting.intApartmentInfoID);
             });
         }
 
@@ -70,7 +70,7 @@ namespace BLL
             InTransaction(() =>
             {
                 m_DataMapper.Update(objEntityChargeSetting);
-                WriteOperateLog("收费设置", strOperateman, "修改收费项目：" + objEntityChargeSetting.strChargeName, objEntityChargeSetting.intApartmentInfoID);
+                WriteOperateLog("收费项目", strOperateman, "修改收费项目：" + objEntityChargeSetting.strChargeName, objEntityChargeSetting.intApartmentInfoID);
             });
         }
 
@@ -152,7 +152,7 @@ namespace BLL
                 List<int> listSettingID = m_DataMapper.QueryForIntList(
                     "SELECT intChargeSettingID FROM TblChargeSetting WHERE intApartmentInfoID = @p0", intApartmentInfoID);
                 DeleteSettings(m_DataMapper, listSettingID);
-                WriteOperateLog("收费设置", strOperateman, string.Format("清空收费设置：删除{0}个收费项目", listSettingID.Count), intApartmentInfoID);
+                WriteOperateLog("清空数据", strOperateman, string.Format("清空收费设置：删除{0}个收费项目", listSettingID.Count), intApartmentInfoID);
             });
         }
 

@@ -140,7 +140,7 @@ namespace BLL
         private void WriteDetailLog(string strOperateman, string strAction, EntityChargeSettingDetail objDetail)
         {
             EntityChargeSetting objSetting = m_DataMapper.QueryByPK<EntityChargeSetting>(objDetail.intChargeSettingID);
-            WriteOperateLog("收费设置", strOperateman,
+            WriteOperateLog("收费标准", strOperateman,
                 string.Format("{0}收费标准：{1} {2}（编号{3}）", strAction, objSetting == null ? "" : objSetting.strChargeName, Describe(objDetail), objDetail.intChargeSettingDetailID),
                 objSetting == null ? 0 : objSetting.intApartmentInfoID);
         }

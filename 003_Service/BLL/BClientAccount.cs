@@ -61,7 +61,7 @@ namespace BLL
             InTransaction(() =>
             {
                 m_DataMapper.ExeNoQuery("DELETE FROM TblClientAccount WHERE intClientID IN (" + ClientsOfApartment + ")", intApartmentInfoID);
-                WriteOperateLog("清空帐户余额", strOperateman, "清空了小区的全部客户帐户余额", intApartmentInfoID);
+                WriteOperateLog("清空数据", strOperateman, "清空了小区的全部客户帐户余额", intApartmentInfoID);
             });
         }
 

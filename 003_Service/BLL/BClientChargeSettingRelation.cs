@@ -283,7 +283,7 @@ namespace BLL
         {
             int intApartmentInfoID;
             string strTarget = LogTarget(listRelationID, out intApartmentInfoID);
-            WriteOperateLog("客户收费设置", strOperateman, strAction + strTarget, intApartmentInfoID);
+            WriteOperateLog("客户收费标准", strOperateman, strAction + strTarget, intApartmentInfoID);
         }
 
         #endregion

@@ -122,7 +122,7 @@ namespace BLL
                 m_DataMapper.ExeNoQuery("DELETE FROM TblReviewCustomerService" + strIn, intApartmentInfoID);
                 m_DataMapper.ExeNoQuery("DELETE FROM TblDealCustomerService" + strIn, intApartmentInfoID);
                 int intCount = m_DataMapper.ExeNoQuery("DELETE FROM TblCustomerService WHERE intApartmentInfoID = @p0", intApartmentInfoID);
-                WriteOperateLog("客服管理", strOperateman, string.Format("清空服务记录：删除{0}条", intCount), intApartmentInfoID);
+                WriteOperateLog("清空数据", strOperateman, string.Format("清空服务记录：删除{0}条", intCount), intApartmentInfoID);
             });
         }
 

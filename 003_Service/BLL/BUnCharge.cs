@@ -25,7 +25,7 @@ namespace BLL
                 m_DataMapper.ExeNoQuery("DELETE FROM TblUnCharge WHERE intClientID IN (SELECT c.intClientID FROM TblClient c"
                     + " JOIN TblHouse h ON h.intHouseID = c.intHouseID JOIN TblBuilding b ON b.intBuildingID = h.intBuildingID WHERE b.intApartmentInfoID = @p0)",
                     intApartmentInfoID);
-                WriteOperateLog("清空挂账", strOperateman, "清空了小区的全部挂账记录", intApartmentInfoID);
+                WriteOperateLog("清空数据", strOperateman, "清空了小区的全部挂账记录", intApartmentInfoID);
             });
         }
 

@@ -427,6 +427,8 @@ namespace Client.InitData
             // Refreshes the cached client codes so later duplicate checks see the codes just
             // imported.
             Gloabal.RefreshHousecode();//导入成功，刷新下所有房的编号，且要求客户编号不能重复
+            // The server adds the buildings the sheet names that the compound lacks: reload the cached ones.
+            Gloabal.ListBuilding = Gloabal.ApartmentServer.Building_GetByApartmentInfoID(Gloabal.intApartmentInfoID);
             Close(); 
 
         }
