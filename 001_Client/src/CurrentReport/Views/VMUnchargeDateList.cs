@@ -1,14 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using Model;
 using Client.Utility;
 
 namespace Client.CurrentReport.Views
 {
     /// <summary>
-    /// 缴费日期提醒：the clients' charge settings whose charge start day falls in a range, narrowed by buildings,
-    /// house statuses, house code and client name.
+    /// 缴费日期提醒：the clients' charge settings whose first unpaid period (as the charge-item engine finds it, the
+    /// same that the home page counts) starts in a range, narrowed by buildings, house statuses, house code and
+    /// client name.
     /// </summary>
     class VMUnchargeDateList : ViewModelBase
     {
@@ -56,8 +58,29 @@ namespace Client.CurrentReport.Views
 
         public void Refresh()
         {
-            listViewClientAndSetting = Gloabal.ApartmentServer.Client_GetViewClientAndSetting(Gloabal.intApartmentInfoID, dtmMinChargeStartDay,
-                dtmMaxChargeStartDay, SelectedBuildingIDs, null, null, strHouseCode, strClientName, SelectedBuldingStatusIDs);
+            List<ViewClientAndSetting> listRelation = Gloabal.ApartmentServer.Client_GetViewClientAndSetting(Gloabal.intApartmentInfoID, null,
+                null, SelectedBuildingIDs, null, null, strHouseCode, strClientName, SelectedBuldingStatusIDs);
+            listViewClientAndSetting = new List<ViewClientAndSetting>();
+            if (listRelation.Count > 0)
+            {
+                // The periods owed by the end of the range (today without one), the earliest per charge setting.
+                string strError;
+                Dictionary<int, DateTime> dicFirstUnpaid = Gloabal.ApartmentServer.GenChargeItem_GetChargeItem(Gloabal.intApartmentInfoID,
+                    listRelation.Select(c => c.intClientID).Distinct().ToList(), new DateTime(1900, 1, 1), dtmMaxChargeStartDay, null, false, out strError)
+                    .Where(c => c.intClientChargeSettingRelationID.HasValue && c.dtmStartDate.HasValue)
+                    .GroupBy(c => c.intClientChargeSettingRelationID.Value)
+                    .ToDictionary(g => g.Key, g => g.Min(c => c.dtmStartDate.Value));
+                foreach (ViewClientAndSetting objRelation in listRelation)
+                {
+                    DateTime dtmFirstUnpaid;
+                    if (dicFirstUnpaid.TryGetValue(objRelation.intClientAndSettingID, out dtmFirstUnpaid)
+                        && (dtmMinChargeStartDay == null || dtmFirstUnpaid >= dtmMinChargeStartDay.Value.Date))
+                    {
+                        objRelation.dtmChargeStartDay = dtmFirstUnpaid;
+                        listViewClientAndSetting.Add(objRelation);
+                    }
+                }
+            }
             OnPropertyChanged("listViewClientAndSetting");
             OnPropertyChanged("intTotalCount");
         }
