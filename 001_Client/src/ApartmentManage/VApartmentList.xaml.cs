@@ -36,8 +36,8 @@ namespace Client.ApartmentManage
             VApartmentSort dialog = new VApartmentSort();
             bool? nullable = dialog.ShowDialog();
             if ((nullable.GetValueOrDefault() && nullable.HasValue)) {
-                // Reordering only reloads this list; the owner is not notified.
                 this._View.Refresh();
+                this.m_delegagteRreshApartment();
             }
         }
 

@@ -335,8 +335,7 @@ namespace Client.ParkManage
             if (MessageBox.Show("确认要删除吗?", "确认", MessageBoxButton.OKCancel, MessageBoxImage.Exclamation) == MessageBoxResult.OK)
             {
                 Button deleteActionButton = sender as Button;
-                // This Tag is bound to the park info ID, which identifies the space itself, unlike
-                // the edit button.
+                // This Tag is bound to the park info ID, which identifies the space itself.
                 int intParkInfoID = int.Parse(deleteActionButton.Tag.ToString());
                 _View.DeleteParkInfo(intParkInfoID);
             }

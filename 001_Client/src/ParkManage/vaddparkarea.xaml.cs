@@ -41,6 +41,11 @@ namespace Client.ParkManage
             // With the top-level option chosen, intParentAreaID is not set here.
             if (rbAddToSpecify.IsChecked == true)
             {
+                if (_View.SelectedParkArea == null)
+                {
+                    MessageBox.Show("请选择指定区域", "", MessageBoxButton.OK, MessageBoxImage.Error);
+                    return;
+                }
                 _View.AddedParkArea.intParentAreaID = _View.SelectedParkArea.intParkAreaID;
             }
             _View.Insert();

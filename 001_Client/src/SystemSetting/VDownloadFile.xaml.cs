@@ -54,6 +54,7 @@ namespace Client.SystemSetting
 					// cancelled download leaves a partial file.
 					if (objBackgroundWorker.CancellationPending)
 					{
+						e.Cancel = true;
 						break;
 					}
 					intCount++;
@@ -81,7 +82,7 @@ namespace Client.SystemSetting
 
 		/// <summary>
 		/// Runs on completion and on cancel alike. Both fill the bar and switch the button to
-		/// closing the window; a failed download says so on the button instead.
+		/// closing the window; a cancelled or failed download says so on the button instead.
 		/// </summary>
 		void objBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
@@ -89,7 +90,7 @@ namespace Client.SystemSetting
 			blnFinished = true;
 			double value = lngTotalDownloadedByte / 1024.0;
 			tbDownloaded.Text = value.ToString("N");
-			btnCancel.Content = e.Error == null ? "下载完成，关闭对话框" : "下载失败：" + e.Error.Message;
+			btnCancel.Content = e.Error != null ? "下载失败：" + e.Error.Message : e.Cancelled ? "下载已取消，关闭对话框" : "下载完成，关闭对话框";
 		}
 
 		private void btnCancel_Click(object sender, RoutedEventArgs e)

@@ -36,7 +36,7 @@ namespace Client.ChargeSettingManage.Views
 
         internal int Insert()
         {
-           return Gloabal.ApartmentServer.ChargeSetting_Insert(Gloabal.LoginUser.strLoginName, EntityChargeSetting);
+           return Gloabal.ApartmentServer.ChargeSetting_Insert(Gloabal.LoginUser.strRealName, EntityChargeSetting);
         }
 
         internal void Reset()

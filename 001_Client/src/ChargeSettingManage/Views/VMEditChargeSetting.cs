@@ -277,9 +277,9 @@ namespace Client.ChargeSettingManage.Views
 
         public void Save()
         {
-            // Sends the whole entity with the login name of the signed-in user. The name check
+            // Sends the whole entity with the real name of the signed-in user. The name check
             // should be run before this, because Save does not call it.
-            Gloabal.ApartmentServer.ChargeSetting_Update(Gloabal.LoginUser.strLoginName, EditedChargeSetting);
+            Gloabal.ApartmentServer.ChargeSetting_Update(Gloabal.LoginUser.strRealName, EditedChargeSetting);
         }
     }
 }
