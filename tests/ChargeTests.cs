@@ -184,7 +184,7 @@ public class ChargeTests
         rest.intChargeType = 5;
         ViewChargeClientData v = e.Data(c, new[] { jan });
         v.listUnChargeItem.Add(rest);
-        Estate.Save(v);
+        int split = Estate.Save(v);
         ViewChargeItem owed = e.Items(c, new DateTime(2025, 1, 31)).Single();
         Assert.Equal(new object[] { 40m, 5, true }, new object[] { owed.decMoney, owed.intChargeType, owed.intUnChargeID != null });
         // February paid while the 缓交 entry and both parts of a split March are left unchecked: nothing more is owed
@@ -197,8 +197,14 @@ public class ChargeTests
         feb.listUnChargeItem.AddRange(new[] { owed, mar, marRest });
         Estate.Save(feb);
         Assert.Equal(new[] { 40m, 100 }, e.Items(c, new DateTime(2025, 3, 31)).Select(i => i.decMoney));
-        Estate.Save(e.Data(c, new[] { owed }));
+        int paid = Estate.Save(e.Data(c, new[] { owed }));
         Assert.Empty(e.Items(c, new DateTime(2025, 1, 31)));
+        // the remainder's payment undone owes it again; the split batch undone then owes the period once, without its remainder
+        Func<int, int> Undo = b => m_Service.ChargeBatch_UndoCharge(b, new List<int> { Estate.Line(b).intChargeBatchDetailID }, null, "李四", null, "退款");
+        Undo(paid);
+        Assert.Equal(new[] { 40m }, e.Items(c, new DateTime(2025, 1, 31)).Select(i => i.decMoney));
+        Undo(split);
+        Assert.Equal(new[] { 100m }, e.Items(c, new DateTime(2025, 1, 31)).Select(i => i.decMoney));
     }
 
     [Fact]

@@ -77,7 +77,7 @@ public class MeterParkServiceTests
     #region 抄表
 
     [Fact]
-    public void MeterInputList_EveryMeterClient_StartsFromThePreviousEnd()
+    public void The_meter_input_list_holds_every_meter_client_starting_from_the_previous_end()
     {
         var (intApt, intBld) = NewCompound();
         EntityClient objA = NewClient(intBld, "M-1");
@@ -96,7 +96,7 @@ public class MeterParkServiceTests
     }
 
     [Fact]
-    public void SaveMeterData_UsageIsEndMinusStartTimesMultiplierPlusWaste()
+    public void Usage_is_end_minus_start_times_the_multiplier_plus_waste()
     {
         var (intApt, intBld) = NewCompound();
         NewStandard(intApt, "power", EntityUnCharge.EnumCountType.用电量, NewClient(intBld, "U-1"));
@@ -107,7 +107,7 @@ public class MeterParkServiceTests
     }
 
     [Fact]
-    public void MoveDataToMonth_IntoAFreeMonth_RefusedIntoATakenOne_QueryListOverMonths()
+    public void Readings_move_into_a_free_month_but_not_into_a_taken_one_and_are_listed_over_months()
     {
         var (intApt, intBld) = NewCompound();
         EntityChargeSettingDetail objWater = NewStandard(intApt, "water", EntityUnCharge.EnumCountType.用水量, NewClient(intBld, "V-1"), NewClient(intBld, "V-2"));
@@ -128,7 +128,7 @@ public class MeterParkServiceTests
     }
 
     [Fact]
-    public void EmptyData_OnlyReadingsNotCharged()
+    public void Emptying_clears_only_readings_not_yet_charged()
     {
         var (intApt, intBld) = NewCompound();
         NewStandard(intApt, "gas", EntityUnCharge.EnumCountType.用气量, NewClient(intBld, "E-1"), NewClient(intBld, "E-2"));
@@ -143,7 +143,7 @@ public class MeterParkServiceTests
     }
 
     [Fact]
-    public void ImportMeterData_TakesGoodRows_ReplacesOnlyWhenAsked()
+    public void A_meter_import_takes_the_good_rows_and_replaces_only_when_asked()
     {
         var (intApt, intBld) = NewCompound();
         NewStandard(intApt, "water", EntityUnCharge.EnumCountType.用水量, NewClient(intBld, "I-1"));
@@ -187,7 +187,7 @@ public class MeterParkServiceTests
     }
 
     [Fact]
-    public void ParkAreas_AddEditSortList_DeleteWithSpacesOrRefused_Clear()
+    public void Park_areas_are_added_edited_sorted_listed_deleted_with_their_spaces_or_refused_and_cleared()
     {
         var (intApt, _) = NewCompound();
         int intA = NewArea(intApt, "A");
@@ -217,7 +217,7 @@ public class MeterParkServiceTests
     }
 
     [Fact]
-    public void ParkUsers_HistoryAndCurrentOne_CurrentCannotBeDeleted()
+    public void Park_users_keep_their_history_and_the_current_one_cannot_be_deleted()
     {
         var (intApt, intBld) = NewCompound();
         NewClient(intBld, "H-2");
@@ -242,7 +242,7 @@ public class MeterParkServiceTests
     }
 
     [Fact]
-    public void ParkBatchEdits_Sort_Deletes()
+    public void Spaces_are_batch_edited_sorted_and_deleted()
     {
         var (intApt, _) = NewCompound();
         int intA = NewArea(intApt, "A");
@@ -275,7 +275,7 @@ public class MeterParkServiceTests
     }
 
     [Fact]
-    public void AddParkInfoAndUser_LinksTheHouseClient_RefusesATakenCodeOrUnknownHouse_ListHasEightFilters()
+    public void A_space_is_added_with_its_user_linked_to_the_house_client_a_taken_code_or_unknown_house_is_refused_and_the_list_has_eight_filters()
     {
         var (intApt, intBld) = NewCompound();
         EntityClient objClient = NewClient(intBld, "F-1");
@@ -308,7 +308,7 @@ public class MeterParkServiceTests
     }
 
     [Fact]
-    public void ImportPark_CreatesAreasByName_LinksTheClient_OverwritesAnExistingCode()
+    public void A_park_import_creates_areas_by_name_links_the_client_and_overwrites_an_existing_code()
     {
         var (intApt, intBld) = NewCompound();
         EntityClient objClient = NewClient(intBld, "R-1");
@@ -354,7 +354,7 @@ public class MeterParkServiceTests
     }
 
     [Fact]
-    public void RegisterAndEdit_TakeTheTicketNumberOnlyWhenPrinted()
+    public void Register_and_edit_take_the_ticket_number_only_when_printed()
     {
         var (intApt, _) = NewCompound();
         string strFirst = NextSn(intApt);
@@ -375,7 +375,7 @@ public class MeterParkServiceTests
     }
 
     [Fact]
-    public void ServiceStatus_RegisterHandlingDoneReviewed_OrForcedClose()
+    public void A_request_moves_from_registered_to_handling_to_done_and_reviewed_or_is_forced_closed()
     {
         var (intApt, intBld) = NewCompound();
         EntityClient objClient = NewClient(intBld, "C-1", "li");
@@ -405,7 +405,7 @@ public class MeterParkServiceTests
     }
 
     [Fact]
-    public void ServiceList_NineFilters_ClearByCompound()
+    public void The_service_list_has_nine_filters_and_is_cleared_by_compound()
     {
         var (intApt, intBld) = NewCompound();
         int intBld2 = Add(new EntityBuilding { intApartmentInfoID = intApt, strBuildingName = "b2" }).intBuildingID;

@@ -28,6 +28,7 @@ namespace Model
         private decimal _decExemptMoney;
         private string _strMemo;
         private DateTime _dtmInputDate;
+        private int? _intChargeBatchID;
 
         public int intUnChargeID
         {
@@ -298,6 +299,22 @@ namespace Model
                 {
                     _dtmInputDate = value;
                     base.OnPropertyChanged("dtmInputDate");
+                }
+            }
+        }
+
+        /// <summary>
+        /// the batch whose split left this entry (an unchecked remainder); undoing the line it was split from removes it while open
+        /// </summary>
+        public int? intChargeBatchID
+        {
+            get { return _intChargeBatchID; }
+            set
+            {
+                if (_intChargeBatchID != value)
+                {
+                    _intChargeBatchID = value;
+                    base.OnPropertyChanged("intChargeBatchID");
                 }
             }
         }

@@ -352,7 +352,8 @@ CREATE TABLE TblUnCharge (
     decLateFee DECIMAL(18,4) NOT NULL DEFAULT 0,
     decExemptMoney DECIMAL(18,4) NOT NULL DEFAULT 0,
     strMemo TEXT NULL,
-    dtmInputDate DATETIME NULL
+    dtmInputDate DATETIME NULL,
+    intChargeBatchID INT NULL
 )
 GO
 

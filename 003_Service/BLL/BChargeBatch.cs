@@ -84,7 +84,8 @@ namespace BLL
         /// <summary>
         /// 撤销收费 (冲红) of the chosen lines of a batch that are still charged (status 1): a new batch with the lines
         /// negated (status 3), the originals marked undone (status 2), so their periods, arrears entries and meter
-        /// readings are owed again; account use goes back into the fee's account and prepayments are taken back out.
+        /// readings are owed again (the open remainders the batch split from those lines are removed, not owed twice); account
+        /// use goes back into the fee's account and prepayments are taken back out.
         /// </summary>
         /// <returns>the new batch id; -1 when an account cannot cover the prepayment taken back (nothing is done);
         /// 0 when no chosen line is still charged</returns>
@@ -153,6 +154,12 @@ namespace BLL
                     {
                         BClientAccount.AddToAccount(m_DataMapper, intClientID.Value, objDetail.intChargeSettingID, objDetail.decUseAccount);
                     }
+                }
+                foreach (EntityUnCharge objRest in m_DataMapper.QueryForList<EntityUnCharge>("SELECT * FROM TblUnCharge u WHERE u.intChargeBatchID = @p0"
+                    + BUnCharge.OpenOnly, intOldChargeBatchID).Where(u => listDetail.Any(d => d.intChargeSettingID == u.intChargeSettingID
+                    && d.dtmStartDate == u.dtmStartDate && d.decStartData == u.decStartData && d.decEndData == u.decEndData)))
+                {
+                    m_DataMapper.Delete<EntityUnCharge>(objRest.intUnChargeID);
                 }
                 foreach (EntityChargePrepayDetail objPrepay in listPrepay)
                 {

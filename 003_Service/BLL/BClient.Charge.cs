@@ -257,7 +257,8 @@ namespace BLL
                         decCount = objItem.decCount,
                         decShouldMoney = objItem.decMoney,
                         strMemo = objItem.strMemo,
-                        dtmInputDate = DateTime.Now
+                        dtmInputDate = DateTime.Now,
+                        intChargeBatchID = objBatch.intChargeBatchID
                     });
                 }
             }

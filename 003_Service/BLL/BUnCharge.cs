@@ -12,7 +12,7 @@ namespace BLL
     /// </summary>
     public class BUnCharge : BBase
     {
-        private const string OpenOnly = " AND NOT EXISTS (SELECT d.intChargeBatchDetailID FROM TblChargeBatchDetail d WHERE d.intUnChargeID = u.intUnChargeID AND d.intChargeStatus = 1)"
+        internal const string OpenOnly = " AND NOT EXISTS (SELECT d.intChargeBatchDetailID FROM TblChargeBatchDetail d WHERE d.intUnChargeID = u.intUnChargeID AND d.intChargeStatus = 1)"
             + " AND NOT EXISTS (SELECT p.intChargePrepayDetailID FROM TblChargePrepayDetail p WHERE p.intUnChargeID = u.intUnChargeID AND p.intChargeStatus = 1)";
 
         /// <summary>
