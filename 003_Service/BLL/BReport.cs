@@ -296,13 +296,13 @@ namespace BLL
         }
 
         /// <summary>
-        /// 审核批次明细：the batches of one audit code
+        /// 审核批次明细：the batches of one audit code that GetViewAuditList counts (审核通过; a batch returned later keeps its code)
         /// </summary>
         public List<ViewAuditDetail> GetViewAuditByCode(int intApartmentInfoID, string strAuditCode)
         {
             List<EntityChargeBatch> listBatch = m_DataMapper.QueryForList<EntityChargeBatch>(
-                "SELECT * FROM TblChargeBatch WHERE intApartmentInfoID = @p0 AND strAuditCode = @p1 ORDER BY dtmOperateDate, intChargeBatchID",
-                intApartmentInfoID, strAuditCode ?? "");
+                "SELECT * FROM TblChargeBatch WHERE intApartmentInfoID = @p0 AND strAuditCode = @p1 AND intAuditStatus = @p2 ORDER BY dtmOperateDate, intChargeBatchID",
+                intApartmentInfoID, strAuditCode ?? "", (int)EntityChargeBatch.EnumAuditStatus.审核通过);
             Dictionary<int, decimal> dicMoney = BatchMoney(listBatch);
             Dictionary<int, ClientInfo> dicClient = GetClients(intApartmentInfoID);
             return listBatch.Select(c =>

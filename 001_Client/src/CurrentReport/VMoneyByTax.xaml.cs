@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
@@ -48,9 +49,9 @@ namespace Client.CurrentReport
             }
             else
             {
-                // The selection is copied, so the list handed to the detail window is not the view
-                // model's own.
-                selectSettingIds = new List<int>(_View.SelectedSettingIDs);
+                // The totals row sums the taxed rows shown, so the detail covers their settings (the
+                // 不指定 row, -1, has no tax rate and is left out of the totals).
+                selectSettingIds = _View.listViewMoneyByPeriod.Where(c => c.intChargeSettingID != null && c.intChargeSettingID != -1).Select(c => c.intChargeSettingID.Value).ToList();
             }
             VMoneyByPeriod_Detail view;
             // In all-money mode the period range is passed as null, so only the operate date range

@@ -85,9 +85,9 @@ namespace Client.CurrentReport
             Hyperlink link = sender as Hyperlink;
             int intChargeRateItemID = int.Parse(link.Tag.ToString());
 
-            // Dates come from the view model; the other filters stay null.
+            // Dates and the selected charge settings come from the view model, as the client's row was summed over them.
             VChargeRate_ShouldCharge_Detail view = new VChargeRate_ShouldCharge_Detail(Gloabal.intApartmentInfoID,
-                _View.dtmStartDate, _View.dtmEndDate, _View.dtmOperateEndDate, null, null, intChargeRateItemID, null);
+                _View.dtmStartDate, _View.dtmEndDate, _View.dtmOperateEndDate, _View.SelectedSettingIDs, null, intChargeRateItemID, null);
             // Opened modally, unlike the non-modal client detail window.
             view.ShowDialog();
         }

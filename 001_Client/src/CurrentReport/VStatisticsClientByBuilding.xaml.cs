@@ -33,10 +33,14 @@ namespace Client.CurrentReport
             var detail = link.Tag as MoneyByBulding_Content;
 
             var ids = new List<int>();
-            // A row without a charge setting leaves ids empty.
+            // A row without a charge setting (the totals row) takes the selected settings its cells were summed over.
             if (detail.intChargeSettingID.HasValue)
             {
                ids.Add( detail.intChargeSettingID.Value);
+            }
+            else
+            {
+                ids = _View.SelectedSettingIDs;
             }
             var buildingIDs = new List<int>();
             buildingIDs.Add(detail.intBuildingID);
