@@ -247,8 +247,8 @@ namespace Client.CurrentReport.Views
             
             TrendChartValue = new List<KeyValuePair<string, decimal>>();
 
-            // dtmStartDate.Value throws if any item has no start date.
-            var listTrend = listViewChargeItem.GroupBy(f => Model.EnumHelper.intYearMonth(f.dtmStartDate.Value)).OrderBy(g => g.Key)
+            // Items without a period (prepay entries) belong to no month of the trend.
+            var listTrend = listViewChargeItem.Where(f => f.dtmStartDate.HasValue).GroupBy(f => Model.EnumHelper.intYearMonth(f.dtmStartDate.Value)).OrderBy(g => g.Key)
                 .Select(g =>new {intYearMonth= g.Key, decMoney = g.Sum(c => c.decMoney) }).ToList();
             foreach (var objGroup in listTrend)
             {
