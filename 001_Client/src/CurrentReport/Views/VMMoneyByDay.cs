@@ -13,7 +13,8 @@ namespace Client.CurrentReport.Views
 {
     /// <summary>
     /// 现金收入统计(按日)：one row per day with the day's takings, account use, exemption and late fee, one
-    /// column per charge item (MoneyByDay_Content cells), and a closing totals row.
+    /// column per charge item (MoneyByDay_Content cells), and a closing totals row. VMMoneyByMonth is the
+    /// same report one row per month: it overrides the protected members that say what a row's period is.
     /// </summary>
     class VMMoneyByDay : ModelBase
     {
@@ -44,8 +45,7 @@ namespace Client.CurrentReport.Views
             }
             listSetting.Add(new EntityChargeSetting() { intChargeSettingID = -1, strChargeName = "不指定" });
 
-            // The default range is the last seven days up to now.
-            dtmStartDay = DateTime.Now.AddDays(-7);
+            dtmStartDay = DefaultStartDay;
             dtmEndDay = DateTime.Now;
             Refresh();
         }
@@ -60,7 +60,7 @@ namespace Client.CurrentReport.Views
         public DataTable tblBind { get; set; }
 
         /// <summary>
-        /// 每日收入趋势
+        /// 每日收入趋势 (VMMoneyByMonth: 每月收入趋势)
         /// </summary>
         public List<KeyValuePair<string, decimal>> TrendChartValue { get; set; }
 
@@ -70,10 +70,40 @@ namespace Client.CurrentReport.Views
         public List<KeyValuePair<string, decimal>> SourceChartValue { get; set; }
         #endregion
 
+        #region 按日与按月的不同
+        /// <summary>
+        /// The start day a new screen opens with (the end is now): the last seven days.
+        /// </summary>
+        protected virtual DateTime DefaultStartDay => DateTime.Now.AddDays(-7);
+
+        /// <summary>
+        /// The range sent to the server for the selected start and end days.
+        /// </summary>
+        protected virtual DateTime QueryStartDay => dtmStartDay;
+        protected virtual DateTime QueryEndDay => dtmEndDay;
+
+        /// <summary>
+        /// The date of the row (and of its cells' detail) an operate date is counted in: its day.
+        /// </summary>
+        protected virtual DateTime RowDate(DateTime dtmOperateDate) => dtmOperateDate.Date;
+
+        /// <summary>
+        /// How a row's date is written under the trend chart and in the export's first column.
+        /// </summary>
+        protected virtual string TrendLabelFormat => "M.d";
+        protected virtual string ExportDateFormat => "yyyy-MM-dd";
+
+        /// <summary>
+        /// The export's sheet name and the header of its first column.
+        /// </summary>
+        protected virtual string ExportTitle => "现金收入统计(按日)";
+        protected virtual string ExportDateHeader => "操作日期";
+        #endregion
+
         #region 方法
         public void Refresh()
         {
-            List<ViewMoneyByDay> listData = Gloabal.ApartmentServer.Report_GetViewMoneyByDay(Gloabal.intApartmentInfoID, dtmStartDay, dtmEndDay,
+            List<ViewMoneyByDay> listData = Gloabal.ApartmentServer.Report_GetViewMoneyByDay(Gloabal.intApartmentInfoID, QueryStartDay, QueryEndDay,
                 SelectedSettingIDs, SelectedBuildingIDs, SelectedPayIDs, null, SelectedAuditStatusIDs, ViewMoneyByDay.DisplayWay.AccountWay);
 
             tblBind = new DataTable();
@@ -98,12 +128,13 @@ namespace Client.CurrentReport.Views
 
             foreach (ViewMoneyByDay objViewMoneyByDay in listData)
             {
+                DateTime dtmRow = RowDate(objViewMoneyByDay.dtmOperateDate);
                 string strChargeName = listSetting.Single(c => c.intChargeSettingID == objViewMoneyByDay.intChargeSettingID).strChargeName;
-                DataRow objRow = tblBind.AsEnumerable().SingleOrDefault(c => c.Field<DateTime>("dtmOperateDate") == objViewMoneyByDay.dtmOperateDate.Date);
+                DataRow objRow = tblBind.AsEnumerable().SingleOrDefault(c => c.Field<DateTime>("dtmOperateDate") == dtmRow);
                 if (objRow == null)
                 {
                     objRow = tblBind.NewRow();
-                    objRow.SetField("dtmOperateDate", objViewMoneyByDay.dtmOperateDate.Date);
+                    objRow.SetField("dtmOperateDate", dtmRow);
                     objRow.SetField("decChargeMoney", 0m);
                     objRow.SetField("decUseAccount", 0m);
                     objRow.SetField("decExemptMoney", 0m);
@@ -119,7 +150,7 @@ namespace Client.CurrentReport.Views
                 if (objContent == null)
                 {
                     objContent = new MoneyByDay_Content();
-                    objContent.dtmOperateDay = objViewMoneyByDay.dtmOperateDate.Date;
+                    objContent.dtmOperateDay = dtmRow;
                     objContent.intChargeSettingID = objViewMoneyByDay.intChargeSettingID;
                     objContent.enumSource = ViewMoneyByDay.EnumSource.AllSoure;
                 }
@@ -131,7 +162,7 @@ namespace Client.CurrentReport.Views
             TrendChartValue = new List<KeyValuePair<string, decimal>>();
             foreach (DataRow objRow in tblBind.Rows)
             {
-                TrendChartValue.Add(new KeyValuePair<string, decimal>(objRow.Field<DateTime>("dtmOperateDate").ToString("M.d"), objRow.Field<decimal>("decChargeMoney")));
+                TrendChartValue.Add(new KeyValuePair<string, decimal>(objRow.Field<DateTime>("dtmOperateDate").ToString(TrendLabelFormat), objRow.Field<decimal>("decChargeMoney")));
             }
             SourceChartValue = new List<KeyValuePair<string, decimal>>();
             foreach (var objGroup in listData.GroupBy(c => c.intChargeSettingID).OrderByDescending(g => g.Sum(c => c.decChargeMoney)))
@@ -186,8 +217,8 @@ namespace Client.CurrentReport.Views
 
         public void ExportExcel()
         {
-            DataTable tblExport = new DataTable("现金收入统计(按日)");
-            tblExport.Columns.Add("操作日期");
+            DataTable tblExport = new DataTable(ExportTitle);
+            tblExport.Columns.Add(ExportDateHeader);
             tblExport.Columns.Add("收费金额");
             tblExport.Columns.Add("冲销金额");
             tblExport.Columns.Add("优惠金额");
@@ -201,11 +232,11 @@ namespace Client.CurrentReport.Views
                 DataRow objNewRow = tblExport.NewRow();
                 if (objRow["dtmOperateDate"] == DBNull.Value)
                 {
-                    objNewRow["操作日期"] = "合计";
+                    objNewRow[ExportDateHeader] = "合计";
                 }
                 else
                 {
-                    objNewRow["操作日期"] = objRow.Field<DateTime>("dtmOperateDate").ToString("yyyy-MM-dd");
+                    objNewRow[ExportDateHeader] = objRow.Field<DateTime>("dtmOperateDate").ToString(ExportDateFormat);
                 }
                 objNewRow["收费金额"] = objRow.Field<decimal>("decChargeMoney").ToString("G29");
                 objNewRow["冲销金额"] = objRow.Field<decimal>("decUseAccount").ToString("G29");
