@@ -117,7 +117,14 @@ namespace Client.AdminTools.Views
                 strSql = string.Format(" Update tblClientAccount set decAccount = {0} where intClientAccountID = {1}", vObj.decAccount, vObj.intClientAccountID);
             }
 
-            return Gloabal.ApartmentServer.SystemSetting_ExeSql(strSql);
+            var result = Gloabal.ApartmentServer.SystemSetting_ExeSql(strSql);
+            if (vObj.intClientAccountID == 0)
+            {
+                var objSaved = Gloabal.ApartmentServer.ClientAccount_GetViewClientAccount(objEntityClient.intClientID).FirstOrDefault(c => c.intChargeSettingID == vObj.intChargeSettingID);
+                if (objSaved != null)
+                    vObj.intClientAccountID = objSaved.intClientAccountID;
+            }
+            return result;
         }
 
         public int DeleteClientAccount(int? intChargeSettingID)
