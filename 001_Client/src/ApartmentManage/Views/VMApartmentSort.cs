@@ -42,8 +42,8 @@ namespace Client.ApartmentManage.Views
         public void MoveDown()
         {
             // The last item cannot move down; an empty list has Count - 1 equal to -1, so index 0
-            // is not caught here.
-            if (SelectedIndex == ListApartmentInfo.Count - 1)
+            // is caught here too.
+            if (SelectedIndex >= ListApartmentInfo.Count - 1)
             {
                 return;
             }
@@ -63,7 +63,7 @@ namespace Client.ApartmentManage.Views
 
         internal void MoveBottom()
         {
-            if (SelectedIndex == ListApartmentInfo.Count - 1)
+            if (SelectedIndex >= ListApartmentInfo.Count - 1)
             {
                 return;
             }
