@@ -128,6 +128,12 @@ namespace Client.ChargeClient
 					MessageBoxButton.OK, MessageBoxImage.Error);
 				return;
 			}
+			if (!_View.EntityHouse.decFloorArea.HasValue)
+			{
+				MessageBox.Show("房屋无面积，不能使用此公式", "",
+					MessageBoxButton.OK, MessageBoxImage.Error);
+				return;
+			}
 			var r = _View.EntityHouse.decFloorArea.Value * Model.Utility.ComputeMonths(_View.dtmStartDate.Date, _View.dtmEndDate.Date);
 			_View.SelectedChargeSetting.decInputCount = Math.Round(r, 4);
 		}
