@@ -48,6 +48,8 @@ namespace Client.ChargeSettingManage.Views
                 blnEnableLateFee = false,
                 intApartmentInfoID = Gloabal.intApartmentInfoID,
                 intChargeType = EntityChargeSetting.intChargeType,
+                blnChargeFromEndDate = true,
+                blnAlwaysOnePeriod = true
             };
             // Raised because the setter sends no notification, and bound fields would otherwise
             // keep showing the old entity.
