@@ -35,19 +35,37 @@ namespace Client.ClientManage
             txtHouseCode.AutoCompleteManager.AutoAppend = true;
 
             //菜单相关
+            RefreshMoveToBuildingMenu();
+        }
+        #region 右键菜单点击事件
+
+        private void RefreshMoveToBuildingMenu()
+        {
+            this.menuMoveToBuilding.Items.Clear();
             foreach (var objBuilding in _View.ListBuilding)
             {
-                // Move-to-building submenus are built only here, once, from ListBuilding as loaded
-                // at construction. Each Tag holds that building's intBuildingID.
+                // Move-to-building submenus are built from ListBuilding as it now is, and again
+                // each time the batch menu opens. Each Tag holds that building's intBuildingID.
                 MenuItem objSubMenu = new MenuItem();
                 objSubMenu.Header = objBuilding.strBuildingName;
                 objSubMenu.Tag = objBuilding.intBuildingID;
                 objSubMenu.Click +=new RoutedEventHandler(objSubMenu_Click);
                 this.menuMoveToBuilding.Items.Add(objSubMenu);
             }
-           
         }
-        #region 右键菜单点击事件
+
+        /// <summary>
+        /// Buildings added, renamed, sorted or deleted since the last opening are shown as they are.
+        /// </summary>
+        private void menuBatch_SubmenuOpened(object sender, RoutedEventArgs e)
+        {
+            // SubmenuOpened bubbles up from the nested submenus too; only the batch menu's own
+            // opening counts.
+            if (e.OriginalSource == sender)
+            {
+                RefreshMoveToBuildingMenu();
+            }
+        }
 
         void objSubMenu_Click(object sender, RoutedEventArgs e)
         {
