@@ -38,8 +38,8 @@ namespace Client.ClientManage.Views
 
         public void MoveDown()
         {
-            // For an empty list Count - 1 is -1, so the guard does not stop the move.
-            if (SelectedIndex == ListBuildingInfo.Count - 1) return;
+            // For an empty list Count - 1 is -1, so the guard also stops the move.
+            if (SelectedIndex >= ListBuildingInfo.Count - 1) return;
 
             ListBuildingInfo.Move(SelectedIndex, SelectedIndex + 1);
         }
@@ -53,7 +53,7 @@ namespace Client.ClientManage.Views
 
         internal void MoveBottom()
         {
-            if (SelectedIndex == ListBuildingInfo.Count - 1) return;
+            if (SelectedIndex >= ListBuildingInfo.Count - 1) return;
 
             ListBuildingInfo.Move(SelectedIndex, this.ListBuildingInfo.Count - 1);
         }
