@@ -52,7 +52,7 @@ namespace Client
                 }
                 else
                 {
-                    return FindVisualParent<T>(parentObject);
+                    return FindLogicalParent<T>(parentObject);
                 }
             }
 
