@@ -97,10 +97,12 @@ namespace Client.CurrentReport.Views
                 if (c.ViewChargedHistory.decEndData != null)
                     row.SetField("止码", c.ViewChargedHistory.decEndData.Value.ToString("G29"));
 
-                // Value throws if a row has no start or end date, even though the print path
+                // A row with no start or end date leaves that cell empty, as the print path
                 // checks HasValue.
-                row.SetField("开始时间", c.ViewChargedHistory.dtmStartDate.Value.ToString("yyyy-MM-dd"));
-                row.SetField("结束时间", c.ViewChargedHistory.dtmEndDate.Value.ToString("yyyy-MM-dd"));
+                if (c.ViewChargedHistory.dtmStartDate.HasValue)
+                    row.SetField("开始时间", c.ViewChargedHistory.dtmStartDate.Value.ToString("yyyy-MM-dd"));
+                if (c.ViewChargedHistory.dtmEndDate.HasValue)
+                    row.SetField("结束时间", c.ViewChargedHistory.dtmEndDate.Value.ToString("yyyy-MM-dd"));
                 row.SetField("操作人", c.ViewChargedHistory.strOperateMan);
                 row.SetField("操作时间", c.ViewChargedHistory.dtmOperateDate.ToString("yyyy-MM-dd HH:mm:ss"));
 
