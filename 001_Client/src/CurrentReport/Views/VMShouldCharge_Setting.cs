@@ -120,8 +120,8 @@ namespace Client.CurrentReport.Views
                 if (objViewShouldCharge == null) { continue; }
                 // Merging needs the next period to start the day after the current one ends, for
                 // example 2020-01-31 followed by 2020-02-01. Any gap or overlap keeps the rows
-                // apart. dtmEndDate must have a value here, or .Value throws.
-                if ((objCurViewShouldCharge.dtmEndDate.Value.AddDays(1) != objViewShouldCharge.dtmStartDate)) { continue; }
+                // apart. A row without dtmEndDate is left unmerged.
+                if (objCurViewShouldCharge.dtmEndDate == null || (objCurViewShouldCharge.dtmEndDate.Value.AddDays(1) != objViewShouldCharge.dtmStartDate)) { continue; }
                 // Paid rows merge only when both carry the same print serial number, so each
                 // merged paid row still matches one printed receipt. Unpaid rows ignore the serial
                 // number.
