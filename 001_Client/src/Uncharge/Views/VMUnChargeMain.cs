@@ -153,6 +153,10 @@ namespace Client.UnCharge.Views
             Gloabal.ApartmentServer.Uncharge_DeleteByUnChargeID(intUnChargeID);
             //从数据源删除
             listViewUnCharge.Remove(listViewUnCharge.Single(c => c.ViewUnCharge.intUnChargeID == intUnChargeID));
+            OnPropertyChanged("intTotalCount");
+            OnPropertyChanged("decTotalChargeMoney");
+            OnPropertyChanged("decTotalLateFee");
+            OnPropertyChanged("decTotalExemptMoney");
         }
 
         public void ExportExcel()
