@@ -52,7 +52,7 @@ namespace Client.ChargeSettingManage.Views
         /// </summary>
         public void MoveDown()
         {
-            if (SelectedIndex == ListChargeSetting.Count - 1)
+            if (SelectedIndex >= ListChargeSetting.Count - 1)
             {
                 return;
             }
@@ -77,7 +77,7 @@ namespace Client.ChargeSettingManage.Views
         /// </summary>
         internal void MoveBottom()
         {
-            if (SelectedIndex == ListChargeSetting.Count - 1)
+            if (SelectedIndex >= ListChargeSetting.Count - 1)
             {
                 return;
             }

@@ -24,14 +24,14 @@ namespace Client.ParkManage.Views
         {
             // Does nothing when the selection is already last; the same guard applies to MoveDown,
             // and index 0 stops MoveTop and MoveUp.
-            if (this.SelectedIndex != (this.ListParkArea.Count - 1)) {
+            if (this.SelectedIndex < (this.ListParkArea.Count - 1)) {
                 this.ListParkArea.Move(this.SelectedIndex, this.ListParkArea.Count - 1);
             }
         }
 
         public void MoveDown()
         {
-            if (this.SelectedIndex != (this.ListParkArea.Count - 1)) {
+            if (this.SelectedIndex < (this.ListParkArea.Count - 1)) {
                 this.ListParkArea.Move(this.SelectedIndex, this.SelectedIndex + 1);
             }
         }
