@@ -129,10 +129,11 @@ namespace Client.CurrentReport.Views
                 objDataRow.SetField("客户编号", "'" + objViewClientCharge.strHouseCode);
                 objDataRow.SetField("姓名", objViewClientCharge.strClientName);
                 objDataRow.SetField("费项名称", objViewClientCharge.strChargeName);
-                // Unlike the late-fee export, .Value is read without checking, so a row with no
-                // start or end date throws here.
-                objDataRow.SetField("开始时间", objViewClientCharge.dtmStartDate.Value.ToString("yyyy-MM-dd"));
-                objDataRow.SetField("结束时间", objViewClientCharge.dtmEndDate.Value.ToString("yyyy-MM-dd"));
+                // A row with no start or end date leaves that cell empty, as in the late-fee export.
+                if (objViewClientCharge.dtmStartDate.HasValue)
+                    objDataRow.SetField("开始时间", objViewClientCharge.dtmStartDate.Value.ToString("yyyy-MM-dd"));
+                if (objViewClientCharge.dtmEndDate.HasValue)
+                    objDataRow.SetField("结束时间", objViewClientCharge.dtmEndDate.Value.ToString("yyyy-MM-dd"));
                 // G29 drops trailing zeros from the amounts, so 100.00 exports as "100".
                 objDataRow.SetField("应收金额", objViewClientCharge.decShouldMoney.ToString("G29"));
                 objDataRow.SetField("实收金额", objViewClientCharge.decChargeMoney.ToString("G29"));

@@ -248,16 +248,17 @@ namespace Client.CurrentReport.Views
             dt.Columns.Add("操作时间");
             dt.Columns.Add("打印流水号");
 
-            // Unlike the unpaid export, start and end dates are read with .Value here, so a
-            // history row with a null date throws and stops the export.
+            // As in the unpaid export, a history row with no start or end date leaves that cell empty.
             foreach (Model.ViewChargedHistory item in listViewChargeHistory)
             {
                 System.Data.DataRow row = dt.NewRow();
                 row.SetField("客户编号", "'" + item.strHouseCode);
                 row.SetField("姓名", item.strClientName);
                 row.SetField("费项名称", item.strChargeName);
-                row.SetField("开始时间", item.dtmStartDate.Value.ToString("yyyy-MM-dd"));
-                row.SetField("结束时间", item.dtmEndDate.Value.ToString("yyyy-MM-dd"));
+                if (item.dtmStartDate.HasValue)
+                    row.SetField("开始时间", item.dtmStartDate.Value.ToString("yyyy-MM-dd"));
+                if (item.dtmEndDate.HasValue)
+                    row.SetField("结束时间", item.dtmEndDate.Value.ToString("yyyy-MM-dd"));
                 row.SetField("应收金额", item.decShouldMoney.ToString("G29"));
                 row.SetField("实收金额", item.decChargeMoney.ToString("G29"));
                 row.SetField("优惠金额", item.decExemptMoney.ToString("G29"));
