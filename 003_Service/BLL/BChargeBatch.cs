@@ -296,7 +296,7 @@ namespace BLL
         /// </summary>
         public void SubmitAudit(List<int> listChargeBatchID)
         {
-            MoveAudit(listChargeBatchID, new[] { 1, 4 }, 2, b => b.dtmAuditSend = DateTime.Now);
+            MoveAudit(listChargeBatchID, new[] { (int)EntityChargeBatch.EnumAuditStatus.未提交, (int)EntityChargeBatch.EnumAuditStatus.审核不通过 }, (int)EntityChargeBatch.EnumAuditStatus.已提交, b => b.dtmAuditSend = DateTime.Now);
         }
 
         /// <summary>
@@ -304,7 +304,7 @@ namespace BLL
         /// </summary>
         public void CancelSubmit(List<int> listChargeBatchID)
         {
-            MoveAudit(listChargeBatchID, new[] { 2, 4 }, 1, b => b.dtmAuditSend = null);
+            MoveAudit(listChargeBatchID, new[] { (int)EntityChargeBatch.EnumAuditStatus.已提交, (int)EntityChargeBatch.EnumAuditStatus.审核不通过 }, (int)EntityChargeBatch.EnumAuditStatus.未提交, b => b.dtmAuditSend = null);
         }
 
         /// <summary>
@@ -312,7 +312,7 @@ namespace BLL
         /// </summary>
         public void AuditPass(List<int> listChargeBatchID, string strAuditMemo, string strAuditCode)
         {
-            MoveAudit(listChargeBatchID, new[] { 2, 4 }, 3, b =>
+            MoveAudit(listChargeBatchID, new[] { (int)EntityChargeBatch.EnumAuditStatus.已提交, (int)EntityChargeBatch.EnumAuditStatus.审核不通过 }, (int)EntityChargeBatch.EnumAuditStatus.审核通过, b =>
             {
                 b.strAuditMemo = strAuditMemo;
                 b.strAuditCode = strAuditCode;
@@ -325,7 +325,7 @@ namespace BLL
         /// </summary>
         public void AuditReturned(List<int> listChargeBatchID, string strAuditMemo)
         {
-            MoveAudit(listChargeBatchID, new[] { 2, 3 }, 4, b =>
+            MoveAudit(listChargeBatchID, new[] { (int)EntityChargeBatch.EnumAuditStatus.已提交, (int)EntityChargeBatch.EnumAuditStatus.审核通过 }, (int)EntityChargeBatch.EnumAuditStatus.审核不通过, b =>
             {
                 b.strAuditMemo = strAuditMemo;
                 b.dtmAuditPass = null;

@@ -20,7 +20,7 @@ namespace BLL
         /// <summary>
         /// 计量方式：用水量、用电量、用气量 (the standards priced from meter readings)
         /// </summary>
-        private static readonly int[] s_MeterCountTypes = { 6, 7, 8 };
+        private static readonly int[] s_MeterCountTypes = { (int)EntityUnCharge.EnumCountType.用水量, (int)EntityUnCharge.EnumCountType.用电量, (int)EntityUnCharge.EnumCountType.用气量 };
 
         private readonly int m_intApartmentInfoID;
 
@@ -379,10 +379,10 @@ namespace BLL
             /// </summary>
             private decimal Quantity(DateTime dtmStart, DateTime dtmEnd)
             {
-                decimal? decQuantity = BGenChargeItem.Quantity(m_Detail.intCountType ?? 1, m_Client, m_House, dtmStart, dtmEnd);
+                decimal? decQuantity = BGenChargeItem.Quantity(m_Detail.intCountType ?? (int)EntityUnCharge.EnumCountType.按户收取, m_Client, m_House, dtmStart, dtmEnd);
                 if (decQuantity == null && m_Detail.decMoney < 0 && m_Detail.decMoney != -3)
                 {
-                    m_sbError.AppendLine(m_strWho + "没有" + EnumHelper.GetEnumDescription<EntityUnCharge.EnumCountType>(m_Detail.intCountType ?? 1)
+                    m_sbError.AppendLine(m_strWho + "没有" + EnumHelper.GetEnumDescription<EntityUnCharge.EnumCountType>(m_Detail.intCountType ?? (int)EntityUnCharge.EnumCountType.按户收取)
                         + "，" + m_Setting.strChargeName + "按0计算");
                 }
                 return decQuantity ?? 0;
@@ -403,14 +403,14 @@ namespace BLL
         {
             switch (intCountType)
             {
-                case 1: return 1;
-                case 2: return objClient.decPopulation;
-                case 3: return objHouse == null ? null : objHouse.decFloorArea;
-                case 4: return objHouse == null ? null : objHouse.decInsideArea;
-                case 5: return objHouse == null ? null : objHouse.decSharedArea;
-                case 9: return dtmStart == null || dtmEnd == null ? (decimal?)null : (dtmEnd.Value.Date - dtmStart.Value.Date).Days + 1;
-                case 10: return objClient.decCustomData1;
-                case 11: return objClient.decCustomData2;
+                case (int)EntityUnCharge.EnumCountType.按户收取: return 1;
+                case (int)EntityUnCharge.EnumCountType.人口: return objClient.decPopulation;
+                case (int)EntityUnCharge.EnumCountType.建筑面积: return objHouse == null ? null : objHouse.decFloorArea;
+                case (int)EntityUnCharge.EnumCountType.套内面积: return objHouse == null ? null : objHouse.decInsideArea;
+                case (int)EntityUnCharge.EnumCountType.公摊面积: return objHouse == null ? null : objHouse.decSharedArea;
+                case (int)EntityUnCharge.EnumCountType.按天: return dtmStart == null || dtmEnd == null ? (decimal?)null : (dtmEnd.Value.Date - dtmStart.Value.Date).Days + 1;
+                case (int)EntityUnCharge.EnumCountType.自定义数据1: return objClient.decCustomData1;
+                case (int)EntityUnCharge.EnumCountType.自定义数据2: return objClient.decCustomData2;
                 default: return null;
             }
         }

@@ -250,11 +250,11 @@ namespace BLL
             listValue.Add(intApartmentInfoID);
             listValue.Add((int)EntityChargeSetting.EnumChargetype.周期性费用);
             listValue.AddRange(s_arrMeterCountType.Cast<object>());
-            string strSql = "s.intApartmentInfoID = @p0 AND s.intChargeType = @p1 AND d.intCountType IN (@p2, @p3, @p4)";
-            strSql += InFilter("s.intChargeSettingID", listChargeSettingID, listValue);
-            strSql += InFilter("h.intBuildingID", listBuildingID, listValue);
-            strSql += LikeFilter("h.strHouseCode", strHouseCode, listValue);
-            return strSql;
+            string strWhere = "s.intApartmentInfoID = @p0 AND s.intChargeType = @p1 AND d.intCountType IN (@p2, @p3, @p4)";
+            strWhere += InFilter("s.intChargeSettingID", listChargeSettingID, listValue);
+            strWhere += InFilter("h.intBuildingID", listBuildingID, listValue);
+            strWhere += LikeFilter("h.strHouseCode", strHouseCode, listValue);
+            return strWhere;
         }
 
         /// <summary>

@@ -130,7 +130,7 @@ namespace BLL
                     else
                     {
                         EntityHouse objHouse = m_DataMapper.QueryByPK<EntityHouse>(objClient.intHouseID);
-                        decimal decCount = (BGenChargeItem.Quantity((int?)enumCountType ?? 1, objClient, objHouse, dtmStartDate, dtmEndDate) ?? 0) * (decPeriod ?? 1);
+                        decimal decCount = (BGenChargeItem.Quantity((int?)enumCountType ?? (int)EntityUnCharge.EnumCountType.按户收取, objClient, objHouse, dtmStartDate, dtmEndDate) ?? 0) * (decPeriod ?? 1);
                         objUnCharge.decUnitPrice = decUnitPrice;
                         objUnCharge.decCount = decCount;
                         objUnCharge.decShouldMoney = Math.Round((decUnitPrice ?? 0) * decCount, intMoneyDecimal, MidpointRounding.AwayFromZero);
