@@ -59,7 +59,7 @@ namespace Client.CurrentReport
             {
                 // Here the range starts on the operate day itself, not the month's first day, and
                 // runs to that month's end; for example, 10 March gives 10 March to 31 March.
-                productsPage = new VMoneyByDay_Setting_Detail(Gloabal.intApartmentInfoID, (DateTime)content.dtmOperateDay, (DateTime)EnumHelper.LastDayOfMonth(content.dtmOperateDay.Value), list, _View.SelectedBuildingIDs, _View.SelectedPayIDs, content.enumSource, null, null, _View.SelectedAuditStatusIDs);
+                productsPage = new VMoneyByDay_Setting_Detail(Gloabal.intApartmentInfoID, (DateTime)content.dtmOperateDay, EnumHelper.LastDayOfMonth(content.dtmOperateDay.Value), list, _View.SelectedBuildingIDs, _View.SelectedPayIDs, content.enumSource, null, null, _View.SelectedAuditStatusIDs);
                 productsPage.Show();
             }
         }

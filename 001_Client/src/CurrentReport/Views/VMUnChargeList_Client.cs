@@ -296,10 +296,10 @@ namespace Client.CurrentReport.Views
             // DBNull. CheckAll and ExportExcel tell it apart by the DBNull house code, and
             // SelectContinous never counts it because its IsSelected is null.
             DataRow  dataBgRow= tblBind.NewRow();
-            dataBgRow.SetField("decMoney", (decimal)decTotalShouldMoney);
-            dataBgRow.SetField("decLateFee",(decimal) decTotalLateFee);
-            dataBgRow.SetField("decClientAccount",(decimal) decTotalAccount);
-            dataBgRow.SetField("decUnChargeMoney",(decimal) decTotalUnChargeMoney);
+            dataBgRow.SetField("decMoney", decTotalShouldMoney);
+            dataBgRow.SetField("decLateFee", decTotalLateFee);
+            dataBgRow.SetField("decClientAccount", decTotalAccount);
+            dataBgRow.SetField("decUnChargeMoney", decTotalUnChargeMoney);
            
            
            
