@@ -23,7 +23,7 @@ public class ChargeTests
         {
             using (SqlDataMapper m = new SqlDataMapper())
             {
-                EntityApartmentInfo a = new EntityApartmentInfo { strApartmentName = "BLL4-" + Guid.NewGuid().ToString("N") };
+                EntityApartmentInfo a = new EntityApartmentInfo { strApartmentName = "charge-" + Guid.NewGuid().ToString("N") };
                 m.Insert(a);
                 Apt = a.intApartmentInfoID;
                 EntityBuilding b = new EntityBuilding { intApartmentInfoID = Apt, strBuildingName = "1栋" };
@@ -181,18 +181,18 @@ public class ChargeTests
         ViewChargeItem rest = jan.Clone();
         jan.decMoney = 60;
         rest.decMoney = 40;
-        rest.intChargeType = 5;
+        rest.intChargeType = (int)ViewChargeItem.EnumChargetype.缓交;
         ViewChargeClientData v = e.Data(c, new[] { jan });
         v.listUnChargeItem.Add(rest);
         int split = Estate.Save(v);
         ViewChargeItem owed = e.Items(c, new DateTime(2025, 1, 31)).Single();
-        Assert.Equal(new object[] { 40m, 5, true }, new object[] { owed.decMoney, owed.intChargeType, owed.intUnChargeID != null });
+        Assert.Equal(new object[] { 40m, (int)ViewChargeItem.EnumChargetype.缓交, true }, new object[] { owed.decMoney, owed.intChargeType, owed.intUnChargeID != null });
         // February paid while the 缓交 entry and both parts of a split March are left unchecked: nothing more is owed
         List<ViewChargeItem> due = e.Items(c, new DateTime(2025, 3, 31));
         ViewChargeItem mar = due.Single(i => i.dtmStartDate == new DateTime(2025, 3, 1)), marRest = mar.Clone();
         mar.decMoney = 70;
         marRest.decMoney = 30;
-        mar.intChargeType = marRest.intChargeType = 5;
+        mar.intChargeType = marRest.intChargeType = (int)ViewChargeItem.EnumChargetype.缓交;
         ViewChargeClientData feb = e.Data(c, due.Where(i => i.dtmStartDate == new DateTime(2025, 2, 1)));
         feb.listUnChargeItem.AddRange(new[] { owed, mar, marRest });
         Estate.Save(feb);
@@ -227,8 +227,8 @@ public class ChargeTests
         int back = Undo(new List<int> { line }, null);
         Assert.True(back > 0);
         Assert.Equal(0, Undo(new List<int> { line }, null));
-        Assert.Equal(new[] { 3, -100 }, new[] { Estate.Line(back).intChargeStatus, (int)Estate.Line(back).decChargeMoney });
-        Assert.Equal(2, m_Service.ChargeBatch_GetChargeBatchAndDetail(batch).listChargeBatchDetailInfo.Single(i => i.intDetailID == line).intChargeStatus);
+        Assert.Equal(new[] { (int)EntityChargeBatch.EnumChargeStatus.冲红, -100 }, new[] { Estate.Line(back).intChargeStatus, (int)Estate.Line(back).decChargeMoney });
+        Assert.Equal((int)EntityChargeBatch.EnumChargeStatus.被冲红, m_Service.ChargeBatch_GetChargeBatchAndDetail(batch).listChargeBatchDetailInfo.Single(i => i.intDetailID == line).intChargeStatus);
         Assert.Equal(new DateTime(2025, 1, 1), e.Items(c, new DateTime(2025, 2, 28)).Single().dtmStartDate);
     }
 
@@ -252,7 +252,7 @@ public class ChargeTests
         int c = e.Client("Z1");
         int fee = e.Fee(c, 100);
         e.Add(new EntityClientAccount { intClientID = c, decAccount = 150 });
-        e.Add(new EntityTextValueConfig { intConfigType = 3, intValue = 9, strText = "自动扣款", intApartmentInfoID = e.Apt });
+        e.Add(new EntityTextValueConfig { intConfigType = (int)EntityTextValueConfig.EnumConfigType.CashWay, intValue = 9, strText = "自动扣款", intApartmentInfoID = e.Apt });
         m_Service.Uncharge_AddBatch(true, "Z1", e.Apt, null, null, fee, null, null, null, 50, null, null, "预存");   // not an autopay item
         List<ViewChargeItem> items = m_Service.GenChargeItem_GetAutopayItem(e.Apt, "Z1", null, 202502, null);
         Assert.Equal(new[] { 150m, 150 }, items.Select(i => i.decClientAccount));
@@ -273,7 +273,7 @@ public class ChargeTests
         Estate e = new Estate();
         int c = e.Client("B1");
         e.Fee(c, 100);
-        e.Add(new EntityTextValueConfig { intConfigType = 3, intValue = 1, strText = "现金", intApartmentInfoID = e.Apt });
+        e.Add(new EntityTextValueConfig { intConfigType = (int)EntityTextValueConfig.EnumConfigType.CashWay, intValue = 1, strText = "现金", intApartmentInfoID = e.Apt });
         int batch = Estate.Save(e.Data(c, e.Items(c, new DateTime(2025, 1, 31))));
         List<int> ids = new List<int> { batch };
         Func<ViewChargeBatchAndDetail> Read = () => m_Service.ChargeBatch_GetChargeBatchAndDetail(batch);

@@ -155,10 +155,10 @@ public class ClientHouseTests
         Assert.Equal("张三改", m_Service.Client_GetByHouseCode("201A", intApt, true).Single().strClientName);
     }
 
-    private static List<ViewClient> ClientList(int intApt, List<int> lb = null, string name = null, string code = null, int? floor = null, decimal? area = null,
-        List<int> ls = null, int? company = null, bool? living = null, int? id = null, DateTime? end = null, string memo = null, string t1 = null, string t2 = null, List<int> lcs = null)
+    private static List<ViewClient> ClientList(int intApt, List<int> buildings = null, string name = null, string code = null, int? floor = null, decimal? area = null,
+        List<int> statuses = null, int? company = null, bool? living = null, int? id = null, DateTime? end = null, string memo = null, string text1 = null, string text2 = null, List<int> settings = null)
     {
-        return m_Service.Client_GetViewList(intApt, lb, name, code, floor, area, ls, company, living, id, end, memo, t1, t2, lcs);
+        return m_Service.Client_GetViewList(intApt, buildings, name, code, floor, area, statuses, company, living, id, end, memo, text1, text2, settings);
     }
 
     [Fact]
@@ -184,10 +184,10 @@ public class ClientHouseTests
         Assert.Equal(2, ClientList(intApt, new List<int>(), "", "", null, null, new List<int>(), 0, null, null, null, "", "", "", new List<int>()).Count);
         List<List<ViewClient>> listNarrowed = new List<List<ViewClient>>
         {
-            ClientList(intApt, lb: new List<int> { intB1 }), ClientList(intApt, name: "三丰"), ClientList(intApt, code: "A-1"), ClientList(intApt, floor: 1),
-            ClientList(intApt, area: 90m), ClientList(intApt, ls: new List<int> { 901 }), ClientList(intApt, company: 5), ClientList(intApt, living: true),
-            ClientList(intApt, id: objA.intClientID), ClientList(intApt, end: new DateTime(2025, 1, 31)), ClientList(intApt, memo: "老"), ClientList(intApt, t1: "红"),
-            ClientList(intApt, t2: "甲"), ClientList(intApt, lcs: new List<int> { objDetail.intChargeSettingID })
+            ClientList(intApt, buildings: new List<int> { intB1 }), ClientList(intApt, name: "三丰"), ClientList(intApt, code: "A-1"), ClientList(intApt, floor: 1),
+            ClientList(intApt, area: 90m), ClientList(intApt, statuses: new List<int> { 901 }), ClientList(intApt, company: 5), ClientList(intApt, living: true),
+            ClientList(intApt, id: objA.intClientID), ClientList(intApt, end: new DateTime(2025, 1, 31)), ClientList(intApt, memo: "老"), ClientList(intApt, text1: "红"),
+            ClientList(intApt, text2: "甲"), ClientList(intApt, settings: new List<int> { objDetail.intChargeSettingID })
         };
         Assert.All(listNarrowed, l => Assert.Equal(objA.intClientID, Assert.Single(l).intClientID));
         ViewClient objRow = listNarrowed[0][0];
