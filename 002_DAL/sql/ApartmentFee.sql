@@ -382,21 +382,20 @@ GO
 -- ===== Seed rows the program needs to start =====
 
 -- 权限 (TblAuth). Top level = the groups (1-5, for the top-level menus); below them the menus and the
--- operations inside a window. Ids the client checks today: the Gloabal.HaveAuth(N) literals,
--- EntityAuthority.EnumAuthorityType.费用减免 (37) and Model.enumMenuAuthDetail.删除操作日志 (102). Ids marked
--- "proposed" are for MenuItem Tags of the missing VIndex.xaml, or for rights that callers name through enums that
--- exist nowhere; the comment names the handler or enum member. User -1 (系统管理员) holds every right without
+-- operations inside a window. Ids the client checks: the Gloabal.HaveAuth(N) literals,
+-- EntityAuthority.EnumAuthorityType.费用减免 (37), Model.enumMenuAuthDetail.删除操作日志 (102) and the MenuItem Tags
+-- of VIndex.xaml; the comment names the handler or enum member. User -1 (系统管理员) holds every right without
 -- link rows.
 SET IDENTITY_INSERT TblAuth ON
 GO
 INSERT INTO TblAuth (intAuthID, strAuthName, intParentAuthID, intSortNo) VALUES
-(1, N'收费管理', NULL, 1),                      -- proposed: top-level menu
-(2, N'报表查询', NULL, 2),                      -- proposed: top-level menu
-(3, N'基础资料', NULL, 3),                      -- proposed: top-level menu
-(4, N'数据导入', NULL, 4),                      -- proposed: top-level menu
-(5, N'公司设置', NULL, 5),                      -- proposed: top-level menu
+(1, N'收费管理', NULL, 1),                      -- top-level menu
+(2, N'报表查询', NULL, 2),                      -- top-level menu
+(3, N'基础资料', NULL, 3),                      -- top-level menu
+(4, N'数据导入', NULL, 4),                      -- top-level menu
+(5, N'公司设置', NULL, 5),                      -- top-level menu
 (6, N'客户收费', 1, 1),                         -- VWelcome btnChargeClient; menuChargeClient
-(7, N'批量收费', 1, 2),                         -- proposed: menuChargeAll
+(7, N'批量收费', 1, 2),                         -- menuChargeAll
 (8, N'自动缴费', 1, 3),                         -- VWelcome btnAutopay; menuAutopay
 (9, N'抄表录入', 1, 4),                         -- VWelcome btnMeterInput; menuMeterInput
 (10, N'欠费管理', 1, 5),                        -- VWelcome btnUnCharge (VUnChargeMain); menuUncharge
@@ -409,86 +408,86 @@ INSERT INTO TblAuth (intAuthID, strAuthName, intParentAuthID, intSortNo) VALUES
 (53, N'修改客户资料', 6, 4),                    -- VChargeMain linkClientName (VEditClient)
 (69, N'编辑收费项', 6, 5),                      -- VMChargeCurrent EditChargeItem_Visibility
 (85, N'预打印', 6, 6),                          -- VMChargeCurrent PrePrint_Visibility; VMChargeAll PrePrint_Visibility (EnumAuthorizeID.UnCharge总帐分户查询_打印预打印)
-(42, N'批量删除欠费', 10, 1),                   -- proposed: VMUnChargeMain CanDeleteBatch (ProjectCode.Auth.Uncharge_DeleteBatch)
-(43, N'删除欠费', 10, 2),                       -- proposed: VMUnChargeMain / ConverterDeleteButtonVisible (ProjectCode.Auth.Uncharge_DeleteSingle)
+(42, N'批量删除欠费', 10, 1),                   -- VMUnChargeMain CanDeleteBatch (ProjectCode.Auth.Uncharge_DeleteBatch)
+(43, N'删除欠费', 10, 2),                       -- VMUnChargeMain / ConverterDeleteButtonVisible (ProjectCode.Auth.Uncharge_DeleteSingle)
 (11, N'已收费明细', 2, 1),                      -- VWelcome btnChargedList; menuChargedList_Client
 (44, N'打印收据', 11, 1),                       -- VMChargedHistory_Client PrintVisibilisty
 (45, N'冲销收费', 11, 2),                       -- ConvertStatusToBool; VMAutopayDetailBySetting undo (冲销)
 (94, N'冲销已审核押金', 11, 3),                 -- ConvertStatusToBool: deposit items (type 3) whose batch is 审核通过
 (88, N'提交审核', 11, 4),                       -- VMChargedHistory_Client SubmitVisibilisty
 (89, N'审核', 11, 5),                           -- VMChargedHistory_Client AuditVisibilisty
-(40, N'修改收费记录', 11, 6),                   -- proposed: VMChargedDetail EditVisible (EnumFramework.Authority.操作员权限_修改收费记录)
+(40, N'修改收费记录', 11, 6),                   -- VMChargedDetail EditVisible (EnumFramework.Authority.操作员权限_修改收费记录)
 (12, N'欠费明细', 2, 2),                        -- VWelcome btnUnChargeList and the arrears links; menuUnChargedList_Client
 (78, N'保存短信模板', 12, 1),                   -- VSendUnchargeSms btnSaveTemplate
-(41, N'发送短信', 12, 2),                       -- proposed: VMUnChargeList_Client SendMsgVisible (EnumAuth.发送短信)
+(41, N'发送短信', 12, 2),                       -- VMUnChargeList_Client SendMsgVisible (EnumAuth.发送短信)
 (20, N'客户明细', 2, 3),                        -- VWelcome linkContractEndcount (VClientDetail); menuClientDetail
-(46, N'导出客户资料', 20, 1),                   -- proposed: VMClientDetail ExportClientVisible (Auth.Client_ExportClient)
+(46, N'导出客户资料', 20, 1),                   -- VMClientDetail ExportClientVisible (Auth.Client_ExportClient)
 (84, N'查看本小区全部收入', 2, 4),              -- VWelcome: today's takings of the whole estate, else only one's own
-(13, N'已收费明细(按费项)', 2, 5),              -- proposed: menuChargedList_Setting
-(14, N'欠费明细(按费项)', 2, 6),                -- proposed: menuUnChargedList_Setting
-(15, N'应收明细(按费项)', 2, 7),                -- proposed: menuShouldChargeList_Setting
-(16, N'应收明细(按客户)', 2, 8),                -- proposed: menuShouldChargeList_Client
-(17, N'收费率', 2, 9),                          -- proposed: menuChargeRate
-(18, N'按日收入统计', 2, 10),                   -- proposed: menuMoneyListByDay
-(19, N'按收费员统计', 2, 11),                   -- proposed: menuMoneyListByUser
-(21, N'按客户统计', 2, 12),                     -- proposed: menuMoneyListByClient
-(22, N'按楼栋统计', 2, 13),                     -- proposed: menuMoneyListByBuilding
-(23, N'按收款方式统计', 2, 14),                 -- proposed: menuMoneyListByCashway
-(26, N'按所属期统计', 2, 15),                   -- proposed: menuMoneyListByPeriod
-(27, N'按月统计', 2, 16),                       -- proposed: menuMoneyListByMonth
-(28, N'按审核编号统计', 2, 17),                 -- proposed: menuMoneyListByAudit
-(30, N'税金统计', 2, 18),                       -- proposed: menuMoneyListBTax
-(31, N'减免明细', 2, 19),                       -- proposed: menuExemptDetail
-(32, N'预交款明细', 2, 20),                     -- proposed: menuPrepayDetail
-(33, N'预存款余额', 2, 21),                     -- proposed: menuClientAccount
+(13, N'已收费明细(按费项)', 2, 5),              -- menuChargedList_Setting
+(14, N'欠费明细(按费项)', 2, 6),                -- menuUnChargedList_Setting
+(15, N'应收明细(按费项)', 2, 7),                -- menuShouldChargeList_Setting
+(16, N'应收明细(按客户)', 2, 8),                -- menuShouldChargeList_Client
+(17, N'收费率', 2, 9),                          -- menuChargeRate
+(18, N'按日收入统计', 2, 10),                   -- menuMoneyListByDay
+(19, N'按收费员统计', 2, 11),                   -- menuMoneyListByUser
+(21, N'按客户统计', 2, 12),                     -- menuMoneyListByClient
+(22, N'按楼栋统计', 2, 13),                     -- menuMoneyListByBuilding
+(23, N'按收款方式统计', 2, 14),                 -- menuMoneyListByCashway
+(26, N'按所属期统计', 2, 15),                   -- menuMoneyListByPeriod
+(27, N'按月统计', 2, 16),                       -- menuMoneyListByMonth
+(28, N'按审核编号统计', 2, 17),                 -- menuMoneyListByAudit
+(30, N'税金统计', 2, 18),                       -- menuMoneyListBTax
+(31, N'减免明细', 2, 19),                       -- menuExemptDetail
+(32, N'预交款明细', 2, 20),                     -- menuPrepayDetail
+(33, N'预存款余额', 2, 21),                     -- menuClientAccount
 (80, N'调整预存款', 33, 1),                     -- VMClientAccountDetail blnOkEnable
-(34, N'预存款抵扣明细(按费项)', 2, 22),         -- proposed: menuAutopayDetailBySetting
-(35, N'预存款抵扣明细(按客户)', 2, 23),         -- proposed: menuAutopayDetailByClient
-(36, N'费项按月状态', 2, 24),                   -- proposed: menuSettingByMonth
-(133, N'缴费截止日', 2, 25),                    -- proposed: menuUnchargeDateList
-(103, N'抄表明细', 2, 26),                      -- proposed: menuMeterDetail
-(104, N'房屋状态统计', 2, 27),                  -- proposed: menuBuildingStatus
-(105, N'短信记录', 2, 28),                      -- proposed: menuMsgLog
+(34, N'预存款抵扣明细(按费项)', 2, 22),         -- menuAutopayDetailBySetting
+(35, N'预存款抵扣明细(按客户)', 2, 23),         -- menuAutopayDetailByClient
+(36, N'费项按月状态', 2, 24),                   -- menuSettingByMonth
+(133, N'缴费截止日', 2, 25),                    -- menuUnchargeDateList
+(103, N'抄表明细', 2, 26),                      -- menuMeterDetail
+(104, N'房屋状态统计', 2, 27),                  -- menuBuildingStatus
+(105, N'短信记录', 2, 28),                      -- menuMsgLog
 (63, N'删除短信记录', 105, 1),                  -- VSMList stackDeleteBatch
-(106, N'短信统计(按发送人)', 2, 29),            -- proposed: menuMsgCountBySender
-(107, N'短信统计(按日期)', 2, 30),              -- proposed: menuMsgCountBySendDate
-(108, N'操作日志', 2, 31),                      -- proposed: menuOperateLog
+(106, N'短信统计(按发送人)', 2, 29),            -- menuMsgCountBySender
+(107, N'短信统计(按日期)', 2, 30),              -- menuMsgCountBySendDate
+(108, N'操作日志', 2, 31),                      -- menuOperateLog
 (102, N'删除操作日志', 108, 1),                 -- VMOperateLogList DeleteLinkVisibility (Model.enumMenuAuthDetail.删除操作日志 = 102)
-(109, N'各小区收入统计', 2, 32),                -- proposed: menuChargedByApartment
-(110, N'各小区收费率', 2, 33),                  -- proposed: menuChargeRateByApartment
+(109, N'各小区收入统计', 2, 32),                -- menuChargedByApartment
+(110, N'各小区收费率', 2, 33),                  -- menuChargeRateByApartment
 (24, N'收费项目设置', 3, 1),                    -- VWelcome btnChargeSetting; menuChargeSetting
 (25, N'客户管理', 3, 2),                        -- VWelcome btnClientManage; menuClientMange
 (90, N'修改面积', 25, 1),                       -- VEditClient tbFloorArea
-(111, N'房屋状态设置', 3, 3),                   -- proposed: menuBuildingStatusSetting
-(112, N'客户单位设置', 3, 4),                   -- proposed: menuClientCompany
-(113, N'收款方式设置', 3, 5),                   -- proposed: menuPayWay
-(114, N'车位管理', 3, 6),                       -- proposed: menuParkManage
+(111, N'房屋状态设置', 3, 3),                   -- menuBuildingStatusSetting
+(112, N'客户单位设置', 3, 4),                   -- menuClientCompany
+(113, N'收款方式设置', 3, 5),                   -- menuPayWay
+(114, N'车位管理', 3, 6),                       -- menuParkManage
 (101, N'添加车位区域', 114, 1),                 -- VMParkManageMain AddParkAreaVisible
 (100, N'修改车位区域', 114, 2),                 -- VMParkManageMain EditParkAreaVisible
 (92, N'删除车位区域', 114, 3),                  -- VMParkManageMain DeleteParkAreaVisible
 (99, N'添加车位', 114, 4),                      -- VMParkManageMain AddParkInfoVisible
 (98, N'修改车位', 114, 5),                      -- VMParkManageMain EditParkInfoVisible
 (93, N'删除车位', 114, 6),                      -- VMParkManageMain DeleteParkInfoVisible
-(115, N'客服管理', 3, 7),                       -- proposed: menuCustomerService
-(48, N'客服登记', 115, 1),                      -- proposed: VMServiceList RegistVisibility (DAL.Procedures.EnumAuth.std_FWJL_Regist)
-(116, N'打印模板设置', 3, 8),                   -- proposed: menuSetPrintTemplate
-(117, N'导入客户', 4, 1),                       -- proposed: menuImportClient
-(118, N'导入欠费(按金额)', 4, 2),               -- proposed: menuImportUnChargeByMoney
-(119, N'导入欠费(按日期)', 4, 3),               -- proposed: menuImportUnChargeByDate
-(120, N'导入预存款', 4, 4),                     -- proposed: menuImportClientAccount
-(121, N'导入收费记录', 4, 5),                   -- proposed: menuImportChargedInfo
-(122, N'导入车位', 4, 6),                       -- proposed: menuImportParkInfo
+(115, N'客服管理', 3, 7),                       -- menuCustomerService
+(48, N'客服登记', 115, 1),                      -- VMServiceList RegistVisibility (DAL.Procedures.EnumAuth.std_FWJL_Regist)
+(116, N'打印模板设置', 3, 8),                   -- menuSetPrintTemplate
+(117, N'导入客户', 4, 1),                       -- menuImportClient
+(118, N'导入欠费(按金额)', 4, 2),               -- menuImportUnChargeByMoney
+(119, N'导入欠费(按日期)', 4, 3),               -- menuImportUnChargeByDate
+(120, N'导入预存款', 4, 4),                     -- menuImportClientAccount
+(121, N'导入收费记录', 4, 5),                   -- menuImportChargedInfo
+(122, N'导入车位', 4, 6),                       -- menuImportParkInfo
 (29, N'小区管理', 5, 1),                        -- VWelcome btnApartmentList; menuApartmentSetting, menuEditCurrentApartment
-(123, N'用户管理', 5, 2),                       -- proposed: menuLoginUser, menuCurrentLoginUser
-(124, N'公司选项', 5, 3),                       -- proposed: menuCompanyOption
-(125, N'小区选项', 5, 4),                       -- proposed: menuApartmentOption
-(126, N'数据备份', 5, 5),                       -- proposed: menuBackupDb
-(127, N'清空数据', 5, 6),                       -- proposed: menuClearData
-(128, N'SQL管理', 5, 7),                        -- proposed: menuSqlManage
-(129, N'修改预存款余额', 5, 8),                 -- proposed: menuEditClientAccountClick
-(130, N'合并收费项目', 5, 9),                   -- proposed: menuMergeSettingClick
-(131, N'修改收费批次', 5, 10),                  -- proposed: menuEditChargeBatch
-(132, N'调整收费标准', 5, 11)                   -- proposed: menuAdjustSettingDetail
+(123, N'用户管理', 5, 2),                       -- menuLoginUser, menuCurrentLoginUser
+(124, N'公司选项', 5, 3),                       -- menuCompanyOption
+(125, N'小区选项', 5, 4),                       -- menuApartmentOption
+(126, N'数据备份', 5, 5),                       -- menuBackupDb
+(127, N'清空数据', 5, 6),                       -- menuClearData
+(128, N'SQL管理', 5, 7),                        -- menuSqlManage
+(129, N'修改预存款余额', 5, 8),                 -- menuEditClientAccountClick
+(130, N'合并收费项目', 5, 9),                   -- menuMergeSettingClick
+(131, N'修改收费批次', 5, 10),                  -- menuEditChargeBatch
+(132, N'调整收费标准', 5, 11)                   -- menuAdjustSettingDetail
 GO
 SET IDENTITY_INSERT TblAuth OFF
 GO
