@@ -17,11 +17,6 @@ namespace BLL
     /// </summary>
     public class BGenChargeItem : BBase
     {
-        /// <summary>
-        /// 计量方式：用水量、用电量、用气量 (the standards priced from meter readings)
-        /// </summary>
-        private static readonly int[] s_MeterCountTypes = { (int)EntityUnCharge.EnumCountType.用水量, (int)EntityUnCharge.EnumCountType.用电量, (int)EntityUnCharge.EnumCountType.用气量 };
-
         private readonly int m_intApartmentInfoID;
 
         /// <summary>
@@ -167,7 +162,7 @@ namespace BLL
                     }
                     EntityChargeSetting objSetting = dicSetting[objDetail.intChargeSettingID];
                     PeriodPricer objPricer = new PeriodPricer(objSetting, objDetail, objRelation, objClient, objHouse, intMoneyDecimal, strWho, sbError);
-                    if (objDetail.intCountType != null && s_MeterCountTypes.Contains(objDetail.intCountType.Value))
+                    if (objDetail.intCountType != null && BMeter.s_arrMeterCountType.Contains(objDetail.intCountType.Value))
                     {
                         foreach (EntityMeter objMeter in listMeter.Where(c => c.intChargeSettingDetailID == objDetail.intChargeSettingDetailID
                             && c.intClientID == objClient.intClientID).OrderBy(c => c.intYearMonth))

@@ -16,7 +16,7 @@ namespace BLL
         /// <summary>
         /// 抄表的计量方式：用水量、用电量、用气量
         /// </summary>
-        private static readonly int[] s_arrMeterCountType = { (int)EntityUnCharge.EnumCountType.用水量, (int)EntityUnCharge.EnumCountType.用电量, (int)EntityUnCharge.EnumCountType.用气量 };
+        internal static readonly int[] s_arrMeterCountType = { (int)EntityUnCharge.EnumCountType.用水量, (int)EntityUnCharge.EnumCountType.用电量, (int)EntityUnCharge.EnumCountType.用气量 };
 
         /// <summary>
         /// ViewMeterInput.intChargeStatus: 1 未收费, 2 已收费
